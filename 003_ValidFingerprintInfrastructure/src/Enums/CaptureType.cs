@@ -1,0 +1,11 @@
+/*
+ * Capture modes a reader can use; the reader methods default to Rolled.
+ */
+namespace Valid.Fingerprint.Infrastructure.Enums
+{
+	public enum CaptureType
+	{
+		Slap,
+		Rolled
+	}
+}

@@ -1,0 +1,3 @@
+namespace SyneTra.JsonINFO
+{
+}

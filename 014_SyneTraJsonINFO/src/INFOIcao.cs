@@ -1,0 +1,19 @@
+/*
+ * Carries one photo-compliance exchange: provider, requested step, image bytes, a path string, and
+ * a camera frame held as a System.Drawing.Image object rather than as bytes.
+ */
+using System;
+using System.Drawing;
+
+namespace SyneTra.JsonINFO
+{    
+    public class INFOIcao
+    {
+        public String ErrorDescription { get; set; }
+        public INFOEnum.FORNECEDOR_ICAO Fornecedor { get; set; }
+        public Byte[] ImagemICAO { get; set; }
+        public INFOEnum.ICAO_REQUEST_FUNCTION RequestFunction { get; set; }
+        public Image ImagemCamera { get; set; }
+        public String CaminhoImagemFormatada { get; set; }
+    }
+}

@@ -1,0 +1,124 @@
+/*
+ * Runs inside the child application domain. It loads a plugin assembly from a given path, picks
+ * its plugin class, creates an instance, invokes a named method on it and forwards the plugin's
+ * onExecutedCommand results through onResponseCallBackReceived. The subscriber, AppDomainHandler,
+ * lives in the parent domain, and it is reached through remoting because the class derives from
+ * MarshalByRefObject.
+ */
+using System;
+using System.Reflection;
+
+namespace SyneTra
+{
+    public delegate void AppDomainCallBackEventHandler(object sender, Photo.PhotoEventArgs e);
+
+    public delegate void AppDomainEventHandler(object sender, Photo.PhotoEventArgs e);
+
+    /// <summary>
+    /// Controlador que será responsável por ler e chamar os dll 
+    /// que estiverem dentro do AppDomain
+    /// </summary>
+    public class AppDomainController : MarshalByRefObject
+    {
+        public event AppDomainCallBackEventHandler onResponseCallBackReceived;
+        public event AppDomainEventHandler onResponseAppDomainReceived;
+
+        /// <summary>
+        /// Picks the plugin class by naming convention: the fourth dot-separated part of the file
+        /// name must equal the fifth dot-separated part of a type's full name. For example,
+        /// A.B.C.Cam.dll gives "Cam", which matches the type N1.N2.N3.N4.Cam. Any exception while
+        /// loading or searching, including a failed match, is swallowed, and the method returns
+        /// null.
+        /// </summary>
+        private Type getAssemblyClass(String arqLibrary)
+        {
+            Assembly assembly = null;
+            Module[] _modules = null;
+            Type validReturn = null;
+            try
+            {
+                int lastIndexOf = arqLibrary.LastIndexOf('\\');
+                string filename = arqLibrary.Substring(lastIndexOf + 1);
+                string[] data = filename.Split('.');
+
+                assembly = Assembly.LoadFrom(arqLibrary);
+                _modules = assembly.GetModules();
+
+                // Only the types of the assembly's first module are searched.
+                Type[] arrTypes = _modules[0].GetTypes();
+
+                Type typeTemp = null;
+                foreach (Type item in arrTypes)
+                {
+                    string[] classData = item.FullName.Split('.');
+                    if (data[3].Equals(classData[4]))
+                    {
+                        typeTemp = item;
+                        break;
+                    }
+                }
+
+                validReturn = _modules[0].GetType(typeTemp.FullName);
+            }
+            catch (Exception)
+            { }
+
+            assembly = null;
+            _modules = null;
+
+            return validReturn;
+        }
+
+        /// <summary>
+        /// Chama internamente os modulos e comandos instanciados dentro do AppDomain
+        /// </summary>
+        /// <param name="dll">Arquivo a ser chamado</param>
+        /// <param name="method">Método a ser acionado</param>
+        /// <param name="parameters">Parametros necessários ao @method</param>
+        public void CallInternal(String dll, string method, object[] parameters)
+        {
+            Type validReturn = getAssemblyClass(dll);
+
+            // A null type from getAssemblyClass makes this line throw, and the exception goes to
+            // the caller. The class needs a public parameterless constructor.
+            object finALAssemblyType = Activator.CreateInstance(validReturn);
+
+            MethodInfo MethodInformation = validReturn.GetMethod(method);
+
+            ((Photo.IPhoto)finALAssemblyType).onExecutedCommand -= new Photo.PhotoEventHandler(onPhotoCommandReceived);
+            ((Photo.IPhoto)finALAssemblyType).onExecutedCommand += new Photo.PhotoEventHandler(onPhotoCommandReceived);
+            // The invoke's return value is ignored. Results come back only through
+            // onExecutedCommand, which must be subscribed before the call.
+            MethodInformation.Invoke(finALAssemblyType, parameters);
+        }
+
+        /// <summary>
+        /// Recebe a resposta do @assemblyName
+        /// </summary>
+        /// <param name="sender">Objeto 'finALAssemblyType'</param>
+        /// <param name="e">Resposta ao callback</param>
+        private void onPhotoCommandReceived(object sender, Photo.PhotoEventArgs e)
+        {
+            string domainName = AppDomain.CurrentDomain.FriendlyName;
+
+            try
+            {
+                // An exception from the subscriber, including the one raised when no handler is
+                // attached, is swallowed so that it does not reach the plugin.
+                AppDomainCallBackEventHandler handler = onResponseCallBackReceived;
+                handler(sender, e);
+            }
+            catch (Exception)
+            { }
+        }
+
+        /// <summary>
+        /// Raises onResponseAppDomainReceived directly with the given sender and arguments.
+        /// </summary>
+        public void CallBack(object sender, Photo.PhotoEventArgs e)
+        {
+            AppDomainEventHandler handler = onResponseAppDomainReceived;
+            handler(sender, e);
+        }
+    }
+}
