@@ -139,12 +139,19 @@ namespace Valid.Tests
         }
 
         [Fact]
-        public void AppDomainHandlerRunsThePhotoPluginAndRelaysItsReply()
+        public void AppDomainHandlerRunsThePhotoPluginAndUnloadsItsDomainAfterTheFinalReply()
         {
             var file = Present("SYNETRA_PHOTO_IMAGE", 30, 20);
-            var handler = new AppDomainHandler(new INFOPhoto(), Folder + "Photo\\SyneTra.Plugin.Stub.Photo.dll");
+            var live = new AppDomainHandler(new INFOPhoto { StreamType = INFOEnum.PHOTO_STREAM_TYPE.LIVE_STREAM }, Folder + "Photo\\SyneTra.Plugin.Stub.Photo.dll");
+            AppDomainHandler handler = null;
             try
             {
+                live.onResponseAppDomainReceived += (sender, e) => { };
+                live.Call();
+                System.Threading.Thread.Sleep(1500);
+                Assert.NotNull(AppDomainHandler.Domain);
+
+                handler = new AppDomainHandler(new INFOPhoto(), Folder + "Photo\\SyneTra.Plugin.Stub.Photo.dll");
                 INFOPhoto reply = null;
                 bool final = false;
                 handler.onResponseAppDomainReceived += (sender, e) => { reply = (INFOPhoto)sender; final = e.isDisposeDomainCalled; };
@@ -154,10 +161,13 @@ namespace Valid.Tests
                 Assert.True(final);
                 using (var image = new Bitmap(new MemoryStream(reply.JpgImage)))
                     Assert.Equal(new Size(30, 20), image.Size);
+                for (int i = 0; i < 30 && AppDomainHandler.Domain != null; i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Null(AppDomainHandler.Domain);
             }
             finally
             {
-                handler.Dispose();
+                (handler ?? live).Dispose();
                 Environment.SetEnvironmentVariable("SYNETRA_PHOTO_IMAGE", null);
                 File.Delete(file);
             }

@@ -5,7 +5,8 @@
  * controller invoke the plugin's executeCommand with the stored argument. Each result arrives in
  * CallBackReceived, which raises onResponseAppDomainReceived and, on the plugin's final response,
  * sets isDisposed for UnloadDomainByTimer to act on. Domain and ld are static, so every instance
- * shares one domain and one controller.
+ * shares one domain and one controller. The constructor also starts the timer that runs
+ * UnloadDomainByTimer.
  */
 using System;
 using System.Reflection;
@@ -61,6 +62,8 @@ namespace SyneTra
                 // twice.
                 ld.onResponseCallBackReceived -= new AppDomainCallBackEventHandler(CallBackReceived);
                 ld.onResponseCallBackReceived += new AppDomainCallBackEventHandler(CallBackReceived);
+
+                InitializeTimer();
             }
         }
 
