@@ -123,7 +123,7 @@ namespace Valid.Tests
             };
 
             Assert.True(detran.Consulta(solicitacao("SP123456789", "98765432100")));
-            Assert.Contains("não liberado", Assert.Throws<Exception>(() => detran.Consulta(solicitacao("SP111222333", "11144477735"))).Message);
+            Assert.Contains("não liberado", Assert.Throws<Exception>(() => detran.Consulta(solicitacao("SP111222338", "11144477735"))).Message);
 
             ParametrosConfiguracaoINFO.PorToken = false;
             ParametrosConfiguracaoINFO.SenhaDetran = "errada";
