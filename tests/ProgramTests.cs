@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using APIValidacao;
 using APIValidacao.Singleton;
@@ -115,8 +116,24 @@ namespace Valid.Tests
                 consulta.txtCPF.Text = "98765432100";
                 consulta.btnConsultar_Click(null, EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, consulta.DialogResult);
-                Assert.Equal(CodigoTelasEnum.CapturaFotoCandidato, SingletonGlobal.CodigoProximaTela);
+                Assert.Equal(CodigoTelasEnum.TelaExibicaoFoto, SingletonGlobal.CodigoProximaTela);
                 Assert.Equal("Joao Candidato", RetornoRegistroINFO.Nome);
+            }
+
+            // The lookup-result screen's SEGUIR follows the screen order only with "S".
+            Assert.Equal(CodigoTelasEnum.TelaEscolhaTipoCaptura, Seguir("N", "8,7,6,3,5"));
+            Assert.Equal(CodigoTelasEnum.CapturaFotoCandidato, Seguir("S", "8,7,1,6,3,2,4,5"));
+        }
+
+        private static CodigoTelasEnum Seguir(string pUtilizarOrdenacaoTelas, string pOrdem)
+        {
+            ParametrosConfiguracaoINFO.UtilizarOrdenacaoTelas = pUtilizarOrdenacaoTelas;
+            SingletonGlobal.InstanceConfiguracao.OrdemApresentacaoTelas = pOrdem;
+            using (var tela = SingletonGlobal.RetornaInstanciaForm(CodigoTelasEnum.TelaExibicaoFoto))
+            {
+                typeof(ExibirResultadoConsulta).GetMethod("btnSeguirProcesso_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tela, new object[] { null, EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, tela.DialogResult);
+                return SingletonGlobal.CodigoProximaTela;
             }
         }
 

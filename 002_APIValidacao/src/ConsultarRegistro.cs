@@ -5,7 +5,7 @@
  * validates the fields, serializes a ConsultarRegistroINFO request and sends it to one of three
  * lookup routes, then copies a successful record into the static RetornoRegistroINFO. When
  * configured, it also checks with the state traffic authority before closing with DialogResult.OK
- * and choosing the photo screen as the next step.
+ * and choosing the lookup-result screen as the next step.
  */
 using APIUtilidades;
 using APIUtilidades.Classes;
@@ -410,7 +410,7 @@ namespace APIValidacao
                                         // The next screen is chosen before Close so the caller
                                         // sees it once the form returns.
                                         this.DialogResult = DialogResult.OK;
-                                        SingletonGlobal.CodigoProximaTela = OrdenacaoTelaINFO.CodigoTelasEnum.CapturaFotoCandidato;
+                                        SingletonGlobal.CodigoProximaTela = OrdenacaoTelaINFO.CodigoTelasEnum.TelaExibicaoFoto;
                                         Close();
                                     }
                                 }
@@ -426,7 +426,7 @@ namespace APIValidacao
                             else
                             {
                                 this.DialogResult = DialogResult.OK;
-                                SingletonGlobal.CodigoProximaTela = OrdenacaoTelaINFO.CodigoTelasEnum.CapturaFotoCandidato;
+                                SingletonGlobal.CodigoProximaTela = OrdenacaoTelaINFO.CodigoTelasEnum.TelaExibicaoFoto;
                                 Close();
                             }
                         }
