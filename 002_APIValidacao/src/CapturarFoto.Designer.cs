@@ -84,15 +84,15 @@ namespace APIValidacao
                 titulo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             }
             this.lblTituloSistema.Font = new System.Drawing.Font("Fira Sans", 20F, System.Drawing.FontStyle.Bold);
-            this.lblTituloSistema.Location = new System.Drawing.Point(100, 20);
+            this.lblTituloSistema.Location = new System.Drawing.Point(100, 32);
             this.lblTituloSistema.Size = new System.Drawing.Size(600, 40);
             this.lblTituloSistema.Text = "SISTEMA DE VALIDAÇÃO";
             this.label2.Font = new System.Drawing.Font("Fira Sans", 28F, System.Drawing.FontStyle.Bold);
-            this.label2.Location = new System.Drawing.Point(100, 60);
+            this.label2.Location = new System.Drawing.Point(100, 97);
             this.label2.Size = new System.Drawing.Size(600, 56);
             this.label2.Text = "CAPTURA DE FOTO";
             this.lblTipoCaptura.Font = new System.Drawing.Font("Fira Sans", 14F, System.Drawing.FontStyle.Bold);
-            this.lblTipoCaptura.Location = new System.Drawing.Point(100, 115);
+            this.lblTipoCaptura.Location = new System.Drawing.Point(100, 67);
             this.lblTipoCaptura.Size = new System.Drawing.Size(600, 28);
             this.lblTipoCaptura.Text = "VALIDAÇÃO DO {0}";
             // 
