@@ -1,6 +1,6 @@
 /*
  * Gives COM clients a single object for WSQ images. Each Load method builds a WSQImage from WSQ or
- * bitmap input (bytes, a file or a GDI bitmap handle) and keeps it in _wsq, replacing any earlier
+ * bitmap input (bytes, a file or a GDI bitmap handle) and keeps it in _wsq, disposing any earlier
  * one. The Save methods then write that image out as WSQ or as BMP. Call a Load method before
  * either Save, or Save throws.
  */
@@ -13,7 +13,7 @@ namespace Valid.WSQ
     /// AutoDual gives COM clients a class interface for both early and late binding.
     /// </summary>
     [ClassInterface(ClassInterfaceType.AutoDual), ComVisible(true)]
-    internal class WSQImageX
+    public class WSQImageX
     {
         private WSQImage _wsq;
 
@@ -27,8 +27,10 @@ namespace Valid.WSQ
         {
             System.IO.MemoryStream ms = null;
             ms = new System.IO.MemoryStream(content);
-            // FromWSQ must have read all it needs before the stream is disposed on the next line.
-            this._wsq = WSQImage.FromWSQ(ms);
+            // FromWSQ must have read all it needs before the stream is disposed below.
+            WSQImage wsq = WSQImage.FromWSQ(ms);
+            this._wsq?.Dispose();
+            this._wsq = wsq;
             ms.Dispose();
             ms = null;
         }
@@ -37,26 +39,51 @@ namespace Valid.WSQ
         {
             // FileShare.Read lets other readers open the file while it is decoded.
             System.IO.FileStream fs = System.IO.File.Open(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-            this._wsq = WSQImage.FromWSQ(fs);
-            fs.Close();
+            try
+            {
+                WSQImage wsq = WSQImage.FromWSQ(fs);
+                this._wsq?.Dispose();
+                this._wsq = wsq;
+            }
+            finally
+            {
+                fs.Close();
+            }
         }
 
         public void LoadBMPFromMemory(ref byte[] content)
         {
             System.IO.MemoryStream ms = new System.IO.MemoryStream(content);
             System.Drawing.Bitmap bmp = (System.Drawing.Bitmap)System.Drawing.Bitmap.FromStream(ms);
-            this._wsq = WSQImage.FromBitmap(bmp);
-            bmp.Dispose();
-            bmp = null;
-            ms.Dispose();
+            try
+            {
+                WSQImage wsq = WSQImage.FromBitmap(bmp);
+                this._wsq?.Dispose();
+                this._wsq = wsq;
+            }
+            finally
+            {
+                bmp.Dispose();
+                bmp = null;
+                ms.Dispose();
+            }
         }
 
         public void LoadBMPFromFile(string filename)
         {
             System.Drawing.Bitmap bmp = (System.Drawing.Bitmap)System.Drawing.Bitmap.FromFile(filename);
-            this._wsq = WSQImage.FromBitmap(bmp);
-            bmp.Dispose();
-            bmp = null;
+            try
+            {
+                WSQImage wsq = WSQImage.FromBitmap(bmp);
+                this._wsq?.Dispose();
+                this._wsq = wsq;
+            }
+            finally
+            {
+                // FromFile keeps the file locked until the bitmap is disposed.
+                bmp.Dispose();
+                bmp = null;
+            }
         }
 
         public void LoadBMPFromHandle(System.IntPtr hwnd)
@@ -64,9 +91,17 @@ namespace Valid.WSQ
             // FromHbitmap copies the GDI bitmap, so disposing bmp does not free the handle; the
             // caller still owns it.
             System.Drawing.Bitmap bmp = System.Drawing.Bitmap.FromHbitmap(hwnd);
-            this._wsq = WSQImage.FromBitmap(bmp);
-            bmp.Dispose();
-            bmp = null;
+            try
+            {
+                WSQImage wsq = WSQImage.FromBitmap(bmp);
+                this._wsq?.Dispose();
+                this._wsq = wsq;
+            }
+            finally
+            {
+                bmp.Dispose();
+                bmp = null;
+            }
         }
 
         public void SaveWSQ(string filename)
@@ -87,7 +122,7 @@ namespace Valid.WSQ
         }
 
         /// <summary>
-        /// There is no Dispose method, so the held image is released only when the garbage
+        /// There is no Dispose method, so the image held last is released only when the garbage
         /// collector finalizes this object.
         /// </summary>
         ~WSQImageX()

@@ -108,7 +108,7 @@ namespace Valid.WSQ
         private void WriteUShort(ushort s, MemoryStream m)
         {
             // BitConverter emits host byte order. On a little-endian host, reversing gives high
-            // byte first, so 0xffc0 is written as ff c0.
+            // byte first, so 0xffa0 is written as ff a0.
             m.Write(ReverseBytes(System.BitConverter.GetBytes(s)), 0, 2);
         }
 

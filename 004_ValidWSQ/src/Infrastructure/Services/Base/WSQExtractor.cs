@@ -28,7 +28,7 @@ namespace Valid.WSQ.Infrastructure.Services.Base
             byte[] ret = null;
             try
             {
-                var extractedImage = Valid.WSQ.WSQImage.FromWSQ(wsq);
+                using (var extractedImage = Valid.WSQ.WSQImage.FromWSQ(wsq))
                 using (var ms = new MemoryStream())
                 {
                     // format selects the output encoding, for example ImageFormat.Png.
@@ -50,14 +50,15 @@ namespace Valid.WSQ.Infrastructure.Services.Base
             Image ret = null;
             try
             {
-                var extractedImage = Valid.WSQ.WSQImage.FromWSQ(wsq);
+                using (var extractedImage = Valid.WSQ.WSQImage.FromWSQ(wsq))
                 using (var ms = new MemoryStream())
                 {
                     extractedImage.Bitmap.Save(ms, format);
                     // An Image loaded by FromStream needs its stream for as long as it lives.
                     // Clone yields an image that outlives the MemoryStream disposed by this using
-                    // block.
-                    ret = Image.FromStream(ms).Clone() as Image;
+                    // block; the loaded image itself is disposed here.
+                    using (var loadedImage = Image.FromStream(ms))
+                        ret = loadedImage.Clone() as Image;
                 }
             }
             catch (Exception _e)
@@ -94,11 +95,12 @@ namespace Valid.WSQ.Infrastructure.Services.Base
         {
             try
             {
+                // Accepts any format Bitmap.FromStream can read; unreadable bytes throw, are
+                // logged and give null.
                 using (var ms = new MemoryStream(image))
+                using (var bitmap = (Bitmap)Bitmap.FromStream(ms))
                 {
-                    // Accepts any format Bitmap.FromStream can read; unreadable bytes throw, are
-                    // logged and give null.
-                    var compress = Valid.WSQ.WSQImage.FromBitmap((Bitmap)Bitmap.FromStream(ms));
+                    var compress = Valid.WSQ.WSQImage.FromBitmap(bitmap);
 
                     byte[] compressedImage = null;
 
