@@ -96,6 +96,7 @@ namespace Valid.Tests
             var primeira = Validacao.ConsultarOnPremise(Consulta("SP123456789"), _base + "api/consulta", null, EnumINFO.TipoAutenticacao.KeyCloak);
             Assert.Equal(0, Registro(primeira, true).Codigo);
             string token = TokenAcessoInfo.Token;
+            int validacoes = ServicePointManager.ServerCertificateValidationCallback.GetInvocationList().Length;
             Assert.True(TokenAcessoInfo.TokenAtivo);
 
             Validacao.ConsultarOnPremise(Consulta("SP123456789"), _base + "api/consulta", null, EnumINFO.TipoAutenticacao.KeyCloak);
@@ -105,6 +106,17 @@ namespace Valid.Tests
             var renovada = Validacao.ConsultarOnPremise(Consulta("SP123456789"), _base + "api/consulta", null, EnumINFO.TipoAutenticacao.KeyCloak);
             Assert.Equal(HttpStatusCode.OK, renovada.Response.StatusCode);
             Assert.NotEqual(token, TokenAcessoInfo.Token);
+            // The certificate check is registered once, not once more per call.
+            Assert.Equal(validacoes, ServicePointManager.ServerCertificateValidationCallback.GetInvocationList().Length);
+        }
+
+        [Fact]
+        public void KeycloakTokenRefusedIsReportedNotSentWithoutCredentials()
+        {
+            ParametrosConfiguracaoINFO.ClientSecretToken = "errado";
+
+            var erro = Assert.Throws<Exception>(() => Validacao.ConsultarOnPremise(Consulta("SP123456789"), _base + "api/consulta", null, EnumINFO.TipoAutenticacao.KeyCloak));
+            Assert.Contains("401", erro.Message);
         }
 
         [Fact]

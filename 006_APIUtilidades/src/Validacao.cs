@@ -35,6 +35,18 @@ namespace APIUtilidades
         /// this constant, so in that method the parameter alone chooses the token source.
         /// </summary>
         private const bool gcp = true;
+
+        /// <summary>
+        /// Accepts a server certificate only when the platform reports no policy errors. It is
+        /// one instance, so ConsultarWebApiAutenticacaoKeyCloak can register it once however often
+        /// it runs.
+        /// </summary>
+        private static readonly RemoteCertificateValidationCallback validacaoCertificado =
+                     delegate (
+                     object sender,
+                     System.Security.Cryptography.X509Certificates.X509Certificate cert,
+                     System.Security.Cryptography.X509Certificates.X509Chain chain,
+                     SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == SslPolicyErrors.None; };
  
 
         /// <summary>
@@ -121,13 +133,9 @@ namespace APIUtilidades
                 // The callback accepts a server certificate only when the platform reports no
                 // policy errors. It is registered on the process-wide ServicePointManager, so it
                 // applies to every connection made through it in the application, not only to this
-                // client.
-                ServicePointManager.ServerCertificateValidationCallback +=
-                     delegate (
-                     object sender,
-                     System.Security.Cryptography.X509Certificates.X509Certificate cert,
-                     System.Security.Cryptography.X509Certificates.X509Chain chain,
-                     SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == SslPolicyErrors.None; };
+                // client. Removing it first keeps one registration, not one more per call.
+                ServicePointManager.ServerCertificateValidationCallback -= validacaoCertificado;
+                ServicePointManager.ServerCertificateValidationCallback += validacaoCertificado;
                 
 
                 using (var client = new HttpClient())
@@ -264,9 +272,9 @@ namespace APIUtilidades
         /// <summary>
         /// Returns the on-premise Keycloak token, reusing the cached one while TokenAcessoInfo
         /// reports it active and non-empty. Otherwise it posts a client_credentials grant with the
-        /// configured id and secret and caches the answer. It returns null when the token endpoint
-        /// answers with a non-success status, and throws a plain Exception for missing
-        /// configuration or transport errors.
+        /// configured id and secret and caches the answer. It throws a plain Exception for missing
+        /// configuration, transport errors and a non-success status of the token endpoint (the
+        /// URL, the status code and its name, as PostFormUrlEncoded reports a refused request).
         /// </summary>
         private static string ObterToken()
         {
@@ -324,11 +332,11 @@ namespace APIUtilidades
                             APIValidacaoINFO.TokenAcessoInfo.DataCriacao = DateTime.Now;
                             return APIValidacaoINFO.TokenAcessoInfo.Token;
                         }
+
+                        // A non-success status caches nothing, so the next call tries again.
+                        throw new Exception(_urlToken + ": " + (int)response.StatusCode + " - " + response.StatusCode.ToString());
                     }
                 }
-                // Reached only when the endpoint returned a non-success status. Nothing is cached
-                // then, so the next call tries again.
-                return null;
             }
             catch (Exception pErro)
             {
@@ -406,9 +414,10 @@ namespace APIUtilidades
                             APIValidacaoINFO.TokenAcessoGcpInfo.DataCriacao = DateTime.Now;
                             return APIValidacaoINFO.TokenAcessoGcpInfo.Token;
                         }
+
+                        throw new Exception(_urlToken + ": " + (int)response.StatusCode + " - " + response.StatusCode.ToString());
                     }
                 }
-                return null;
             }
             catch (Exception pErro)
             {
