@@ -20,10 +20,9 @@ namespace APIUtilidades
             {
                 //Clona a imagem para evitar que, a variável "img" seja excluída da memória, por isso, se alterar usando
                 //a variável "img" então trafica, pois ela está mapeada em alto nível de I/O.
-                using (MemoryStream ms = new MemoryStream(((byte[])img.Clone())))
-                {
-                    return Image.FromStream(ms);
-                }
+                //O stream não é descartado: a imagem lida pelo GDI+ precisa dele enquanto existir.
+                MemoryStream ms = new MemoryStream(((byte[])img.Clone()));
+                return Image.FromStream(ms);
             }
             catch (Exception ex)
             {
@@ -45,6 +44,7 @@ namespace APIUtilidades
                 //Clona a imagem para evitar que, a variável "img" seja excluída da memória.
                 //E grava o arquivo em um dataStream.
                 using (MemoryStream ms = new MemoryStream())
+                using (m)
                 {
                     m.Save(ms, ImageFormat.Jpeg);
                     return ms.ToArray();
@@ -69,6 +69,7 @@ namespace APIUtilidades
                 //E grava o arquivo em um dataStream.
                 Image m = (Image)img.Clone();
                 using (MemoryStream ms = new MemoryStream())
+                using (m)
                 {
                     m.Save(ms, ImageFormat.Png);
                     return Convert.ToBase64String(ms.ToArray());

@@ -14,11 +14,12 @@ namespace APIUtilidades
             double ratioX = (double)maxWidth / image.Width;
             double ratioY = (double)maxHeight / image.Height;
             // The smaller ratio wins. For example, 400x200 into 100x100 gives 0.25 and 0.5, so the
-            // result is 100x50. The image is enlarged if both limits exceed it.
+            // result is 100x50. The image is enlarged if both limits exceed it. A side that would
+            // truncate to 0, as the height of a thin banner, keeps 1 pixel.
             double ratio = System.Math.Min(ratioX, ratioY);
 
-            int newWidth = (int)(image.Width * ratio);
-            int newHeight = (int)(image.Height * ratio);
+            int newWidth = System.Math.Max(1, (int)(image.Width * ratio));
+            int newHeight = System.Math.Max(1, (int)(image.Height * ratio));
 
             var newImage = new Bitmap(newWidth, newHeight);
 

@@ -3,8 +3,8 @@
  * constructor shows exactly one icon panel and either Ok alone or Sim/Não, then shows or hides the
  * "don't show again" check box. The caller reads DialogResult and NaoExibirNovamenteExtaMensagem
  * after the form closes. On the first Paint, the form measures the text and, if it overflows the
- * label, enlarges the label and the form and moves the buttons down. Activated gives the default
- * focus to Ok or to Não.
+ * label, enlarges the label and the form and moves the check box and the buttons down. Activated
+ * gives the default focus to Ok or to Não.
  */
 using System;
 using System.ComponentModel;
@@ -177,45 +177,48 @@ namespace APIUtilidades
             {
                 lBolCarregou = true;
 
-                using (Graphics lobjGraphics = e.Graphics)
+                // The paint Graphics belongs to the framework, which goes on using it after this
+                // handler, so it is not disposed here.
+                Graphics lobjGraphics = e.Graphics;
+
+                // Measures the text wrapped at 308, the width the label gets below, to get the
+                // height it needs. The auto-sized label is as wide as its text, so its own
+                // width would never wrap a long line.
+                SizeF lobjSize = lobjGraphics.MeasureString(lblMensagem.Text, lblMensagem.Font, 308);//Tamanho da mensagem
+
+                // Counts carriage returns. For example, "a\r\nb\r\nc" splits into 3 pieces,
+                // which gives 2, and one font line height is added per break.
+                int lintEnters = lblMensagem.Text.Split('\r').Length - 1;//Quantidade de enters na mensagem
+
+                lobjSize.Height = lobjSize.Height + (lintEnters * lblMensagem.Font.GetHeight(lobjGraphics));
+
+                // The label grows only when the text needs more height than it has now.
+                // Otherwise AutoSize is turned back on.
+                if (lobjSize.Height > lblMensagem.Size.Height)
                 {
-                    // Measures the wrapped text at the label's current width to get the height it
-                    // needs.
-                    SizeF lobjSize = lobjGraphics.MeasureString(lblMensagem.Text, lblMensagem.Font, lblMensagem.Width);//Tamanho da mensagem
+                    // The width is fixed at 308 so the text wraps, and the new height is the
+                    // measured height plus one extra line.
+                    lblMensagem.AutoSize = false;
+                    lblMensagem.Width = 308;
+                    int lintFontHeight = (int)(lobjSize.Height + lblMensagem.Font.GetHeight(lobjGraphics));
 
-                    // Counts carriage returns. For example, "a\r\nb\r\nc" splits into 3 pieces,
-                    // which gives 2, and one font line height is added per break.
-                    int lintEnters = lblMensagem.Text.Split('\r').Length - 1;//Quantidade de enters na mensagem
+                    lblMensagem.Size = new Size(lblMensagem.Width, lintFontHeight);
 
-                    lobjSize.Height = lobjSize.Height + (lintEnters * lblMensagem.Font.GetHeight(lobjGraphics));
+                    // The form height follows the label. For example, a label 60 high gives a
+                    // form 180 high.
+                    Size = new Size(Width, lblMensagem.Size.Height + 120);
 
-                    // The label grows only when the text needs more height than it has now.
-                    // Otherwise AutoSize is turned back on.
-                    if (lobjSize.Height > lblMensagem.Size.Height)
-                    {
-                        // The width is fixed at 308 so the text wraps, and the new height is the
-                        // measured height plus one extra line.
-                        lblMensagem.AutoSize = false;
-                        lblMensagem.Width = 308;
-                        int lintFontHeight = (int)(lobjSize.Height + lblMensagem.Font.GetHeight(lobjGraphics));
-
-                        lblMensagem.Size = new Size(lblMensagem.Width, lintFontHeight);
-
-                        // The form height follows the label. For example, a label 60 high gives a
-                        // form 180 high.
-                        Size = new Size(Width, lblMensagem.Size.Height + 120);
-
-                        // Buttons keep their designer top of 80 when the label is 51 high and move
-                        // down by any excess. For example, a label 91 high puts them at 120.
-                        btnOk.Top = 80 + (lblMensagem.Size.Height - 51);
-                        btnSim.Top = 80 + (lblMensagem.Size.Height - 51);
-                        btnNao.Top = 80 + (lblMensagem.Size.Height - 51);
-                    }
-                    else
-                    {
-                        lblMensagem.AutoSize = true;
-                    }
-
+                    // Buttons keep their designer top of 80, and the check box its top of 63,
+                    // when the label is 51 high and move down by any excess. For example, a
+                    // label 91 high puts the buttons at 120.
+                    btnOk.Top = 80 + (lblMensagem.Size.Height - 51);
+                    btnSim.Top = 80 + (lblMensagem.Size.Height - 51);
+                    btnNao.Top = 80 + (lblMensagem.Size.Height - 51);
+                    chkNaoExibirNovamenteEstaMensagem.Top = 63 + (lblMensagem.Size.Height - 51);
+                }
+                else
+                {
+                    lblMensagem.AutoSize = true;
                 }
             }
         }
