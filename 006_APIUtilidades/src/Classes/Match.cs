@@ -144,10 +144,13 @@ namespace APIUtilidades.Classes
             lock (mutex)
             {
 
+                Bitmap bmp1 = null;
+                Bitmap bmp2 = null;
+
                 try
                 {
-                    Bitmap bmp1 = Nbis.Wsq.FromWsqToBitmap(pObj.DigitalCaptura);
-                    Bitmap bmp2 = Nbis.Wsq.FromWsqToBitmap(pObj.DigitalValidacao); 
+                    bmp1 = Nbis.Wsq.FromWsqToBitmap(pObj.DigitalCaptura);
+                    bmp2 = Nbis.Wsq.FromWsqToBitmap(pObj.DigitalValidacao); 
 
                     Nbis.Minutia[] minutiae1 = Nbis.DetectMinutiae.FromBitmap(bmp1, 500);
                     Nbis.Minutia[] minutiae2 = Nbis.DetectMinutiae.FromBitmap(bmp2, 500);
@@ -164,7 +167,14 @@ namespace APIUtilidades.Classes
                     {
                         objRetorno.IsMatch = true;
                     }
-
+                }
+                catch (Exception pErro)
+                {
+                    throw pErro;
+                }
+                finally
+                {
+                    // Also reached when decoding or minutiae detection throws.
                     if (bmp1 != null)
                     {
                         bmp1.Dispose();
@@ -174,10 +184,6 @@ namespace APIUtilidades.Classes
                     {
                         bmp2.Dispose();
                     }
-                }
-                catch (Exception pErro)
-                {
-                    throw pErro;
                 }
             }
 
