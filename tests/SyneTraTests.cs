@@ -139,6 +139,14 @@ namespace Valid.Tests
         }
 
         [Fact]
+        public void IcaoCameraFrameTravelsAsBase64()
+        {
+            var serialization = new INFOSerialization();
+            var json = serialization.SerializeJson(serialization.DeserializeJson("{\"InfoICAO\":{\"ImagemCamera\":\"AQID\"}}"));
+            Assert.Equal("AQID", (string)Newtonsoft.Json.Linq.JObject.Parse(json)["InfoICAO"]["ImagemCamera"]);
+        }
+
+        [Fact]
         public void AppDomainHandlerRunsThePhotoPluginAndUnloadsItsDomainAfterTheFinalReply()
         {
             var file = Present("SYNETRA_PHOTO_IMAGE", 30, 20);

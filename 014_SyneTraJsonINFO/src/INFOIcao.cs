@@ -1,9 +1,8 @@
 /*
  * Carries one photo-compliance exchange: provider, requested step, image bytes, a path string, and
- * a camera frame held as a System.Drawing.Image object rather than as bytes.
+ * a camera frame, held as bytes like the other images so that it travels in JSON as base64.
  */
 using System;
-using System.Drawing;
 
 namespace SyneTra.JsonINFO
 {    
@@ -13,7 +12,7 @@ namespace SyneTra.JsonINFO
         public INFOEnum.FORNECEDOR_ICAO Fornecedor { get; set; }
         public Byte[] ImagemICAO { get; set; }
         public INFOEnum.ICAO_REQUEST_FUNCTION RequestFunction { get; set; }
-        public Image ImagemCamera { get; set; }
+        public Byte[] ImagemCamera { get; set; }
         public String CaminhoImagemFormatada { get; set; }
     }
 }
