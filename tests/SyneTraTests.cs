@@ -120,22 +120,48 @@ namespace Valid.Tests
         [Fact]
         public void DiscoverListsThePlugins()
         {
-            var replies = Ask(new INFOJsonPackage { PackageMode = INFOEnum.PACKAGE_MODE.DISCOVER, CaptureType = INFOEnum.CAPTURE_TYPE.SIGNATURE });
+            // Plugin.Signature.dll beside the program is left out of the list.
+            File.Copy(Folder + "SyneTra.Plugin.Stub.ABIS.dll", Folder + "Plugin.Signature.dll", true);
+            try
+            {
+                var replies = Ask(new INFOJsonPackage { PackageMode = INFOEnum.PACKAGE_MODE.DISCOVER, CaptureType = INFOEnum.CAPTURE_TYPE.SIGNATURE });
 
-            var listed = JsonConvert.DeserializeObject<List<INFOJsonPackage>>(Assert.Single(replies));
-            var plugin = Assert.Single(listed, p => p.AssemblyName == "SyneTra.Plugin.Stub.Signature");
-            Assert.Equal(INFOEnum.PACKAGE_MODE.DISCOVER, plugin.PackageMode);
-            Assert.Equal(INFOEnum.CAPTURE_TYPE.SIGNATURE, plugin.CaptureType);
+                var listed = JsonConvert.DeserializeObject<List<INFOJsonPackage>>(Assert.Single(replies));
+                var plugin = Assert.Single(listed, p => p.AssemblyName == "SyneTra.Plugin.Stub.Signature");
+                Assert.Equal(INFOEnum.PACKAGE_MODE.DISCOVER, plugin.PackageMode);
+                Assert.Equal(INFOEnum.CAPTURE_TYPE.SIGNATURE, plugin.CaptureType);
+                Assert.DoesNotContain(listed, p => p.AssemblyName == "SyneTra.Plugin.Stub.ABIS");
+            }
+            finally
+            {
+                File.Delete(Folder + "Plugin.Signature.dll");
+            }
         }
 
         [Fact]
         public void MissingPluginAnswersWithErrorDescriptionAndUnknownModeThrows()
         {
-            var replies = Ask(new INFOJsonPackage { PackageMode = INFOEnum.PACKAGE_MODE.CAPTURE, CaptureType = INFOEnum.CAPTURE_TYPE.FINGER, AssemblyName = "SyneTra.Plugin.Absent.Fingerprint" });
-            Assert.False(string.IsNullOrEmpty(JsonConvert.DeserializeObject<INFOJsonPackage>(Assert.Single(replies)).ErrorDescription));
+            var absent = new[] { (INFOEnum.PACKAGE_MODE.CAPTURE, INFOEnum.CAPTURE_TYPE.FINGER, "SyneTra.Plugin.Absent.Fingerprint"),
+                (INFOEnum.PACKAGE_MODE.CAPTURE, INFOEnum.CAPTURE_TYPE.SIGNATURE, "SyneTra.Plugin.Absent.Signature"),
+                (INFOEnum.PACKAGE_MODE.VERIFY, INFOEnum.CAPTURE_TYPE.ABIS, "SyneTra.Plugin.Absent.ABIS") };
+            foreach (var (mode, type, plugin) in absent)
+            {
+                var replies = Ask(new INFOJsonPackage { PackageMode = mode, CaptureType = type, AssemblyName = plugin });
+                Assert.False(string.IsNullOrEmpty(JsonConvert.DeserializeObject<INFOJsonPackage>(Assert.Single(replies)).ErrorDescription));
+            }
 
             Assert.Throws<Exception>(() => Ask(new INFOJsonPackage { CaptureType = INFOEnum.CAPTURE_TYPE.FINGER }));
             Assert.Throws<Exception>(() => Ask(new INFOJsonPackage { PackageMode = INFOEnum.PACKAGE_MODE.VERIFY, CaptureType = INFOEnum.CAPTURE_TYPE.FINGER }));
+        }
+
+        [Fact]
+        public void SubscriberThatAlwaysThrowsGetsTheErrorReplyOnce()
+        {
+            var biometric = new Biometric();
+            var replies = 0;
+            biometric.onResponseReceived += (sender, e) => { replies++; throw new InvalidOperationException("canal fechado"); };
+            biometric.Request(JsonConvert.SerializeObject(new INFOJsonPackage { PackageMode = INFOEnum.PACKAGE_MODE.CAPTURE, CaptureType = INFOEnum.CAPTURE_TYPE.FINGER, AssemblyName = "SyneTra.Plugin.Absent.Fingerprint" }));
+            Assert.Equal(1, replies);
         }
 
         [Fact]
@@ -144,6 +170,36 @@ namespace Valid.Tests
             var serialization = new INFOSerialization();
             var json = serialization.SerializeJson(serialization.DeserializeJson("{\"InfoICAO\":{\"ImagemCamera\":\"AQID\"}}"));
             Assert.Equal("AQID", (string)Newtonsoft.Json.Linq.JObject.Parse(json)["InfoICAO"]["ImagemCamera"]);
+        }
+
+        private static Exception CallFailure(string plugin)
+        {
+            var handler = new AppDomainHandler(new INFOPhoto(), Folder + "Photo\\" + plugin);
+            try
+            {
+                return Assert.ThrowsAny<Exception>(() => handler.Call());
+            }
+            finally
+            {
+                handler.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AppDomainHandlerReportsWhyThePluginCannotBeCreated()
+        {
+            // A library whose classes do not follow the naming (here the ABIS plug-in under a photo name).
+            var other = Path.Combine(Folder, "Photo", "SyneTra.Plugin.Other.Photo.dll");
+            File.Copy(Folder + "SyneTra.Plugin.Stub.ABIS.dll", other, true);
+            try
+            {
+                Assert.IsType<FileNotFoundException>(CallFailure("SyneTra.Plugin.Absent.Photo.dll"));
+                Assert.Contains("No plugin class Photo", CallFailure("SyneTra.Plugin.Other.Photo.dll").Message);
+            }
+            finally
+            {
+                File.Delete(other);
+            }
         }
 
         [Fact]

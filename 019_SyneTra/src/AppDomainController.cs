@@ -26,9 +26,9 @@ namespace SyneTra
         /// <summary>
         /// Picks the plugin class by naming convention: the fourth dot-separated part of the file
         /// name must equal the fifth dot-separated part of a type's full name. For example,
-        /// A.B.C.Cam.dll gives "Cam", which matches the type N1.N2.N3.N4.Cam. Any exception while
-        /// loading or searching, including a failed match, is swallowed, and the method returns
-        /// null.
+        /// A.B.C.Cam.dll gives "Cam", which matches the type N1.N2.N3.N4.Cam; a type with fewer
+        /// parts is passed over. An exception while loading or searching, including a failed
+        /// match, goes to the caller with its cause.
         /// </summary>
         private Type getAssemblyClass(String arqLibrary)
         {
@@ -51,17 +51,21 @@ namespace SyneTra
                 foreach (Type item in arrTypes)
                 {
                     string[] classData = item.FullName.Split('.');
-                    if (data[3].Equals(classData[4]))
+                    if (classData.Length > 4 && data[3].Equals(classData[4]))
                     {
                         typeTemp = item;
                         break;
                     }
                 }
+                if (typeTemp == null)
+                    throw new TypeLoadException("No plugin class " + data[3] + " in " + arqLibrary + ".");
 
                 validReturn = _modules[0].GetType(typeTemp.FullName);
             }
             catch (Exception)
-            { }
+            {
+                throw;
+            }
 
             assembly = null;
             _modules = null;
@@ -79,8 +83,7 @@ namespace SyneTra
         {
             Type validReturn = getAssemblyClass(dll);
 
-            // A null type from getAssemblyClass makes this line throw, and the exception goes to
-            // the caller. The class needs a public parameterless constructor.
+            // The class needs a public parameterless constructor.
             object finALAssemblyType = Activator.CreateInstance(validReturn);
 
             MethodInfo MethodInformation = validReturn.GetMethod(method);

@@ -4,9 +4,9 @@
  * directory named after the assembly. They create the plugin class, subscribe to its
  * onExecutedCommand event and call executeCommand. DISCOVER instead lists matching DLLs in the
  * base directory and replies with their names and versions. Every reply, whether a plugin result,
- * a discovery list or an error, leaves as a JSON string through onResponseReceived by way of
- * setResponse. Obj and serialize are static, so all instances share the current plugin and
- * serializer.
+ * a discovery list or an error, leaves as a JSON string through onResponseReceived, by way of
+ * setResponse or, for an error, of error. Obj and serialize are static, so all instances share the
+ * current plugin and serializer.
  */
 using System;
 using System.Collections.Generic;
@@ -145,12 +145,11 @@ namespace SyneTra
                             {
                                 case INFOEnum.CAPTURE_TYPE.FINGER:
                                     // A file qualifies when its full path contains both "Finger"
-                                    // and ".dll". A path whose remainder, after sPath and a
-                                    // backslash are removed, equals Plugin.Finger.dll is dropped.
+                                    // and ".dll". A file named Plugin.Finger.dll is dropped.
                                     lDLL = Directory.GetFiles(sPath)
                                         .Where(p => p.Contains("Finger"))
                                         .Where(p => p.Contains(".dll"))
-                                        .Where(p => p.Replace(sPath + "\\", "") != "Plugin.Finger.dll")
+                                        .Where(p => Path.GetFileName(p) != "Plugin.Finger.dll")
                                         .ToList();
                                     break;
                                 case INFOEnum.CAPTURE_TYPE.PHOTO:
@@ -159,7 +158,7 @@ namespace SyneTra
                                     lDLL = Directory.GetFiles(sPath)
                                         .Where(p => p.Contains("Photo"))
                                         .Where(p => p.Contains(".dll"))
-                                        .Where(p => p.Replace(sPath + "\\", "") != "Plugin.Camera.dll")
+                                        .Where(p => Path.GetFileName(p) != "Plugin.Camera.dll")
                                         .ToList();
                                     break;
                                 case INFOEnum.CAPTURE_TYPE.SIGNATURE:
@@ -168,7 +167,7 @@ namespace SyneTra
                                     lDLL = Directory.GetFiles(sPath)
                                         .Where(p => p.Contains("Signature"))
                                         .Where(p => p.Contains(".dll"))
-                                        .Where(p => p.Replace(sPath + "\\", "") != "Plugin.Signature.dll")
+                                        .Where(p => Path.GetFileName(p) != "Plugin.Signature.dll")
                                         .ToList();
                                     break;
                             }
@@ -271,8 +270,8 @@ namespace SyneTra
             }
             catch (Exception ex)
             {
-                // A failure here clears Obj, and no error reply is sent through
-                // onResponseReceived.
+                // A failure here is answered through error, as in startFingerprint.
+                error(ex);
                 Obj = null;
             }
         }
@@ -329,7 +328,7 @@ namespace SyneTra
 
         /// <summary>
         /// Unlike the other start methods, this one reuses the shared plugin instance while Obj is
-        /// non-null, and reports failures through error.
+        /// non-null. Like them, it reports failures through error.
         /// </summary>
         private void startPhoto(INFOJsonPackage packageAttr)
         {
@@ -430,7 +429,7 @@ namespace SyneTra
         }
 
         /// <summary>
-        /// Always replaces the shared instance. Unlike the signature and ABIS paths, any failure
+        /// Always replaces the shared instance. As in the signature and ABIS paths, any failure
         /// here is reported through error and Obj is cleared.
         /// </summary>
         private void startFingerprint(INFOJsonPackage packageAttr)
@@ -519,8 +518,8 @@ namespace SyneTra
         /// <param name="packageAttr">Parametros que serão atribuidos ao assembly</param>
         private void startABIS(INFOJsonPackage packageAttr)
         {
-            // Like startSignature, this always creates a new instance and swallows failures
-            // without sending an error reply.
+            // Like startSignature, this always creates a new instance and reports failures
+            // through error.
             try
             {
                 if (packageAttr.ABIS == null)
@@ -552,6 +551,7 @@ namespace SyneTra
             }
             catch (Exception ex)
             {
+                error(ex);
                 Obj = null;
             }
         }
@@ -620,14 +620,15 @@ namespace SyneTra
             catch (Exception Ex)
             {
                 // An exception thrown by a subscriber is turned into an error reply, which goes to
-                // the same subscribers.
+                // the same subscribers once (see error).
                 error(Ex);
             }
         }
 
         /// <summary>
         /// The reply carries only the exception message; its capture type, mode and payload are
-        /// left at their defaults.
+        /// left at their defaults. It goes to the subscribers directly, not through setResponse, so
+        /// a subscriber that throws on it too is not answered again, which would repeat without end.
         /// </summary>
         private void error(Exception ex)
         {
@@ -637,7 +638,16 @@ namespace SyneTra
 
             Response = serialize.SerializeJson(pkgResponse);
 
-            setResponse(Response, new BiometricEventArgs());
+            try
+            {
+                BiometricEventHandler handler = onResponseReceived;
+                if (handler != null)
+                {
+                    handler(Response, new BiometricEventArgs());
+                }
+            }
+            catch (Exception)
+            { }
 
             Response = null;
             pkgResponse = null;
@@ -657,9 +667,9 @@ namespace SyneTra
 
         /// <summary>
         /// Picks the plugin class the same way as AppDomainController. The fourth dot-separated
-        /// part of the file name must equal the fifth dot-separated part of a type's full name, and
-        /// only the first module is searched. Any exception is swallowed and null is returned. A
-        /// null type then makes Activator.CreateInstance throw in the calling start method.
+        /// part of the file name must equal the fifth dot-separated part of a type's full name (a
+        /// type with fewer parts is passed over), and only the first module is searched. An
+        /// exception, including a failed match, goes to the calling start method with its cause.
         /// </summary>
         private Type getAssemblyClass(String arqLibrary)
         {
@@ -681,17 +691,21 @@ namespace SyneTra
                 foreach (Type item in arrTypes)
                 {
                     string[] classData = item.FullName.Split('.');
-                    if (data[3].Equals(classData[4]))
+                    if (classData.Length > 4 && data[3].Equals(classData[4]))
                     {
                         typeTemp = item;
                         break;
                     }
                 }
+                if (typeTemp == null)
+                    throw new TypeLoadException("No plugin class " + data[3] + " in " + arqLibrary + ".");
 
                 validReturn = _modules[0].GetType(typeTemp.FullName);
             }
             catch (Exception)
-            { }
+            {
+                throw;
+            }
 
             assembly = null;
             _modules = null;
