@@ -109,13 +109,14 @@ namespace Valid.Tests
         public async Task FindAllReadersConnectedKeepsThePresentReadersInTheOrderFileOrder()
         {
             Plug(Futronic, RealScan, Lumidigm);
-            File.WriteAllLines(OrderFile, new[] { "Valid.DigitalPersona.dll", "Valid.RealScanD.dll", "Valid.Futronic.dll" });
+            File.WriteAllLines(OrderFile, new[] { "Valid.DigitalPersona.dll", "", "Valid.RealScanD.dll", "Valid.Futronic.dll" });
 
             var readers = await new FingerprintService().FindAllReadersConnected();
 
             Assert.Equal("RealScanD", readers.Current.GetType().Name);
+            Assert.Equal("RealScanD", readers.Previous().GetType().Name); // none before the first
             Assert.Equal("FS", readers.Next().GetType().Name);
-            Assert.ThrowsAny<Exception>(() => readers.Next()); // no third reader
+            Assert.Equal("RealScanD", readers.Next().GetType().Name); // no third reader: back to the first
         }
 
         [Fact]

@@ -38,12 +38,11 @@ namespace Valid.ServicesLoader
 			else // Order by configuration file.
 			{
 				// Paths that no line matches are dropped. A line contained in more than one path
-				// makes SingleOrDefault throw.
+				// yields each of them; a blank line names no device and yields none.
 				var devices = File.ReadAllLines(configFile);
 				foreach (var device in devices)
 				{
-					var result = list.SingleOrDefault(x => x.Contains(device));
-					if (result != null)
+					foreach (var result in list.Where(x => device.Trim().Length > 0 && x.Contains(device)))
 						yield return result;
 				}
 			}

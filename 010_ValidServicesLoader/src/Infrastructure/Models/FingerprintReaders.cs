@@ -23,8 +23,8 @@ namespace Valid.ServicesLoader.Infrastructure.Models
 		{
 			get
 			{
-				// An empty list has no First node, so reading Current then throws.
-				return _current == null ? _readers.First.Value : _current;
+				// An empty list has no First node, so Current is then null: no reader exists.
+				return _current == null ? _readers.First?.Value : _current;
 			}
 			private set
 			{
@@ -34,15 +34,15 @@ namespace Valid.ServicesLoader.Infrastructure.Models
 
 		public IFingerprintReader Next()
 		{
-			// Find locates the node by equality. There is no wraparound: moving past the last node
-			// reaches a null Next and throws.
-			Current = Current != null ? _readers.Find(Current).Next.Value : _readers.First.Value;
+			// Find locates the node by equality. Moving past the last node (or, in Previous, before
+			// the first) finds none, so Current falls back to the first reader.
+			Current = Current != null ? _readers.Find(Current).Next?.Value : _readers.First?.Value;
 			return Current;
 		}
 
 		public IFingerprintReader Previous()
 		{
-			Current = Current != null ? _readers.Find(Current).Previous.Value : _readers.First.Value;
+			Current = Current != null ? _readers.Find(Current).Previous?.Value : _readers.First?.Value;
 			return Current;
 		}
 	}

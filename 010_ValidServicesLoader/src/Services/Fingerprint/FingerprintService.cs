@@ -36,8 +36,19 @@ namespace Valid.ServicesLoader.Services.Fingerprint
 			var readers = new List<IFingerprintReader>(files.Count());
 			foreach (var file in files)
 			{
-				var assembly = Assembly.LoadFile(file);
-				var types = assembly.GetTypes();
+				Type[] types;
+				try
+				{
+					var assembly = Assembly.LoadFile(file);
+					types = assembly.GetTypes();
+				}
+				catch (Exception ex)
+				{
+					// A library that cannot be loaded, or whose dependencies cannot, is logged and
+					// skipped.
+					_log.Log(LogLevel.Error, ex);
+					continue;
+				}
 				foreach (var type in types)
 				{
 					var iface = type.GetInterface("IFingerprintReader");

@@ -26,8 +26,17 @@ namespace Valid.ServicesLoader.Services.Pad
 
 			foreach (var file in dlls)
 			{
-				var assembly = Assembly.LoadFile(file);
-				var types = assembly.GetTypes();
+				Type[] types;
+				try
+				{
+					var assembly = Assembly.LoadFile(file);
+					types = assembly.GetTypes();
+				}
+				catch (Exception ex)
+				{
+					// A library that cannot be loaded, or whose dependencies cannot, is skipped.
+					continue;
+				}
 				foreach (var type in types)
 				{
 					var iface = type.GetInterface("ISignatureReader");
