@@ -61,6 +61,27 @@ namespace Valid.Tests
         }
 
         [Fact]
+        public void ComunicacaoPerifericosReportsTheQueriedOfTwoCamerasAndSearchesOnANullQuery()
+        {
+            var lista = Path.GetTempFileName();
+            var antigo = Variavel("VALID_WMI_DEVICES", lista);
+            try
+            {
+                const string imagem = ";{6bdd1fc6-810f-11d0-bec7-08002b2e1002}\n";
+                File.WriteAllText(lista, "USB\\VID_046D&PID_0825\\6&1;Logitech HD WebCam C270" + imagem + "USB\\VID_04F2&PID_B604\\6&2;Integrated Camera" + imagem);
+                var achado = new ComunicacaoPerifericos().VerificarConexaoPeriferico(null);
+                Assert.True(achado.Encontrado, achado.Mensagem);
+                Assert.Equal("Integrated Camera", new ComunicacaoPerifericos().VerificarConexaoPeriferico(new PesquisarPeriferico { Nome = "Integrated Camera" }).NomeDispositivo);
+                Assert.Equal("Integrated Camera", new ComunicacaoPerifericos().VerificarConexaoPeriferico(new PesquisarPeriferico { VID = "04F2", PID = "B604" }).NomeDispositivo);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("VALID_WMI_DEVICES", antigo);
+                File.Delete(lista);
+            }
+        }
+
+        [Fact]
         public void CapturarFotoReturnsTheCameraImage()
         {
             var arquivo = Path.GetTempFileName();

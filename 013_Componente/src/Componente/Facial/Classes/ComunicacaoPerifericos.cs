@@ -31,14 +31,17 @@ namespace Componente.Facial.Classes
         }
 
         /// <summary>
-        /// Only a class GUID reaches the final search, so the reported device is the first PnP
-        /// entity WMI lists in that class, not necessarily the one whose VID, PID or name matched.
-        /// The result is never null: on an exception only Mensagem is set.
+        /// The final search looks in the resolved class for the device whose VID and PID or name
+        /// matched, so that device is the one reported. The result is never null: on an exception
+        /// only Mensagem is set.
         /// </summary>
         public PerifericoEncontrado VerificarConexaoPeriferico(PesquisarPeriferico pPerifericoConsulta)
         {
             PerifericoEncontrado oRetorno = null;
             string strClassGuid = String.Empty;
+            // The VID/PID or the name that resolved the class GUID, so that the final search
+            // reports that device and not the first one of its class.
+            string strVID = null, strPID = null, strNome = null;
             USBDeviceInfo objUSBDeviceInfo = null;
 
             try
@@ -61,16 +64,21 @@ namespace Componente.Facial.Classes
                         nameIsNullEmpyt = string.IsNullOrEmpty(pPerifericoConsulta.Nome);
                         modelIsNullEmpyt = !pPerifericoConsulta.Modelo.HasValue;
                     }
+                    else
+                    {
+                        // A null query gives nothing to search by, so it takes automatic discovery.
+                        pidIsNullEmpyt = vidIsNullEmpyt = nameIsNullEmpyt = modelIsNullEmpyt = true;
+                    }
 
                     // A VID and PID given together take precedence over a name, and a name takes
                     // precedence over automatic discovery. A query with only one of VID or PID
                     // falls through to the name or to discovery.
                     if (pidIsNullEmpyt == false &&
                        vidIsNullEmpyt == false)
-                        strClassGuid = ObterClassGuidPeriferico(pPerifericoConsulta.VID,
-                                                                pPerifericoConsulta.PID);
+                        strClassGuid = ObterClassGuidPeriferico(strVID = pPerifericoConsulta.VID,
+                                                                strPID = pPerifericoConsulta.PID);
                     else if (nameIsNullEmpyt == false)
-                        strClassGuid = ObterClassGuidPeriferico(pPerifericoConsulta.Nome);
+                        strClassGuid = ObterClassGuidPeriferico(strNome = pPerifericoConsulta.Nome);
                     else
                     {
                         // Automatic discovery tries each camera name reported by WebCamGrabber
@@ -79,7 +87,7 @@ namespace Componente.Facial.Classes
                         var listDevices = Componente.Facial.Perifericos.Webcam.WebCamGrabber.GetAvailableDevices();
                         foreach (var itemCamera in listDevices)
                         {
-                            strClassGuid = ObterClassGuidPeriferico(itemCamera);
+                            strClassGuid = ObterClassGuidPeriferico(strNome = itemCamera);
                             if (!string.IsNullOrEmpty(strClassGuid))
                             {
                                 break;
@@ -100,7 +108,7 @@ namespace Componente.Facial.Classes
                                     continue;
                                 }
                                 var enumModelo = EnumHelper.GetEnumApromixadoFromString<ModeloPeriferico>(itemEnum, false);
-                                strClassGuid = ObterClassGuidPeriferico(enumModelo.ToDescriptionString());
+                                strClassGuid = ObterClassGuidPeriferico(strNome = enumModelo.ToDescriptionString());
                                 if (!string.IsNullOrEmpty(strClassGuid))
                                 {
                                     break;
@@ -125,12 +133,12 @@ namespace Componente.Facial.Classes
                     else if (nameIsNullEmpyt == true)
                         strClassGuid = ObterClassGuidPeriferico(pPerifericoConsulta.Nome);
                     else if (modelIsNullEmpyt == false)
-                        strClassGuid = ObterClassGuidPeriferico(pPerifericoConsulta.Modelo.Value.ToDescriptionString());
+                        strClassGuid = ObterClassGuidPeriferico(strNome = pPerifericoConsulta.Modelo.Value.ToDescriptionString());
                 }
 
                 //Controle de Interface :: Caso encontre uma IDClass ele pesquida o device no Win32_PnPEntity
                 if (string.IsNullOrEmpty(strClassGuid) == false) //classeGuid
-                    objUSBDeviceInfo = PesquisarDeviceWin32_PnPEntity(null, null, strClassGuid);
+                    objUSBDeviceInfo = PesquisarDeviceWin32_PnPEntity(strVID, strPID, strClassGuid, strNome);
 
                 // Encontrado reflects only whether the PnP scan returned an entity. An empty class
                 // GUID skips the scan and leaves it false.
@@ -147,7 +155,7 @@ namespace Componente.Facial.Classes
                     // The model comes from the matched entity's Caption, not from the query. The
                     // second argument is false only when the query asked for CanonRebelT6.
                     oRetorno.Periferico =
-                        Componente.Facial.Helpers.EnumHelper.GetEnumApromixadoFromString<ModeloPeriferico>(objUSBDeviceInfo.Caption, (pPerifericoConsulta.Modelo == ModeloPeriferico.CanonRebelT6) == false);
+                        Componente.Facial.Helpers.EnumHelper.GetEnumApromixadoFromString<ModeloPeriferico>(objUSBDeviceInfo.Caption, (pPerifericoConsulta?.Modelo == ModeloPeriferico.CanonRebelT6) == false);
                     _log.Debug("Retorno Componente. Mensagem: " + oRetorno.NomeDispositivo);
                     _log.Debug("Retorno Componente. Mensagem: " + oRetorno.VID_PID);
                     _log.Debug("Retorno Componente. Mensagem: " + oRetorno.Periferico.ToString());
@@ -190,17 +198,20 @@ namespace Componente.Facial.Classes
         /// <summary>
         /// Requires either both VID and PID or neither, and always a class GUID; otherwise it
         /// throws. Null and empty arguments are treated alike. With no VID/PID it returns the first
-        /// entity whose ClassGuid equals pClassGuid in lower case. Otherwise it returns the first
-        /// entity whose VID and PID match ignoring case. It returns null when nothing matches.
+        /// entity whose ClassGuid equals pClassGuid in lower case and, when pNome is given, whose
+        /// Caption equals it ignoring case. Otherwise it returns the first entity whose VID and PID
+        /// match ignoring case. It returns null when nothing matches.
         /// </summary>
         private static USBDeviceInfo PesquisarDeviceWin32_PnPEntity(string pVendorId = "",
                                                                    string pProductId = "",
-                                                                   string pClassGuid = "")
+                                                                   string pClassGuid = "",
+                                                                   string pNome = "")
         {
             bool vidIsNullEmpty = false;
             bool pidIsNullEmpyt = false;
             bool classGuidEmpyt = false;
             ManagementObjectCollection collection = null;
+            ManagementClass objClass = null;
             USBDeviceInfo oRetorno = null;
 
             try
@@ -220,15 +231,17 @@ namespace Componente.Facial.Classes
                 _log.Debug("Preparando para pesquisar dados em Win32_PnPEntity");
                 //Win32_PnPEntity -> Device connected to a computer system. 
                 //Win32_USBControllerDevice -> Devices connected to a USB controller
-                var objClass = new ManagementClass("Win32_PnPEntity");
+                objClass = new ManagementClass("Win32_PnPEntity");
                 // GetInstances returns every PnP entity on the machine, so each call walks the
-                // full WMI list.
+                // full WMI list. Each entity is disposed once read, the class and the collection
+                // in the finally below.
                 collection = objClass.GetInstances();
 
                 var possuiDados = (collection != null);
                 _log.Debug("Retorno: collection Win32_PnPEntity possui valor: " + ((possuiDados) ? "HAS VALUE" : "NOTHING"));
                 _log.Debug("Quantidade:" + collection?.Count);
                 foreach (ManagementObject _obj in collection)
+                using (_obj)
                 {
                     oRetorno = new USBDeviceInfo();
                     _log.Debug("Dispositivo encontrado: " + (string)_obj["ClassGuid"]);
@@ -265,7 +278,8 @@ namespace Componente.Facial.Classes
                         _log.Debug("classbuid : " + oRetorno.ClassGuid);
                         // Only pClassGuid is lowercased; the WMI ClassGuid is compared exactly as
                         // returned.
-                        if (pClassGuid.ToLower().Equals(oRetorno.ClassGuid))
+                        if (pClassGuid.ToLower().Equals(oRetorno.ClassGuid) &&
+                            (string.IsNullOrEmpty(pNome) || pNome.Equals(oRetorno.Caption, StringComparison.InvariantCultureIgnoreCase)))
                         {
                             // VID_PID is rebuilt from the parsed parts rather than copied from
                             // DeviceID, so REV_, MI_ and the instance suffix are dropped. The
@@ -305,6 +319,11 @@ namespace Componente.Facial.Classes
                 _log.Error("PesquisarDeviceWin32_PnPEntity: " + errordescription);
                 // VerificarConexaoPeriferico catches this and turns it into its failure message.
                 throw ex;
+            }
+            finally
+            {
+                collection?.Dispose();
+                objClass?.Dispose();
             }
         }
 
@@ -379,6 +398,7 @@ namespace Componente.Facial.Classes
         private static string ObterClassGuidPeriferico(string pVendorId, string pProductId)
         {
             ManagementObjectCollection collection = null;
+            ManagementClass objClass = null;
             try
             {
                 bool vidIsNullEmpty = string.IsNullOrEmpty(pVendorId);
@@ -389,9 +409,12 @@ namespace Componente.Facial.Classes
                                                         (vidIsNullEmpty) ? "VID" : "PID"));
                 //Win32_PnPEntity -> Device connected to a computer system. 
                 //Win32_USBControllerDevice -> Devices connected to a USB controller
-                var objClass = new ManagementClass("Win32_PnPEntity");
+                // Each entity is disposed once read, the class and the collection in the finally
+                // below.
+                objClass = new ManagementClass("Win32_PnPEntity");
                 collection = objClass.GetInstances();
                 foreach (ManagementObject obj in collection)
+                using (obj)
                 {
                     var _deviceId = (string)obj["DeviceID"];
                     var _classGuid = (string)obj["ClassGuid"];
@@ -438,6 +461,11 @@ namespace Componente.Facial.Classes
                 }
                 _log.Error("ObterClassGuidPerifericopid & vid: " + errordescription);
                 throw ex;
+            }
+            finally
+            {
+                collection?.Dispose();
+                objClass?.Dispose();
             }
         }
 

@@ -28,8 +28,10 @@ namespace Componente.Facial.Perifericos.Device
         {
             var classes = new List<DeviceClass>();
             using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity"))
+            using (var entidades = searcher.Get())
             {
-                foreach (ManagementObject obj in searcher.Get())
+                foreach (ManagementObject obj in entidades)
+                using (obj)
                 {
                     Guid classId;
                     if (!Guid.TryParse(obj["ClassGuid"] as string, out classId))

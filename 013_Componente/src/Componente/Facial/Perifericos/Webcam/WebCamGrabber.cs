@@ -21,8 +21,10 @@ namespace Componente.Facial.Perifericos.Webcam
             foreach (var classGuid in ClassesCaptura)
             {
                 using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE ClassGuid = '" + classGuid + "'"))
+                using (var entidades = searcher.Get())
                 {
-                    foreach (ManagementObject obj in searcher.Get())
+                    foreach (ManagementObject obj in entidades)
+                    using (obj)
                         nomes.Add((string)obj["Caption"]);
                 }
             }
