@@ -76,7 +76,8 @@ namespace Componente.Facial.Classes
                 foreach (string item in FileNames)
                     _lstModelFiles.Add(item);
                 // Created from the model directory only after every model file has been found
-                // there.
+                // there; the recognizer of an earlier call is released first.
+                if (_FaceRecognition != null) _FaceRecognition.Dispose();
                 _FaceRecognition = FaceRecognition.Create(_strModelDirectory);
 
                 return _lstModelFiles;
@@ -91,6 +92,8 @@ namespace Componente.Facial.Classes
         {
             FaceRecognitionDotNet.Image imgOriginal = null;
             FaceRecognitionDotNet.Image imgRecomparacao = null;
+            FaceRecognitionDotNet.FaceEncoding[] faceEncodingOriginal = null;
+            FaceRecognitionDotNet.FaceEncoding[] faceEncodingRecomparacao = null;
             Tuple<bool, double> oRetorno = null;
             string filename = null;
             try
@@ -112,8 +115,8 @@ namespace Componente.Facial.Classes
 
                 // Uses the static recognizer, so RetornarModelFiles must have succeeded before
                 // this method is called.
-                FaceRecognitionDotNet.FaceEncoding[] faceEncodingOriginal = _FaceRecognition.FaceEncodings(imgOriginal).ToArray();
-                FaceRecognitionDotNet.FaceEncoding[] faceEncodingRecomparacao = _FaceRecognition.FaceEncodings(imgRecomparacao).ToArray();
+                faceEncodingOriginal = _FaceRecognition.FaceEncodings(imgOriginal).ToArray();
+                faceEncodingRecomparacao = _FaceRecognition.FaceEncodings(imgRecomparacao).ToArray();
 
                 int itensImgOrigianl = faceEncodingOriginal.ToList().Count();
                 int itensImgRecomparcao = faceEncodingRecomparacao.ToList().Count();
@@ -124,9 +127,6 @@ namespace Componente.Facial.Classes
                 if (itensImgRecomparcao == 0) throw new Exception("Não foi possível encontrar uma face na segunda imagem");
                 if (itensImgOrigianl > 1) throw new Exception("Mais de uma face encontrada na primeira imagem!!!");
                 if (itensImgRecomparcao > 1) throw new Exception("Mais de uma face encontrada na segunda imagem!!!");
-
-                if (imgOriginal != null) imgOriginal.Dispose();
-                if (imgRecomparacao != null) imgRecomparacao.Dispose();
 
                 // The double is always 0.0; only the bool carries the decision.
                 oRetorno = new Tuple<bool, double>(false, 0.0);
@@ -143,18 +143,26 @@ namespace Componente.Facial.Classes
                         oRetorno = new Tuple<bool, double>(item, 0.0);
                 }
 
-                // The encodings are disposable and are released here on the success path.
-                foreach (FaceRecognitionDotNet.FaceEncoding faceEncodingItemOriginal in faceEncodingOriginal)
-                    faceEncodingItemOriginal.Dispose();
-
-                foreach (FaceRecognitionDotNet.FaceEncoding faceEncodingItemOriginal in faceEncodingRecomparacao)
-                    faceEncodingItemOriginal.Dispose();
-
                 return oRetorno;
             }
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                // The images and the encodings are released however the comparison ends, also
+                // when a photo has no face or several.
+                if (imgOriginal != null) imgOriginal.Dispose();
+                if (imgRecomparacao != null) imgRecomparacao.Dispose();
+
+                if (faceEncodingOriginal != null)
+                    foreach (FaceRecognitionDotNet.FaceEncoding faceEncodingItemOriginal in faceEncodingOriginal)
+                        faceEncodingItemOriginal.Dispose();
+
+                if (faceEncodingRecomparacao != null)
+                    foreach (FaceRecognitionDotNet.FaceEncoding faceEncodingItemOriginal in faceEncodingRecomparacao)
+                        faceEncodingItemOriginal.Dispose();
             }
         }
     }
