@@ -36,9 +36,15 @@ namespace SyneTra
 
         public Object isDisposed = false;
 
+        /// <summary>
+        /// Guards isDisposed. It is never reassigned, unlike the boxed isDisposed, so the
+        /// constructor, the callback and the timer all lock the same object.
+        /// </summary>
+        private readonly object bloqueio = new object();
+
         public AppDomainHandler(object objeto, string assemblyPath)
         {
-            lock (isDisposed)
+            lock (bloqueio)
             {
                 isDisposed = false;
                 this.assemblyPath = assemblyPath;
@@ -83,7 +89,7 @@ namespace SyneTra
             // and unloads the domain on its next tick.
             if (e.isDisposeDomainCalled)
             {
-                lock (isDisposed)
+                lock (bloqueio)
                 {
                     isDisposed = true;
                 }
@@ -108,7 +114,7 @@ namespace SyneTra
         {
             if (Convert.ToBoolean(isDisposed))
             {
-                lock (isDisposed)
+                lock (bloqueio)
                 {
                     Dispose();
                     // Clearing the flag makes later ticks do nothing until a plugin flags another
