@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using APIValidacao;
@@ -123,6 +125,32 @@ namespace Valid.Tests
             // The lookup-result screen's SEGUIR follows the screen order only with "S".
             Assert.Equal(CodigoTelasEnum.TelaEscolhaTipoCaptura, Seguir("N", "8,7,6,3,5"));
             Assert.Equal(CodigoTelasEnum.CapturaFotoCandidato, Seguir("S", "8,7,1,6,3,2,4,5"));
+        }
+
+        [Fact]
+        public void TokenTickRenewsOnlyAnExpiredTokenAndKeepsTheNewOne()
+        {
+            var tick = typeof(APIValidacao.Program).GetMethod("TckValidacaoToken_Tick", BindingFlags.NonPublic | BindingFlags.Static);
+            var geracao = typeof(APIValidacao.Program).GetProperty("_dataGeracaoToken", BindingFlags.NonPublic | BindingFlags.Static);
+            string tokenLogin = ParametrosConfiguracaoINFO.TokenLogin;
+            SingletonGlobal.InstanceConfiguracao.TempoExpiracaoToken = "30";
+            try
+            {
+                geracao.SetValue(null, DateTime.Now.AddMinutes(-5));
+                tick.Invoke(null, new object[] { null, EventArgs.Empty });
+                Assert.True(APIValidacao.Program.TokenValido);
+                Assert.Equal(tokenLogin, ParametrosConfiguracaoINFO.TokenLogin);
+
+                geracao.SetValue(null, DateTime.Now.AddMinutes(-31));
+                tick.Invoke(null, new object[] { null, EventArgs.Empty });
+                Assert.True(APIValidacao.Program.TokenValido);
+                Assert.NotEqual(tokenLogin, ParametrosConfiguracaoINFO.TokenLogin);
+                Assert.True(APIValidacao.Program.DataGeracaoToken > DateTime.Now.AddMinutes(-1));
+            }
+            finally
+            {
+                ParametrosConfiguracaoINFO.TokenLogin = tokenLogin;
+            }
         }
 
         private static CodigoTelasEnum Seguir(string pUtilizarOrdenacaoTelas, string pOrdem)

@@ -84,7 +84,7 @@ namespace APIValidacao
 
                 Boolean TokenExpirado = (DataGeracaoToken.AddMinutes(iTempoExpiracaoToken) <= DateTime.Now);
 
-                _tokenValido = (TokenExpirado || bPermitirTrabalharOffline);
+                _tokenValido = (!TokenExpirado || bPermitirTrabalharOffline);
 
 
                 if (!TokenValido && !bPermitirTrabalharOffline)
@@ -99,7 +99,7 @@ namespace APIValidacao
 
                         TokenExpirado = (DataGeracaoToken.AddMinutes(iTempoExpiracaoToken) <= DateTime.Now);
 
-                        _tokenValido = TokenExpirado;
+                        _tokenValido = !TokenExpirado;
 
                         if (TokenValido)
                         {
