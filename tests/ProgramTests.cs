@@ -74,6 +74,62 @@ namespace Valid.Tests
         }
 
         [Fact]
+        public void FirstRunGoesFromTheSettingsAndTheLoginOnToTheLookupAndDisposesEachScreen()
+        {
+            string arquivo = DescriptografarArquivo.CaminhoArquivo(DescriptografarArquivo.ArquivoConfiguracao);
+            string configuracao = JsonConvert.SerializeObject(SingletonGlobal.InstanceConfiguracao);
+            var telas = new List<Form>();
+            File.Move(arquivo, arquivo + ".orig");
+            // The operator saves the settings, logs in, and leaves the lookup screen with Cancel.
+            using (var operador = new Timer { Interval = 50 })
+            {
+                operador.Tick += (s, e) =>
+                {
+                    foreach (Form tela in Application.OpenForms.Cast<Form>().Except(telas).ToList())
+                    {
+                        if (tela is ConfigurarParametros configurar)
+                        {
+                            JsonConvert.PopulateObject(configuracao, configurar.Configuracao);
+                            configurar.btnSalvar_Click(null, EventArgs.Empty);
+                        }
+                        else if (tela is Login login)
+                        {
+                            login.txtLogin.Text = "operador";
+                            login.txtSenha.Text = "senha123";
+                            login.btnEntrar_Click(null, EventArgs.Empty);
+                        }
+                        else if (tela is ConsultarRegistro)
+                            tela.DialogResult = DialogResult.Cancel;
+                        else
+                        {
+                            // The version label's message box (the test host has no entry assembly).
+                            tela.Close();
+                            continue;
+                        }
+                        telas.Add(tela);
+                    }
+                };
+                try
+                {
+                    SingletonGlobal.InstanceConfiguracao = null;
+                    operador.Start();
+                    typeof(APIValidacao.Program).GetMethod("ObterArquivoConfiguracao", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                }
+                finally
+                {
+                    var relogio = typeof(APIValidacao.Program).GetField("tckValidacaoToken", BindingFlags.NonPublic | BindingFlags.Static);
+                    ((Timer)relogio.GetValue(null))?.Dispose();
+                    relogio.SetValue(null, null);
+                    File.Delete(arquivo);
+                    File.Move(arquivo + ".orig", arquivo);
+                }
+            }
+
+            Assert.Equal(new[] { typeof(ConfigurarParametros), typeof(Login), typeof(ConsultarRegistro) }, telas.Select(t => t.GetType()));
+            Assert.All(telas, t => Assert.True(t.IsDisposed));
+        }
+
+        [Fact]
         public void LoginAcceptsKnownOperatorAndShowsTheServiceMessageOtherwise()
         {
             using (var login = new Login())

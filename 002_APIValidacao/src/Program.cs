@@ -322,27 +322,31 @@ namespace APIValidacao
                     // it.
                     IniciarEventoTimer(tckValidacaoToken != null);
 
-                    drResult = PrepararFormLogin().ShowDialog();
+                    using (Form frmLogin = PrepararFormLogin())
+                        drResult = frmLogin.ShowDialog();
                 }
                 else
                 {
                     bConfiguracao = false;
-                    drResult = new ConfigurarParametros().ShowDialog();
+                    using (Form frmConfiguracao = new ConfigurarParametros())
+                        drResult = frmConfiguracao.ShowDialog();
                 }
 
                 if ( drResult == DialogResult.OK )
                 {
-                    // After a first-time configuration only the login form is shown; its result is
-                    // not examined, and the method returns without entering the screen loop.
+                    // After a first-time configuration the login form is shown first; a successful
+                    // login then enters the same screen loop as a start with a configuration.
                     if ( !bConfiguracao )
                     {
                         IniciarEventoTimer(tckValidacaoToken != null);
 
-                        drResult = PrepararFormLogin().ShowDialog();
+                        using (Form frmLogin = PrepararFormLogin())
+                            drResult = frmLogin.ShowDialog();
                     }
-                    else
+                    if ( drResult == DialogResult.OK )
                     {
-                        drResult = new ConsultarRegistro().ShowDialog();
+                        using (Form frmConsulta = new ConsultarRegistro())
+                            drResult = frmConsulta.ShowDialog();
 
                         Boolean bFinalizado = false;
                         // Each dialog's result chooses the next step. OK opens the screen whose
@@ -357,13 +361,15 @@ namespace APIValidacao
                             switch (drResult)
                             {
                                 case DialogResult.OK:
-                                    drResult = SingletonGlobal.RetornaInstanciaForm(SingletonGlobal.CodigoProximaTela).ShowDialog();
+                                    using (Form frmTela = SingletonGlobal.RetornaInstanciaForm(SingletonGlobal.CodigoProximaTela))
+                                        drResult = frmTela.ShowDialog();
                                     break;
                                 case DialogResult.Cancel:
                                     bFinalizado = true;
                                     break;
                                 case DialogResult.Abort:
-                                    drResult = PrepararFormLogin().ShowDialog();
+                                    using (Form frmLogin = PrepararFormLogin())
+                                        drResult = frmLogin.ShowDialog();
                                     break;
                                 case DialogResult.None:
                                 case DialogResult.Retry:
