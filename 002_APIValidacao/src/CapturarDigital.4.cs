@@ -154,6 +154,7 @@ namespace APIValidacao
                         // ScaleImage gets the configured logo width and height. AutoSize then
                         // makes the box match the scaled result.
                         pLogoValid.Image = ScaleImage.ScaleImages(img, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        img.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
 
                     }
@@ -161,6 +162,7 @@ namespace APIValidacao
                     {
                         Image img = Image.FromFile(ImgPathLogoValidPadrao);
                         pLogoValid.Image = ScaleImage.ScaleImages(img, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        img.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (string.IsNullOrEmpty(mensagemDir))
@@ -183,6 +185,7 @@ namespace APIValidacao
                     {
                         Image img = Image.FromFile(ImgPathLogoCliente);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(img, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        img.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
 
                     }
@@ -190,6 +193,7 @@ namespace APIValidacao
                     {
                         Image img = Image.FromFile(ImgPathLogoClientePadrao);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(img, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        img.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (string.IsNullOrEmpty(mensagemDir))

@@ -426,6 +426,8 @@ namespace APIValidacao
                 return;
             Image imagem = Image.FromFile(arquivo);
             pImagem.Image = pLargura > 0 ? ScaleImage.ScaleImages(imagem, pLargura, pAltura) : imagem;
+            if (pLargura > 0)
+                imagem.Dispose();
             pImagem.SizeMode = pLargura > 0 ? PictureBoxSizeMode.AutoSize : PictureBoxSizeMode.StretchImage;
         }
 

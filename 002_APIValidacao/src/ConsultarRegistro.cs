@@ -790,12 +790,14 @@ namespace APIValidacao
                     {
                         Image image = Image.FromFile(logoValid);
                         pLogoValid.Image = ScaleImage.ScaleImages(image, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        image.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrWhiteSpace(logoValidPadr) && File.Exists(logoValidPadr))
                     {
                         Image image = Image.FromFile(logoValidPadr);
                         pLogoValid.Image = ScaleImage.ScaleImages(image, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        image.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else
@@ -819,12 +821,14 @@ namespace APIValidacao
                     {
                         Image image = Image.FromFile(logoCliente);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(image, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        image.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrWhiteSpace(logoClientePadr) && File.Exists(logoClientePadr))
                     {
                         Image image = Image.FromFile(logoClientePadr);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(image, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        image.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else

@@ -728,6 +728,7 @@ namespace APIValidacao
                         // The logo is resized to the configured dimensions. AutoSize then resizes
                         // the picture box to the scaled image.
                         pLogoValid.Image = ScaleImage.ScaleImages(logoSistemaValid, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        logoSistemaValid.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrEmpty(fundoPadraoLogoValid) && File.Exists(fundoPadraoLogoValid))
@@ -735,6 +736,7 @@ namespace APIValidacao
                         Image logoSistemaValid = Image.FromFile(fundoPadraoLogoValid);
 
                         pLogoValid.Image = ScaleImage.ScaleImages(logoSistemaValid, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        logoSistemaValid.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                 }
@@ -748,6 +750,7 @@ namespace APIValidacao
                         Image logoSistemaCliente = Image.FromFile(logoCliente);
 
                         pLogoCLiente.Image = ScaleImage.ScaleImages(logoSistemaCliente, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        logoSistemaCliente.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrEmpty(fundoPadraoLogoCliente) && File.Exists(fundoPadraoLogoCliente))
@@ -755,6 +758,7 @@ namespace APIValidacao
                         Image logoSistemaCliente = Image.FromFile(fundoPadraoLogoCliente);
 
                         pLogoCLiente.Image = ScaleImage.ScaleImages(logoSistemaCliente, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        logoSistemaCliente.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else

@@ -281,12 +281,14 @@ namespace APIValidacao
                     {
                         Image lImagemMedia = Image.FromFile(lLogoValid);
                         pLogoValid.Image = ScaleImage.ScaleImages(lImagemMedia, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        lImagemMedia.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrEmpty(lFundoPadraoLogoValid) && File.Exists(lFundoPadraoLogoValid))
                     {
                         Image lImagemMedia = Image.FromFile(lFundoPadraoLogoValid);
                         pLogoValid.Image = ScaleImage.ScaleImages(lImagemMedia, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        lImagemMedia.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (string.IsNullOrEmpty(lMensagem))
@@ -301,12 +303,14 @@ namespace APIValidacao
                     {
                         Image lImagemMedia = Image.FromFile(lLogoCliente);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(lImagemMedia, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        lImagemMedia.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrEmpty(lFundoPadraoLogoCliente) && File.Exists(lFundoPadraoLogoCliente))
                     {
                         Image lImagemMedia = Image.FromFile(lFundoPadraoLogoCliente);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(lImagemMedia, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        lImagemMedia.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (string.IsNullOrEmpty(lMensagem))

@@ -130,12 +130,14 @@ namespace APIValidacao
                         // AutoSize then makes the PictureBox take the size of the scaled image
                         // rather than cropping or stretching it.
                         pLogoValid.Image = ScaleImage.ScaleImages(logoValidOrigem, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        logoValidOrigem.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrEmpty(fundoPadraoLogoValid) && System.IO.File.Exists(fundoPadraoLogoValid))
                     {
                         Image logoValidPadrao = Image.FromFile(fundoPadraoLogoValid);
                         pLogoValid.Image = ScaleImage.ScaleImages(logoValidPadrao, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        logoValidPadrao.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if(string.IsNullOrEmpty(retorno))
@@ -154,12 +156,14 @@ namespace APIValidacao
                     {
                         Image logoClienteOrigem = Image.FromFile(fundoOrigemLogoCliente);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(logoClienteOrigem, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        logoClienteOrigem.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrEmpty(fundoPadraoLogoCliente) && System.IO.File.Exists(fundoPadraoLogoCliente))
                     {
                         Image logoClientePadrao = Image.FromFile(fundoPadraoLogoCliente);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(logoClientePadrao, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        logoClientePadrao.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if(string.IsNullOrEmpty(retorno))
