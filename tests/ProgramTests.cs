@@ -184,6 +184,29 @@ namespace Valid.Tests
         }
 
         [Fact]
+        public void ConsultarRegistroPutsTheErrorPanelOnTheBackgroundAndFocusesTheCpfItRefuses()
+        {
+            using (var consulta = new ConsultarRegistro())
+            {
+                // Every control but the background sits on the background picture.
+                Assert.Equal(new[] { "pictureBox1" }, consulta.Controls.Cast<Control>().Select(c => c.Name));
+
+                // Load's message box for the version label (the test host has no entry assembly) is closed.
+                using (var fechar = new Timer { Interval = 50 })
+                {
+                    fechar.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != consulta).ToList().ForEach(f => f.Close());
+                    fechar.Start();
+                    consulta.Show();
+                }
+                consulta.txtRenach.Text = "123456789";
+                consulta.txtCPF.Text = LoginRetornoINFO.CPFProfissional;
+                consulta.btnConsultar_Click(null, EventArgs.Empty);
+                Assert.Equal("CPF informado não pode ser igual ao CPF do usuário logado!", consulta.lblErroLogin.Text);
+                Assert.Same(consulta.txtCPF, consulta.ActiveControl);
+            }
+        }
+
+        [Fact]
         public void TokenTickRenewsOnlyAnExpiredTokenAndKeepsTheNewOne()
         {
             var tick = typeof(APIValidacao.Program).GetMethod("TckValidacaoToken_Tick", BindingFlags.NonPublic | BindingFlags.Static);

@@ -613,7 +613,7 @@ namespace APIValidacao
                                 this.lblErroLogin.Visible = true;
                                 this.pnErroLogin.Visible = true;
                                 this.lblErroLogin.Text = "CPF informado não pode ser igual ao CPF do usuário logado!";
-                                this.txtRenach.Focus();
+                                this.txtCPF.Focus();
                                 return false;
                             }
                         }
@@ -878,7 +878,9 @@ namespace APIValidacao
                 lblNomeusuario.Parent = this.pictureBox1;
 
 
-                foreach (Control item in this.Controls)
+                // Reparenting removes each control from this.Controls, so the loop walks a copy;
+                // walking the collection itself would skip the control after each one moved.
+                foreach (Control item in new System.Collections.ArrayList(this.Controls))
                 {
                     // Skips pictureBox1 itself, since a control cannot be its own parent, and the
                     // two top buttons.
