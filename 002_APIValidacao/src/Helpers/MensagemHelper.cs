@@ -13,11 +13,12 @@ namespace APIValidacao.Helpers
         {
             try
             {
-                frmMensagem frm = new frmMensagem(pTpMensagem, pstrMensagem, pstrNomeProjeto: pstrNomeProjeto, pExibirCheckNaoMostrarMsgNovamente: pExibirCheckNaoMostrarMsgNovamente);
+                using (frmMensagem frm = new frmMensagem(pTpMensagem, pstrMensagem, pstrNomeProjeto: pstrNomeProjeto, pExibirCheckNaoMostrarMsgNovamente: pExibirCheckNaoMostrarMsgNovamente))
+                {
+                    frm.ShowDialog();
 
-                frm.ShowDialog();         
-
-                return frm.DialogResult;
+                    return frm.DialogResult;
+                }
             }
             catch (Exception ex)
             {
