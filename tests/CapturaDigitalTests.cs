@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using APIValidacao;
+using APIValidacao.Helpers;
 using APIValidacao.INFO;
 using APIValidacao.Singleton;
 using APIValidacaoINFO;
@@ -270,6 +273,27 @@ namespace Valid.Tests
                 Assert.False(form.lblErroCaptura.InvokeRequired);
                 Assert.Null(SingletonGlobal.HashFluxoCaptura?.HashBiometriaCandidato);
             }
+        }
+
+        [Fact]
+        public void ShufflesAtTheSameTimeLeaveTheSharedGeneratorRandom()
+        {
+            // FormaCaptura 2 shuffles the finger order through one generator shared by all callers.
+            Task.WaitAll(Enumerable.Range(0, 4).Select(_ => Task.Run(() =>
+            {
+                var ordem = Enumerable.Range(0, 10).ToList();
+                for (int i = 0; i < 500000; i++)
+                    ordem.ListRandom();
+            })).ToArray());
+
+            var ordens = new HashSet<string>();
+            for (int i = 0; i < 20; i++)
+            {
+                var ordem = Enumerable.Range(0, 10).ToList();
+                ordem.ListRandom();
+                ordens.Add(string.Join(",", ordem));
+            }
+            Assert.True(ordens.Count > 1);
         }
 
         [Fact]

@@ -16,8 +16,12 @@ namespace APIValidacao.Helpers
             while (count > 1) {  
                 count--;  
                 // Picks from 0..count inclusive, so an element can stay put; lists under two items
-                // are left unchanged.
-                int index = rng.Next(count + 1);  
+                // are left unchanged. The shared generator is not thread-safe, so concurrent
+                // shuffles take turns at it.
+                int index;
+                lock (rng) {
+                    index = rng.Next(count + 1);
+                }
                 T value = list[index];  
                 list[index] = list[count];  
                 list[count] = value;  
