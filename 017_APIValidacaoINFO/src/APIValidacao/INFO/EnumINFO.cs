@@ -148,11 +148,9 @@ namespace APIValidacao.INFO
             /// <summary>
             /// Validacao Profissional não validado.
             /// </summary>
-            ProfissionalNaoValidado = 9,
+            ProfissionalNaoValidado = 7,
             /// <summary>
             /// DigitalNaoAptaParaValidacao is 10 here but 1 in TipoRetornoValidacao.
-            /// ValidacaoOffline and ProfissionalNaoValidado both equal 9, so the number alone
-            /// cannot tell them apart, and ToString on that value yields only one of the two names.
             /// </summary>
             DigitalNaoAptaParaValidacao = 10,
             ErroFinalizar = 98,
