@@ -276,6 +276,26 @@ namespace Valid.Tests
         }
 
         [Fact]
+        public void AReadAfterTenStoredFingersIsRefused()
+        {
+            using (Bitmap dedo = Cadastrado())
+                Dedo(dedo);
+            using (var form = Abrir())
+            {
+                form.ListaDigitais = new List<DigitalINFO>();
+                for (int i = 0; i < 10; i++)
+                    form.ListaDigitais.Add(new DigitalINFO { Indice = i, WSQ = new byte[] { 1 } });
+                typeof(CapturarDigital).GetField("_iniciarCapturaDigital", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+
+                var leitura = form.RetornoEventoCapturarDigital(new byte[] { 1 });
+                Assert.True(Esperar(() => leitura.IsCompleted));
+                Assert.False(leitura.Result);
+                Assert.Contains("Digitais já capturadas.", _mensagens);
+                Assert.Equal(10, form.ListaDigitais.Count);
+            }
+        }
+
+        [Fact]
         public void ShufflesAtTheSameTimeLeaveTheSharedGeneratorRandom()
         {
             // FormaCaptura 2 shuffles the finger order through one generator shared by all callers.

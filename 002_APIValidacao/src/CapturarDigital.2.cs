@@ -71,10 +71,9 @@ namespace APIValidacao
                 if (ListaDigitais == null)
                     ListaDigitais = new List<DigitalINFO>();
 
-                // The check is strictly greater than 10. With 10 entries another finger is still
-                // accepted, and the block starts at 11. Recapture mode skips the limit because it
-                // replaces an entry instead of growing the list.
-                if (!_recaptureDigital && ListaDigitais.Count > 10)
+                // Ten fingers at most: with 10 entries another finger is refused. Recapture mode
+                // skips the limit because it replaces an entry instead of growing the list.
+                if (!_recaptureDigital && ListaDigitais.Count >= 10)
                 {
                     MensagemHelper.ExibirMensagem(
                         frmMensagem.TipoImagemMensagem.Critica, "Digitais já capturadas.");
