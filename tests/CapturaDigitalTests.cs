@@ -296,6 +296,25 @@ namespace Valid.Tests
         }
 
         [Fact]
+        public void StartingACaptureEmptiesThePreviewAndAnUnpluggedReaderIsReportedNotThrown()
+        {
+            // No finger on the sensor: the capture started here never ends by itself.
+            using (var form = Abrir())
+            {
+                var iniciar = typeof(CapturarDigital).GetMethod("IniciarCaptura", BindingFlags.NonPublic | BindingFlags.Instance);
+                form.picDigital.Image = new Bitmap(8, 8);
+                iniciar.Invoke(form, null);
+                Assert.Null(form.picDigital.Image);
+
+                File.WriteAllText(_dispositivos, "");
+                _mensagens.Clear();
+                iniciar.Invoke(form, null);
+                Assert.True(Esperar(() => _mensagens.Count > 0, 3000));
+                Assert.Contains("Leitor Biométrico não conectado.", _mensagens);
+            }
+        }
+
+        [Fact]
         public void ShufflesAtTheSameTimeLeaveTheSharedGeneratorRandom()
         {
             // FormaCaptura 2 shuffles the finger order through one generator shared by all callers.

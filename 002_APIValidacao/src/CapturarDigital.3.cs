@@ -200,7 +200,8 @@ namespace APIValidacao
                         // NFIQ grades run from 1, the best, to 5, the worst, so a larger number
                         // means a poorer print. The score stays in the field after the method
                         // returns.
-                        _nfiqDigitalCapturada = Nbis.Nfiq.FromBitmap((Bitmap)bitmap.Clone(), 500);
+                        using (Bitmap copia = (Bitmap)bitmap.Clone())
+                            _nfiqDigitalCapturada = Nbis.Nfiq.FromBitmap(copia, 500);
 
                         if (validaNFIQ)
                         {
@@ -607,7 +608,8 @@ namespace APIValidacao
 
         /// <summary>
         /// Begins a capture in the chosen mode after checking that the device is still connected.
-        /// The capture flag is set before the call to the reader.
+        /// The capture flag is set before the call to the reader. It is async void, so a failure
+        /// is shown as a message here, as in CarregarLeitorBiometrico, rather than thrown.
         /// </summary>
         private async void IniciarCaptura()
         {
@@ -622,19 +624,21 @@ namespace APIValidacao
                 }
                 _iniciarCapturaDigital = true;
                 // The previous preview image is disposed to free its GDI handle before new frames
-                // arrive.
+                // arrive, and taken out of the box so no repaint draws the disposed image.
                 picDigital.Image?.Dispose();
+                picDigital.Image = null;
                 await _leitor.StartCapture(_capturaPausada ? CaptureType.Spooftolerant : CaptureType.Rolled);
             }
             catch (Exception ex)
             {
-                throw ex;
+                MensagemHelper.ExibirMensagem(TipoImagemMensagem.Critica, ex.Message);
             }
         }
 
         /// <summary>
         /// Stops the reader and clears the start flag. _recaptureDigital is cleared once the
-        /// recaptured finger is stored, so the next capture is checked for duplicates again.
+        /// recaptured finger is stored, so the next capture is checked for duplicates again. A
+        /// failure is shown as a message, as in IniciarCaptura.
         /// </summary>
         private async void PararCaptura()
         {
@@ -652,13 +656,14 @@ namespace APIValidacao
             }
             catch (Exception ex)
             {
-                throw ex;
+                MensagemHelper.ExibirMensagem(TipoImagemMensagem.Critica, ex.Message);
             }
         }
 
         /// <summary>
         /// Restarts the reader in the same mode as IniciarCaptura. The preview box is disposed and
-        /// set to null first, so no stale print stays on screen.
+        /// set to null first, so no stale print stays on screen. A failure is shown as a message,
+        /// as in IniciarCaptura.
         /// </summary>
         private async void ReiniciarCaptura()
         {
@@ -678,7 +683,7 @@ namespace APIValidacao
             }
             catch (Exception ex)
             {
-                throw ex;
+                MensagemHelper.ExibirMensagem(TipoImagemMensagem.Critica, ex.Message);
             }
         }
 

@@ -823,8 +823,16 @@ namespace APIValidacao
 
                 using (MemoryStream ms = new MemoryStream(_conversionService.ConvertImageToFormat(bytesDigital, ImageFormat.Jpeg)))
                 {
+                    // GDI+ reads an Image.FromStream image from its stream for as long as the
+                    // image lives, so the box gets a copy that outlives the stream; the frame it
+                    // replaces is disposed.
                     if (ms != null)
-                        picDigital.Image = Image.FromStream(ms);
+                    {
+                        Image anterior = picDigital.Image;
+                        using (Image quadro = Image.FromStream(ms))
+                            picDigital.Image = new Bitmap(quadro);
+                        anterior?.Dispose();
+                    }
                 }
                 return true;
             }
