@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using APIValidacao;
+using APIValidacao.Helpers;
 using APIValidacao.INFO;
 using APIValidacao.Singleton;
 using APIValidacaoINFO;
@@ -270,6 +273,66 @@ namespace Valid.Tests
                 Assert.False(form.lblErroCaptura.InvokeRequired);
                 Assert.Null(SingletonGlobal.HashFluxoCaptura?.HashBiometriaCandidato);
             }
+        }
+
+        [Fact]
+        public void AReadAfterTenStoredFingersIsRefused()
+        {
+            using (Bitmap dedo = Cadastrado())
+                Dedo(dedo);
+            using (var form = Abrir())
+            {
+                form.ListaDigitais = new List<DigitalINFO>();
+                for (int i = 0; i < 10; i++)
+                    form.ListaDigitais.Add(new DigitalINFO { Indice = i, WSQ = new byte[] { 1 } });
+                typeof(CapturarDigital).GetField("_iniciarCapturaDigital", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+
+                var leitura = form.RetornoEventoCapturarDigital(new byte[] { 1 });
+                Assert.True(Esperar(() => leitura.IsCompleted));
+                Assert.False(leitura.Result);
+                Assert.Contains("Digitais já capturadas.", _mensagens);
+                Assert.Equal(10, form.ListaDigitais.Count);
+            }
+        }
+
+        [Fact]
+        public void StartingACaptureEmptiesThePreviewAndAnUnpluggedReaderIsReportedNotThrown()
+        {
+            // No finger on the sensor: the capture started here never ends by itself.
+            using (var form = Abrir())
+            {
+                var iniciar = typeof(CapturarDigital).GetMethod("IniciarCaptura", BindingFlags.NonPublic | BindingFlags.Instance);
+                form.picDigital.Image = new Bitmap(8, 8);
+                iniciar.Invoke(form, null);
+                Assert.Null(form.picDigital.Image);
+
+                File.WriteAllText(_dispositivos, "");
+                _mensagens.Clear();
+                iniciar.Invoke(form, null);
+                Assert.True(Esperar(() => _mensagens.Count > 0, 3000));
+                Assert.Contains("Leitor Biométrico não conectado.", _mensagens);
+            }
+        }
+
+        [Fact]
+        public void ShufflesAtTheSameTimeLeaveTheSharedGeneratorRandom()
+        {
+            // FormaCaptura 2 shuffles the finger order through one generator shared by all callers.
+            Task.WaitAll(Enumerable.Range(0, 4).Select(_ => Task.Run(() =>
+            {
+                var ordem = Enumerable.Range(0, 10).ToList();
+                for (int i = 0; i < 500000; i++)
+                    ordem.ListRandom();
+            })).ToArray());
+
+            var ordens = new HashSet<string>();
+            for (int i = 0; i < 20; i++)
+            {
+                var ordem = Enumerable.Range(0, 10).ToList();
+                ordem.ListRandom();
+                ordens.Add(string.Join(",", ordem));
+            }
+            Assert.True(ordens.Count > 1);
         }
 
         [Fact]

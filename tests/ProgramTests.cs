@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using APIValidacao;
@@ -72,6 +74,62 @@ namespace Valid.Tests
         }
 
         [Fact]
+        public void FirstRunGoesFromTheSettingsAndTheLoginOnToTheLookupAndDisposesEachScreen()
+        {
+            string arquivo = DescriptografarArquivo.CaminhoArquivo(DescriptografarArquivo.ArquivoConfiguracao);
+            string configuracao = JsonConvert.SerializeObject(SingletonGlobal.InstanceConfiguracao);
+            var telas = new List<Form>();
+            File.Move(arquivo, arquivo + ".orig");
+            // The operator saves the settings, logs in, and leaves the lookup screen with Cancel.
+            using (var operador = new Timer { Interval = 50 })
+            {
+                operador.Tick += (s, e) =>
+                {
+                    foreach (Form tela in Application.OpenForms.Cast<Form>().Except(telas).ToList())
+                    {
+                        if (tela is ConfigurarParametros configurar)
+                        {
+                            JsonConvert.PopulateObject(configuracao, configurar.Configuracao);
+                            configurar.btnSalvar_Click(null, EventArgs.Empty);
+                        }
+                        else if (tela is Login login)
+                        {
+                            login.txtLogin.Text = "operador";
+                            login.txtSenha.Text = "senha123";
+                            login.btnEntrar_Click(null, EventArgs.Empty);
+                        }
+                        else if (tela is ConsultarRegistro)
+                            tela.DialogResult = DialogResult.Cancel;
+                        else
+                        {
+                            // The version label's message box (the test host has no entry assembly).
+                            tela.Close();
+                            continue;
+                        }
+                        telas.Add(tela);
+                    }
+                };
+                try
+                {
+                    SingletonGlobal.InstanceConfiguracao = null;
+                    operador.Start();
+                    typeof(APIValidacao.Program).GetMethod("ObterArquivoConfiguracao", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                }
+                finally
+                {
+                    var relogio = typeof(APIValidacao.Program).GetField("tckValidacaoToken", BindingFlags.NonPublic | BindingFlags.Static);
+                    ((Timer)relogio.GetValue(null))?.Dispose();
+                    relogio.SetValue(null, null);
+                    File.Delete(arquivo);
+                    File.Move(arquivo + ".orig", arquivo);
+                }
+            }
+
+            Assert.Equal(new[] { typeof(ConfigurarParametros), typeof(Login), typeof(ConsultarRegistro) }, telas.Select(t => t.GetType()));
+            Assert.All(telas, t => Assert.True(t.IsDisposed));
+        }
+
+        [Fact]
         public void LoginAcceptsKnownOperatorAndShowsTheServiceMessageOtherwise()
         {
             using (var login = new Login())
@@ -123,6 +181,55 @@ namespace Valid.Tests
             // The lookup-result screen's SEGUIR follows the screen order only with "S".
             Assert.Equal(CodigoTelasEnum.TelaEscolhaTipoCaptura, Seguir("N", "8,7,6,3,5"));
             Assert.Equal(CodigoTelasEnum.CapturaFotoCandidato, Seguir("S", "8,7,1,6,3,2,4,5"));
+        }
+
+        [Fact]
+        public void ConsultarRegistroPutsTheErrorPanelOnTheBackgroundAndFocusesTheCpfItRefuses()
+        {
+            using (var consulta = new ConsultarRegistro())
+            {
+                // Every control but the background sits on the background picture.
+                Assert.Equal(new[] { "pictureBox1" }, consulta.Controls.Cast<Control>().Select(c => c.Name));
+
+                // Load's message box for the version label (the test host has no entry assembly) is closed.
+                using (var fechar = new Timer { Interval = 50 })
+                {
+                    fechar.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != consulta).ToList().ForEach(f => f.Close());
+                    fechar.Start();
+                    consulta.Show();
+                }
+                consulta.txtRenach.Text = "123456789";
+                consulta.txtCPF.Text = LoginRetornoINFO.CPFProfissional;
+                consulta.btnConsultar_Click(null, EventArgs.Empty);
+                Assert.Equal("CPF informado não pode ser igual ao CPF do usuário logado!", consulta.lblErroLogin.Text);
+                Assert.Same(consulta.txtCPF, consulta.ActiveControl);
+            }
+        }
+
+        [Fact]
+        public void TokenTickRenewsOnlyAnExpiredTokenAndKeepsTheNewOne()
+        {
+            var tick = typeof(APIValidacao.Program).GetMethod("TckValidacaoToken_Tick", BindingFlags.NonPublic | BindingFlags.Static);
+            var geracao = typeof(APIValidacao.Program).GetProperty("_dataGeracaoToken", BindingFlags.NonPublic | BindingFlags.Static);
+            string tokenLogin = ParametrosConfiguracaoINFO.TokenLogin;
+            SingletonGlobal.InstanceConfiguracao.TempoExpiracaoToken = "30";
+            try
+            {
+                geracao.SetValue(null, DateTime.Now.AddMinutes(-5));
+                tick.Invoke(null, new object[] { null, EventArgs.Empty });
+                Assert.True(APIValidacao.Program.TokenValido);
+                Assert.Equal(tokenLogin, ParametrosConfiguracaoINFO.TokenLogin);
+
+                geracao.SetValue(null, DateTime.Now.AddMinutes(-31));
+                tick.Invoke(null, new object[] { null, EventArgs.Empty });
+                Assert.True(APIValidacao.Program.TokenValido);
+                Assert.NotEqual(tokenLogin, ParametrosConfiguracaoINFO.TokenLogin);
+                Assert.True(APIValidacao.Program.DataGeracaoToken > DateTime.Now.AddMinutes(-1));
+            }
+            finally
+            {
+                ParametrosConfiguracaoINFO.TokenLogin = tokenLogin;
+            }
         }
 
         private static CodigoTelasEnum Seguir(string pUtilizarOrdenacaoTelas, string pOrdem)

@@ -613,7 +613,7 @@ namespace APIValidacao
                                 this.lblErroLogin.Visible = true;
                                 this.pnErroLogin.Visible = true;
                                 this.lblErroLogin.Text = "CPF informado não pode ser igual ao CPF do usuário logado!";
-                                this.txtRenach.Focus();
+                                this.txtCPF.Focus();
                                 return false;
                             }
                         }
@@ -790,12 +790,14 @@ namespace APIValidacao
                     {
                         Image image = Image.FromFile(logoValid);
                         pLogoValid.Image = ScaleImage.ScaleImages(image, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        image.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrWhiteSpace(logoValidPadr) && File.Exists(logoValidPadr))
                     {
                         Image image = Image.FromFile(logoValidPadr);
                         pLogoValid.Image = ScaleImage.ScaleImages(image, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        image.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else
@@ -819,12 +821,14 @@ namespace APIValidacao
                     {
                         Image image = Image.FromFile(logoCliente);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(image, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        image.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrWhiteSpace(logoClientePadr) && File.Exists(logoClientePadr))
                     {
                         Image image = Image.FromFile(logoClientePadr);
                         pLogoCLiente.Image = ScaleImage.ScaleImages(image, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        image.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else
@@ -874,7 +878,9 @@ namespace APIValidacao
                 lblNomeusuario.Parent = this.pictureBox1;
 
 
-                foreach (Control item in this.Controls)
+                // Reparenting removes each control from this.Controls, so the loop walks a copy;
+                // walking the collection itself would skip the control after each one moved.
+                foreach (Control item in new System.Collections.ArrayList(this.Controls))
                 {
                     // Skips pictureBox1 itself, since a control cannot be its own parent, and the
                     // two top buttons.
