@@ -4,8 +4,8 @@
  * check. It then starts two tasks that share one handle: a preview loop that keeps raising preview
  * images and a capture loop that waits for one accepted frame. Both loops turn raw 8-bit grayscale
  * buffers into JPEG bytes through GetImageFromRAW. An accepted capture sets _hasFingerCaptured,
- * which silences the preview, and cancels the preview token; StopCapture only requests
- * cancellation of both tokens.
+ * which silences the preview, and cancels the preview token; StopCapture cancels both tokens, waits
+ * for both loops to end and closes the device.
  */
 using System;
 using System.Drawing;
@@ -71,8 +71,8 @@ namespace Valid.Futronic
         private static extern bool ftrScanSetOptions(IntPtr handle, int dwMask, int dwFlags);
 
         /// <summary>
-        /// Handle from ftrScanOpenDevice, used by both capture tasks at the same time; it is
-        /// IntPtr.Zero when opening fails.
+        /// Handle from ftrScanOpenDevice, handed to both capture tasks, which share it; it is
+        /// IntPtr.Zero when opening fails and once StopCapture has taken it to close it.
         /// </summary>
         private IntPtr _handle = IntPtr.Zero;
         /// <summary>
@@ -95,7 +95,7 @@ namespace Valid.Futronic
         private Task _fingerCaptureTask;
         /// <summary>
         /// Each task has its own token so the capture loop can stop the preview alone, while
-        /// StopCapture cancels both.
+        /// StopCapture cancels both. Each loop is handed the handle and tokens of its own start.
         /// </summary>
         private System.Threading.CancellationTokenSource _imagePreviewTaskToken;
         private System.Threading.CancellationTokenSource _fingerCaptureTaskToken;
@@ -185,25 +185,25 @@ namespace Valid.Futronic
                 throw new ArgumentException("O Futronic não oferece suporte a captura rolada.", nameof(captureType));
             try
             {
-                // The device is opened on every start; size and palette are refreshed only for a
-                // nonzero handle, otherwise the previous _imageSize stays in use.
+                // The device is opened on every start; without a device nothing is started and
+                // the start fails.
                 _handle = ftrScanOpenDevice();
-                if (_handle != IntPtr.Zero)
-                {
-                    FillDeviceInfo();
-                }
+                if (_handle == IntPtr.Zero)
+                    return Task.FromResult(false);
+                FillDeviceInfo();
                 // Enables the fake-finger check before either task requests a frame.
                 ftrScanSetOptions(_handle, FTR_OPTIONS_CHECK_FAKE_REPLICA, FTR_OPTIONS_CHECK_FAKE_REPLICA);
                 // Reset before the tasks start so that preview images flow again after an earlier
                 // capture.
                 _hasFingerCaptured = false;
-                _imagePreviewTaskToken = new System.Threading.CancellationTokenSource();
+                var handle = _handle;
+                var previewToken = _imagePreviewTaskToken = new System.Threading.CancellationTokenSource();
                 // Task.Run unwraps the returned Task, so _imagePreviewTask completes when the loop
                 // ends; the token only prevents a start that is already cancelled, and the loop
-                // itself polls the token field.
-                _imagePreviewTask = Task.Run(() => { return FingerPreview(); }, _imagePreviewTaskToken.Token);
-                _fingerCaptureTaskToken = new System.Threading.CancellationTokenSource();
-                _fingerCaptureTask = Task.Run(() => { return CaptureFinger(); }, _fingerCaptureTaskToken.Token);
+                // itself polls the token it was started with.
+                _imagePreviewTask = Task.Run(() => { return FingerPreview(handle, previewToken); }, previewToken.Token);
+                var captureToken = _fingerCaptureTaskToken = new System.Threading.CancellationTokenSource();
+                _fingerCaptureTask = Task.Run(() => { return CaptureFinger(handle, captureToken, previewToken); }, captureToken.Token);
                 // Returns true as soon as the tasks are scheduled; the capture result arrives
                 // later as an event, not through this Task.
                 return Task.FromResult(true);
@@ -218,22 +218,30 @@ namespace Valid.Futronic
         /// <summary>
         /// Método que para a captura de impressão digital
         /// </summary>
-        public Task<bool> StopCapture()
+        public async Task<bool> StopCapture()
         {
             try
             {
-                // Only signals cancellation and returns at once; the loops notice it on their next
-                // check, so an event already in progress may still be raised.
+                // Signals cancellation; the loops notice it on their next check, so an event
+                // already in progress may still be raised.
                 if (_imagePreviewTaskToken != null)
                     _imagePreviewTaskToken.Cancel();
                 if (_fingerCaptureTaskToken != null)
                     _fingerCaptureTaskToken.Cancel();
-                return Task.FromResult(true);
+                // The handle is taken at once, so a second stop finds none to close; the device is
+                // closed once both loops have ended, however they ended (a loop cancelled before it
+                // began ends as cancelled), and the next start opens it again.
+                var handle = _handle;
+                _handle = IntPtr.Zero;
+                await Task.WhenAny(Task.WhenAll(_imagePreviewTask ?? Task.CompletedTask, _fingerCaptureTask ?? Task.CompletedTask));
+                if (handle != IntPtr.Zero)
+                    ftrScanCloseDevice(handle);
+                return true;
             }
             catch (Exception ex)
             {
                 ex.Message.ToString();
-                return Task.FromResult(false);
+                return false;
             }
         }
 
@@ -244,8 +252,8 @@ namespace Valid.Futronic
         {
             try
             {
-                // Cancels the running loops before StartCapture opens the device and starts new
-                // ones; an exception from either step yields false.
+                // Ends the running loops and closes the device before StartCapture opens it again
+                // and starts new ones; an exception from either step yields false.
                 await StopCapture();
                 return await StartCapture(captureType);
             }
@@ -266,8 +274,10 @@ namespace Valid.Futronic
                 ftrScanGetImageSize(_handle, ref imageSizeLoc);
                 _imageSize = imageSizeLoc;
                 // An 8bpp indexed bitmap is created only to obtain a 256-entry ColorPalette, since
-                // ColorPalette has no public constructor.
-                _pallete = new Bitmap(imageSizeLoc.nWidth, imageSizeLoc.nHeight, PixelFormat.Format8bppIndexed).Palette;
+                // ColorPalette has no public constructor; Palette returns a copy, so the bitmap
+                // is disposed at once.
+                using (var paletteSource = new Bitmap(imageSizeLoc.nWidth, imageSizeLoc.nHeight, PixelFormat.Format8bppIndexed))
+                    _pallete = paletteSource.Palette;
                 for (int i = 0; i <= 255; i++)
                 {
                     // Entries returns the palette's own array, so this writes into _pallete in
@@ -281,14 +291,14 @@ namespace Valid.Futronic
             }
         }
 
-        private async Task FingerPreview()
+        private async Task FingerPreview(IntPtr handle, System.Threading.CancellationTokenSource token)
         {
             // Polls about every 10 ms until cancelled; the second check after the delay skips one
             // more device read once the token has been cancelled.
-            while (!_imagePreviewTaskToken.IsCancellationRequested)
+            while (!token.IsCancellationRequested)
             {
                 await Task.Delay(10);
-                if (_imagePreviewTaskToken.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                     break;
                 try
                 {
@@ -296,7 +306,7 @@ namespace Valid.Futronic
                     byte[] imageData = new byte[_imageSize.nHeight * _imageSize.nWidth];
                     // Only a successful read produces an event; failed reads and exceptions simply
                     // wait for the next iteration.
-                    if (ftrScanGetImage2(_handle, 4, imageData))
+                    if (ftrScanGetImage2(handle, 4, imageData))
                     {
                         // Checked per frame, so the preview falls silent as soon as the capture
                         // loop accepts a frame, even before the cancellation is seen.
@@ -316,21 +326,21 @@ namespace Valid.Futronic
             }
         }
 
-        private Task CaptureFinger()
+        private Task CaptureFinger(IntPtr handle, System.Threading.CancellationTokenSource token, System.Threading.CancellationTokenSource previewToken)
         {
             try
             {
                 // Returns at once if StopCapture ran before this task started.
-                if (_fingerCaptureTaskToken.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                     return Task.FromResult(true);
                 // Allocated once and passed to every frame attempt in the loop below.
                 byte[] imageData = new byte[(_imageSize.nWidth * _imageSize.nHeight)];
                 FtrFrameParameters frameParams = default(FtrFrameParameters);
-                while (!_fingerCaptureTaskToken.IsCancellationRequested)
+                while (!token.IsCancellationRequested)
                 {
                     // A failure whose last error equals FTR_ERROR_NO_FRAME raises a result with
                     // IsFake set and no image; any other failure is retried silently.
-                    if (!ftrScanGetFrame(_handle, imageData, out frameParams))
+                    if (!ftrScanGetFrame(handle, imageData, out frameParams))
                     {
                         if (Marshal.GetLastWin32Error() == FTR_ERROR_NO_FRAME)
                         {
@@ -344,7 +354,7 @@ namespace Valid.Futronic
                         }
                         // After a failed attempt, polling goes on unless capture was cancelled in
                         // the meantime.
-                        if (_fingerCaptureTaskToken.IsCancellationRequested)
+                        if (token.IsCancellationRequested)
                             return Task.FromResult(true);
                         else
                             continue;
@@ -363,7 +373,7 @@ namespace Valid.Futronic
                         });
                         // Ends the preview after the accepted frame, so only one captured image is
                         // raised per start.
-                        _imagePreviewTaskToken.Cancel();
+                        previewToken.Cancel();
                         break;
                     }
                 }
@@ -372,9 +382,13 @@ namespace Valid.Futronic
             catch (Exception ex)
             {
                 ex.Message.ToString();
+                // A failed capture is reported as a result without an image, as a failed
+                // conversion is.
+                OnFingerprintCaptured(new FingerprintCapturedEvent()
+                {
+                    Result = new Fingerprint.Infrastructure.Models.Fingerprint.FingerprintResult()
+                });
             }
-            // Reached only after an exception; the task still completes normally, so callers never
-            // see the failure.
             return Task.FromResult(true);
         }
 
@@ -387,21 +401,23 @@ namespace Valid.Futronic
         {
             try
             {
-                Bitmap bitmap = new Bitmap(_imageSize.nWidth, _imageSize.nHeight);
-                for (int i = 0; i < _imageSize.nWidth; i++)
+                using (Bitmap bitmap = new Bitmap(_imageSize.nWidth, _imageSize.nHeight))
                 {
-                    for (int j = 0; j < _imageSize.nHeight; j++)
+                    for (int i = 0; i < _imageSize.nWidth; i++)
                     {
-                        int color = (byte)(255 - rawImage[j * _imageSize.nWidth + i]);
-                        bitmap.SetPixel(i, j, Color.FromArgb(color, color, color));
+                        for (int j = 0; j < _imageSize.nHeight; j++)
+                        {
+                            int color = (byte)(255 - rawImage[j * _imageSize.nWidth + i]);
+                            bitmap.SetPixel(i, j, Color.FromArgb(color, color, color));
+                        }
                     }
-                }
-                bitmap.Palette = _pallete;
-                // The stream is disposed only after ToArray has copied the encoded bytes out.
-                using (MemoryStream mm = new MemoryStream())
-                {
-                    bitmap.Save(mm, ImageFormat.Jpeg);
-                    return mm.ToArray();
+                    bitmap.Palette = _pallete;
+                    // The stream is disposed only after ToArray has copied the encoded bytes out.
+                    using (MemoryStream mm = new MemoryStream())
+                    {
+                        bitmap.Save(mm, ImageFormat.Jpeg);
+                        return mm.ToArray();
+                    }
                 }
             }
             catch (Exception ex)

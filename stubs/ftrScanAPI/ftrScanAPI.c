@@ -3,9 +3,10 @@
  * makes. Valid.Futronic.csproj builds it with gcc into libftrScanAPI.so beside Valid.Futronic.dll,
  * where Mono finds it for DllImport("ftrScanAPI.dll").
  * The finger is the 8-bit BMP named by the environment variable VALID_FINGER_IMAGE, read when the
- * device is opened (no readable file: no device opens). Each frame takes 50 ms; the first three
- * frames are empty and from then on the finger lies on the sensor. With VALID_FINGER_FAKE=1 and the
- * fake-finger check switched on, ftrScanGetFrame fails with the fake-finger error 0x20000002.
+ * device is opened (no readable file: no device opens); ftrScanCloseDevice releases the device.
+ * Each frame takes 50 ms; the first three frames are empty and from then on the finger lies on the
+ * sensor. With VALID_FINGER_FAKE=1 and the fake-finger check switched on, ftrScanGetFrame fails
+ * with the fake-finger error 0x20000002.
  * Frames hold raw sensor values: ridges (dark in the image) are high values.
  */
 #include <errno.h>
@@ -75,6 +76,15 @@ void *ftrScanOpenDevice(void)
     free(d);
     errno = ENODEV;
     return NULL;
+}
+
+void ftrScanCloseDevice(void *handle)
+{
+    DEVICE *d = handle;
+    if (!d)
+        return;
+    free(d->raw);
+    free(d);
 }
 
 int ftrScanGetImageSize(void *handle, FTRSCAN_IMAGE_SIZE *size)
