@@ -5,8 +5,8 @@
  * into a JPEG preview through FlipAndRotate, CreateColorImage and CreateGreyScaleImage. On a good
  * image it fetches the composite print with its spoof score. Results leave only as events raised
  * through EventManager. The device fields, _spoof, _isCapturing and _captureTaskToken are shared
- * between the caller and the loop, and StopCapture cancels the device operation, waits for the
- * loop to clear _isCapturing, then closes the device.
+ * between the caller and the loop, and StopCapture cancels the device operation and the token, waits
+ * for the loop to clear _isCapturing, then closes the device.
  */
 using Valid.Fingerprint.Infrastructure.Contracts;
 using Valid.Fingerprint.Infrastructure.Enums;
@@ -148,12 +148,13 @@ namespace Valid.Lumidigm_VSeries
                     ret = VCOMWrapper.V100_Open(ref _deviceInfo);
                     if (!ret.IsOk()) return Task.FromResult(false);
 
+                    // From here on a failed step closes the opened device before returning.
                     ret = VCOMWrapper.V100_Get_Config(ref _deviceInfo, ref _deviceConfiguration);
-                    if (!ret.IsOk()) return Task.FromResult(false);
+                    if (!ret.IsOk()) { VCOMWrapper.V100_Close(ref _deviceInfo); return Task.FromResult(false); }
 
                     var deviceCmd = new V100_INTERFACE_COMMAND_TYPE();
                     ret = VCOMWrapper.V100_Get_Cmd(ref _deviceInfo, ref deviceCmd);
-                    if (!ret.IsOk()) return Task.FromResult(false);
+                    if (!ret.IsOk()) { VCOMWrapper.V100_Close(ref _deviceInfo); return Task.FromResult(false); }
 
                     // The command structure is read, changed and written back, so the other
                     // command settings keep the values the device reported.
@@ -161,20 +162,21 @@ namespace Valid.Lumidigm_VSeries
 
                     ret = VCOMWrapper.V100_Set_Cmd(ref _deviceInfo, ref deviceCmd);
 
-                    if (!ret.IsOk()) return Task.FromResult(false);
+                    if (!ret.IsOk()) { VCOMWrapper.V100_Close(ref _deviceInfo); return Task.FromResult(false); }
 
                     // Live mode keeps the device streaming frames that the loop reads as previews
                     // until it reports a final status.
                     ret = VCOMWrapper.V100_Arm_Trigger(ref _deviceInfo, V100_TRIGGER_MODE.Live_Mode);
-                    if (!ret.IsOk()) return Task.FromResult(false);
+                    if (!ret.IsOk()) { VCOMWrapper.V100_Close(ref _deviceInfo); return Task.FromResult(false); }
 
                     // The flag is set before the task starts, so a StopCapture issued right away
                     // still waits for the loop to finish.
                     _isCapturing = true;
                     _captureTaskToken = new CancellationTokenSource();
-                    // The token only stops the task if it is already cancelled before starting;
-                    // after that, InitializeCapture checks the token itself between steps.
-                    _captureTask = Task.Run(() => InitializeCapture(), _captureTaskToken.Token);
+                    // The task always runs, so its finally clears the flag even when a stop
+                    // cancels the token before it starts; InitializeCapture checks the token
+                    // itself between steps.
+                    _captureTask = Task.Run(() => InitializeCapture());
 
                     return Task.FromResult(true);
                 }
@@ -205,11 +207,13 @@ namespace Valid.Lumidigm_VSeries
                         await Task.Delay(50);
                         ret = VCOMWrapper.V100_Cancel_Operation(ref _deviceInfo);
                     }
+                    // The loop leaves at its next token check, whatever status the cancelled
+                    // device reports.
+                    _captureTaskToken.Cancel();
                 }
 
-                // Waits for the capture loop's finally block; the token is not cancelled here, so
-                // the loop must leave on its own. When no capture was running this falls straight
-                // through to closing.
+                // Waits for the capture loop's finally block. When no capture was running this
+                // falls straight through to closing.
                 while(_isCapturing) 
                     await Task.Delay(50);
 
@@ -277,8 +281,9 @@ namespace Valid.Lumidigm_VSeries
 
                     if (_captureTaskToken.IsCancellationRequested) return;
                     // In-progress and positioning statuses loop again; a good image ends the loop
-                    // after raising the captured event; AQ_WRONG_FINGER and AQ_REDO leave the
-                    // switch and reach the return below, ending the loop without a result.
+                    // after raising the captured event; AQ_WRONG_FINGER arms the device again and
+                    // loops on; AQ_REDO leaves the switch and reaches the return below, ending the
+                    // loop without a result.
                     switch (acqStatus)
                     {
                         case V100_ACQ_STATUS_TYPE.AQ_FINGER_PLACED:
@@ -324,10 +329,10 @@ namespace Valid.Lumidigm_VSeries
 
                         #region Problema na imagem, captura de outra digital
                         case V100_ACQ_STATUS_TYPE.AQ_WRONG_FINGER:
-                            // StartCapture opens and arms the device again and starts a new loop
-                            // task; this loop then returns after the switch.
-                            await StartCapture(CaptureType.SingleFinger);
-                            break;
+                            // The device stays open and configured; arming it again starts a new
+                            // acquisition, which this loop goes on polling.
+                            VCOMWrapper.V100_Arm_Trigger(ref _deviceInfo, V100_TRIGGER_MODE.Live_Mode);
+                            continue;
                         #endregion
 
                         #region Problema na imagem

@@ -1,6 +1,7 @@
 /*
  * STAND-IN for the Lumidigm V-series wrapper: the structs, enums and result check that
- * Valid.Lumidigm_VSeries names, with the members it reads or sets.
+ * Valid.Lumidigm_VSeries names, with the members it reads or sets, and the status a cancelled
+ * acquisition reports.
  */
 namespace Valid.LumidigmSDK.Infrastructure.Models.Structs
 {
@@ -59,7 +60,9 @@ namespace Valid.LumidigmSDK.Infrastructure.Models.Enums
         FINGER_TOO_STRONG,
         AQ_GOOD_IMAGE,
         AQ_WRONG_FINGER,
-        AQ_REDO
+        AQ_REDO,
+        /// <summary>What the device reports once V100_Cancel_Operation has cancelled the acquisition.</summary>
+        AQ_CANCELLED_BY_USER
     }
 }
 

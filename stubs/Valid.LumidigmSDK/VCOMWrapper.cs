@@ -4,8 +4,10 @@
  * a readable image (see ../FingerImage/FingerImage.cs), whose size is the native and composite
  * size. Once armed, the acquisition status steps with the frames: processing while the sensor is
  * empty, then AQ_FINGER_PLACED, AQ_HOLD_FINGER_STILL and AQ_GOOD_IMAGE, when the composite image
- * can be fetched; after V100_Cancel_Operation it reads AQ_REDO, which ends the caller's loop. The
- * spoof score is 0 for a live finger and -1 for a fake one (VALID_FINGER_FAKE=1).
+ * can be fetched; after V100_Cancel_Operation it reads AQ_CANCELLED_BY_USER. The spoof score is 0
+ * for a live finger and -1 for a fake one (VALID_FINGER_FAKE=1). With VALID_FINGER_WRONG=1 the
+ * finger presented is not the one asked for: where a good image would come, the status reads
+ * AQ_WRONG_FINGER.
  */
 using System;
 using System.Diagnostics;
@@ -29,14 +31,14 @@ namespace Valid.LumidigmSDK
             get
             {
                 if (_cancelled)
-                    return V100_ACQ_STATUS_TYPE.AQ_REDO;
+                    return V100_ACQ_STATUS_TYPE.AQ_CANCELLED_BY_USER;
                 if (Frame < FingerImage.FramesBeforeFinger)
                     return V100_ACQ_STATUS_TYPE.ALGORITHM_PROCESSING;
                 if (Frame == FingerImage.FramesBeforeFinger)
                     return V100_ACQ_STATUS_TYPE.AQ_FINGER_PLACED;
                 if (Frame == FingerImage.FramesBeforeFinger + 1)
                     return V100_ACQ_STATUS_TYPE.AQ_HOLD_FINGER_STILL;
-                return V100_ACQ_STATUS_TYPE.AQ_GOOD_IMAGE;
+                return Environment.GetEnvironmentVariable("VALID_FINGER_WRONG") == "1" ? V100_ACQ_STATUS_TYPE.AQ_WRONG_FINGER : V100_ACQ_STATUS_TYPE.AQ_GOOD_IMAGE;
             }
         }
 
