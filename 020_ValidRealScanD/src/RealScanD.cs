@@ -172,19 +172,20 @@ namespace Valid.RealScanD
                     */
                 result = SDKFunctions.RS_SetRollFingerOption(this._handle, 2, timeOut, 2);
 
-                if (result != 0) return false;
+                // From here on a failed step closes the opened device before returning false.
+                if (result != 0) { SDKFunctions.RS_ExitDevice(this._handle); return false; }
 
                 // Preview frames are registered before capture data, and both must succeed before
                 // polling starts; any non-zero result stops the start with false.
                 this._previewCallback = new SDKFunctions.PreviewDataCallback(this.PreviewDataCallback);
 
                 result = SDKFunctions.RS_RegisterPreviewCallback(this._handle, this._previewCallback);
-                if (result != 0) return false;
+                if (result != 0) { SDKFunctions.RS_ExitDevice(this._handle); return false; }
 
                 this._captureCallback = new SDKFunctions.CaptureDataCallback(this.SaveImageCallback);
 
                 result = SDKFunctions.RS_RegisterCaptureDataCallback(this._handle, this._captureCallback);
-                if (result != 0) return false;
+                if (result != 0) { SDKFunctions.RS_ExitDevice(this._handle); return false; }
 
                 // The final result comes from the polling loop, so the method returns true only
                 // once RS_StartCapture has reported 0.
@@ -239,27 +240,28 @@ namespace Valid.RealScanD
                             // bytes, so a width of 301 gives (301 + 3) / 4 * 4 = 304 and a width
                             // of 300 stays 300. The bitmap reads straight from the SDK's buffer,
                             // so it is saved inside the callback while that buffer is still valid.
-                            var image = new Bitmap(imageWidth, imageHeight, (imageWidth + 3) / 4 * 4, PixelFormat.Format8bppIndexed, imageData);
-
-                            // grayscale
-                            var pal = image.Palette;
-
-                            var entries = pal.Entries;
-
-                            // The default 8-bit palette is not a gray ramp; mapping index i to
-                            // gray level i makes each pixel value its brightness in the saved BMP.
-                            for (var i = 0; i < 256; i++)
+                            using (var image = new Bitmap(imageWidth, imageHeight, (imageWidth + 3) / 4 * 4, PixelFormat.Format8bppIndexed, imageData))
                             {
-                                var b = (byte)i;
+                                // grayscale
+                                var pal = image.Palette;
 
-                                var c = Color.FromArgb(b, b, b);
+                                var entries = pal.Entries;
 
-                                entries[i] = c;
+                                // The default 8-bit palette is not a gray ramp; mapping index i to
+                                // gray level i makes each pixel value its brightness in the saved BMP.
+                                for (var i = 0; i < 256; i++)
+                                {
+                                    var b = (byte)i;
+
+                                    var c = Color.FromArgb(b, b, b);
+
+                                    entries[i] = c;
+                                }
+
+                                image.Palette = pal;
+                                image.Save(ms, ImageFormat.Bmp);
+                                imageBytes = ms.ToArray();
                             }
-
-                            image.Palette = pal;
-                            image.Save(ms, ImageFormat.Bmp);
-                            imageBytes = ms.ToArray();
                         }
                     }
 
@@ -315,6 +317,12 @@ namespace Valid.RealScanD
                     SDKFunctions.RS_RegisterCaptureDataCallback(this._handle, null);
                     this._captureCallback = null;
                 }
+
+                if (this._previewCallback != null)
+                {
+                    SDKFunctions.RS_RegisterPreviewCallback(this._handle, null);
+                    this._previewCallback = null;
+                }
             }
             catch (Exception e)
             {
@@ -344,22 +352,28 @@ namespace Valid.RealScanD
                     // least five seconds.
                     await Task.Delay(500);
 
+                    // Calibration is switched off only once the mode is set, so a failed mode
+                    // keeps its code for the checks below.
                     result = SDKFunctions.RS_SetCaptureMode(this._handle, this._captureType == CaptureType.FlatRight ? 2 : 1, 0, true);
-                    result = SDKFunctions.RS_SetAutomaticCalibrate(this._handle, false);
+                    if (result == 0)
+                        result = SDKFunctions.RS_SetAutomaticCalibrate(this._handle, false);
 
                     // On this code the whole start sequence runs again, and that sequence ends in
-                    // its own call to StartFingerCapture, so a full polling loop is nested here
-                    // before the capture mode is set once more.
+                    // its own call to StartFingerCapture, so a full polling loop is nested here;
+                    // once it has started the capture there is nothing left to start.
                     if (result == -10)
                     {
                         var restartCapture = await this.StartCapture(this._captureType);
                         if (restartCapture)
                         {
-                            result = SDKFunctions.RS_SetCaptureMode(this._handle, this._captureType == CaptureType.FlatRight ? 2 : 1, 0, true);
+                            return true;
                         }
                     }
 
-                    result = SDKFunctions.RS_StartCapture(this._handle, true, 0);
+                    // A capture starts only in a mode that was set; otherwise the attempt counts
+                    // as a failed one.
+                    if (result == 0)
+                        result = SDKFunctions.RS_StartCapture(this._handle, true, 0);
 
                     Console.WriteLine(result);
 
@@ -439,35 +453,38 @@ namespace Valid.RealScanD
                     }
                 }
 
-                var image = new Bitmap(pitch, height, PixelFormat.Format8bppIndexed);
-
-                // copy the data into the bitmap
-                var pixelData = image.LockBits(new Rectangle(0, 0, pitch, height), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
-
-                Marshal.Copy(imageBuffer, 0, pixelData.Scan0, imageBuffer.Length);
-
-                image.UnlockBits(pixelData);
-
-                // convert to a true grayscale bitmap
-                var pal = image.Palette;
-
-                for (var i = 0; i < 256; i++)
+                using (var image = new Bitmap(pitch, height, PixelFormat.Format8bppIndexed))
                 {
-                    pal.Entries[i] = Color.FromArgb(i, i, i);
+                    // copy the data into the bitmap
+                    var pixelData = image.LockBits(new Rectangle(0, 0, pitch, height), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
+
+                    Marshal.Copy(imageBuffer, 0, pixelData.Scan0, imageBuffer.Length);
+
+                    image.UnlockBits(pixelData);
+
+                    // convert to a true grayscale bitmap
+                    var pal = image.Palette;
+
+                    for (var i = 0; i < 256; i++)
+                    {
+                        pal.Entries[i] = Color.FromArgb(i, i, i);
+                    }
+
+                    image.Palette = pal;
+
+                    byte[] imageBytes = null;
+
+                    using (var ms = new MemoryStream())
+                    {
+                        image.Save(ms, ImageFormat.Bmp);
+                        imageBytes = ms.ToArray();
+                    }
+
+                    // As with captured prints, a frame arriving during or after teardown raises
+                    // nothing.
+                    if (!_hasStopped)
+                        this.OnFingerprintPreview(new FingerprintPreviewEvent() { Fingerprint = imageBytes });
                 }
-
-                image.Palette = pal;
-
-                byte[] imageBytes = null;
-
-                using (var ms = new MemoryStream())
-                {
-                    image.Save(ms, ImageFormat.Bmp);
-                    imageBytes = ms.ToArray();
-                }
-
-                // The preview is raised without checking _hasStopped, unlike captured prints.
-                this.OnFingerprintPreview(new FingerprintPreviewEvent() { Fingerprint = imageBytes });
             }
             catch (Exception e)
             {
