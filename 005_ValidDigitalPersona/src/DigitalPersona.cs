@@ -147,11 +147,11 @@ namespace Valid.DigitalPersona
                     // capture on the same reader.
                     if (_captureTaskToken == null || _captureTaskToken.IsCancellationRequested)
                     {
-                        _captureTaskToken = new CancellationTokenSource();
+                        var token = _captureTaskToken = new CancellationTokenSource();
 #pragma warning disable 4014
                         // The task is not awaited; Capture reports only through events and the
-                        // log.
-                        _captureTask = Task.Run(() => Capture(), _captureTaskToken.Token);
+                        // log, and polls the token it was started with.
+                        _captureTask = Task.Run(() => Capture(token.Token), token.Token);
 #pragma warning restore 4014
                     }
 
@@ -221,7 +221,7 @@ namespace Valid.DigitalPersona
 
         #endregion [Methods]
 
-        private async Task Capture()
+        private async Task Capture(CancellationToken token)
         {
             try
             {
@@ -230,14 +230,14 @@ namespace Valid.DigitalPersona
                     Fingerprint = null
                 });
 
-                if (_captureTaskToken.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                     return;
 
                 // The delay is checked for cancellation before and after, so a stop issued right
                 // after a start ends the task before it reaches the reader.
                 await Task.Delay(50);
 
-                if (_captureTaskToken.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                     return;
 
                 _reader.GetStatus();
@@ -253,7 +253,7 @@ namespace Valid.DigitalPersona
 
                 // This check comes before the result code, so a cancelled capture is dropped
                 // silently.
-                if (_captureTaskToken.IsCancellationRequested)
+                if (token.IsCancellationRequested)
                     return;
 
                 if (!captureResult.ResultCode.IsOk())
@@ -288,25 +288,27 @@ namespace Valid.DigitalPersona
                     converted[i * 3 + 2] = bytes[i];
                 }
 
-                var bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
-                var data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
-                for (int i = 0; i <= bitmap.Height - 1; ++i)
+                using (var bitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb))
                 {
-                    // Rows are copied one at a time because the bitmap stride is padded to a
-                    // multiple of four bytes while converted is packed. A width of 5 gives 15
-                    // bytes per row but a stride of 16.
-                    var ptr = new IntPtr(data.Scan0.ToInt64() + data.Stride * i);
-                    // A bytes array shorter than width * height makes Marshal.Copy throw; the
-                    // exception is logged and the method yields null.
-                    Marshal.Copy(converted, i * bitmap.Width * 3, ptr, bitmap.Width * 3);
-                }
+                    var data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+                    for (int i = 0; i <= bitmap.Height - 1; ++i)
+                    {
+                        // Rows are copied one at a time because the bitmap stride is padded to a
+                        // multiple of four bytes while converted is packed. A width of 5 gives 15
+                        // bytes per row but a stride of 16.
+                        var ptr = new IntPtr(data.Scan0.ToInt64() + data.Stride * i);
+                        // A bytes array shorter than width * height makes Marshal.Copy throw; the
+                        // exception is logged and the method yields null.
+                        Marshal.Copy(converted, i * bitmap.Width * 3, ptr, bitmap.Width * 3);
+                    }
 
-                bitmap.UnlockBits(data);
+                    bitmap.UnlockBits(data);
 
-                using (MemoryStream memoryStream = new MemoryStream())
-                {
-                    bitmap.Save(memoryStream, ImageFormat.Jpeg);
-                    return memoryStream.ToArray();
+                    using (MemoryStream memoryStream = new MemoryStream())
+                    {
+                        bitmap.Save(memoryStream, ImageFormat.Jpeg);
+                        return memoryStream.ToArray();
+                    }
                 }
             }
             catch (Exception ex)
