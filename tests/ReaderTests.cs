@@ -43,7 +43,7 @@ namespace Valid.Tests
 
         public void Dispose()
         {
-            foreach (var name in new[] { "VALID_FINGER_IMAGE", "VALID_FINGER_FAKE", "VALID_WMI_DEVICES" })
+            foreach (var name in new[] { "VALID_FINGER_IMAGE", "VALID_FINGER_FAKE", "VALID_FINGER_WRONG", "VALID_WMI_DEVICES" })
                 Environment.SetEnvironmentVariable(name, null);
             File.Delete(OrderFile);
             Directory.Delete(_dir, true);
@@ -103,6 +103,68 @@ namespace Valid.Tests
 
             Plug();
             Assert.False(await reader.IsDevicePresent());
+        }
+
+        [Theory]
+        [InlineData("Valid.Futronic.dll", Futronic, CaptureType.Spooftolerant)]
+        [InlineData("Valid.DigitalPersona.dll", DigitalPersona, CaptureType.Normal)]
+        [InlineData("Valid.Lumidigm_VSeries.dll", Lumidigm, CaptureType.SingleFinger)]
+        [InlineData("Valid.RealScanD.dll", RealScan, CaptureType.SingleRight)]
+        public async Task StartCaptureFailsWhenTheDeviceDoesNotOpen(string dll, string device, CaptureType mode)
+        {
+            Plug(device);
+            Environment.SetEnvironmentVariable("VALID_FINGER_IMAGE", Path.Combine(_dir, "missing.bmp"));
+            var reader = await new FingerprintService().LoadReaderFromFile(Plugin(dll));
+            Assert.False(await reader.StartCapture(mode));
+        }
+
+        /// <summary>A restart on the first preview, with the capture under way, leaves one capture.</summary>
+        [Theory]
+        [InlineData("Valid.Futronic.dll", Futronic, CaptureType.Spooftolerant)]
+        [InlineData("Valid.DigitalPersona.dll", DigitalPersona, CaptureType.Normal)]
+        public async Task RestartDuringACaptureRaisesOnePrint(string dll, string device, CaptureType mode)
+        {
+            Plug(device);
+            var reader = await new FingerprintService().LoadReaderFromFile(Plugin(dll));
+            int prints = 0, previews = 0;
+            Task<bool> restart = null;
+            reader.EventManager.Register<FingerprintCapturedEvent>(e => System.Threading.Interlocked.Increment(ref prints));
+            reader.EventManager.Register<FingerprintPreviewEvent>(e =>
+            {
+                if (System.Threading.Interlocked.Increment(ref previews) == 1)
+                    restart = reader.RestartCapture(mode);
+            });
+            Assert.True(await reader.StartCapture(mode));
+            await Task.Delay(1500);
+            Assert.True(await restart);
+            await reader.StopCapture();
+            Assert.Equal(1, prints);
+        }
+
+        /// <summary>The device stand-in reports a cancelled acquisition once StopCapture cancels it.</summary>
+        [Fact]
+        public async Task LumidigmStopEndsALiveCapture()
+        {
+            Plug(Lumidigm);
+            var reader = await new FingerprintService().LoadReaderFromFile(Plugin("Valid.Lumidigm_VSeries.dll"));
+            Assert.True(await reader.StartCapture(CaptureType.SingleFinger));
+            var stop = reader.StopCapture();
+            Assert.Same(stop, await Task.WhenAny(stop, Task.Delay(5000)));
+            Assert.True(await stop);
+        }
+
+        [Fact]
+        public async Task LumidigmStopAfterAWrongFingerEndsTheCapture()
+        {
+            Plug(Lumidigm);
+            Environment.SetEnvironmentVariable("VALID_FINGER_WRONG", "1");
+            var reader = await new FingerprintService().LoadReaderFromFile(Plugin("Valid.Lumidigm_VSeries.dll"));
+            Assert.True(await reader.StartCapture(CaptureType.SingleFinger));
+            await Task.Delay(600); // the finger has been refused as the wrong one
+            var stop = reader.StopCapture();
+            Assert.Same(stop, await Task.WhenAny(stop, Task.Delay(5000)));
+            Assert.True(await stop);
+            Assert.Null(await Next<FingerprintPreviewEvent>(reader, 300));
         }
 
         [Fact]
