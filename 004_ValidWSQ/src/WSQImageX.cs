@@ -28,9 +28,7 @@ namespace Valid.WSQ
             System.IO.MemoryStream ms = null;
             ms = new System.IO.MemoryStream(content);
             // FromWSQ must have read all it needs before the stream is disposed below.
-            WSQImage wsq = WSQImage.FromWSQ(ms);
-            this._wsq?.Dispose();
-            this._wsq = wsq;
+            Guardar(WSQImage.FromWSQ(ms));
             ms.Dispose();
             ms = null;
         }
@@ -41,9 +39,7 @@ namespace Valid.WSQ
             System.IO.FileStream fs = System.IO.File.Open(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
             try
             {
-                WSQImage wsq = WSQImage.FromWSQ(fs);
-                this._wsq?.Dispose();
-                this._wsq = wsq;
+                Guardar(WSQImage.FromWSQ(fs));
             }
             finally
             {
@@ -57,9 +53,7 @@ namespace Valid.WSQ
             System.Drawing.Bitmap bmp = (System.Drawing.Bitmap)System.Drawing.Bitmap.FromStream(ms);
             try
             {
-                WSQImage wsq = WSQImage.FromBitmap(bmp);
-                this._wsq?.Dispose();
-                this._wsq = wsq;
+                Guardar(WSQImage.FromBitmap(bmp));
             }
             finally
             {
@@ -74,9 +68,7 @@ namespace Valid.WSQ
             System.Drawing.Bitmap bmp = (System.Drawing.Bitmap)System.Drawing.Bitmap.FromFile(filename);
             try
             {
-                WSQImage wsq = WSQImage.FromBitmap(bmp);
-                this._wsq?.Dispose();
-                this._wsq = wsq;
+                Guardar(WSQImage.FromBitmap(bmp));
             }
             finally
             {
@@ -93,15 +85,23 @@ namespace Valid.WSQ
             System.Drawing.Bitmap bmp = System.Drawing.Bitmap.FromHbitmap(hwnd);
             try
             {
-                WSQImage wsq = WSQImage.FromBitmap(bmp);
-                this._wsq?.Dispose();
-                this._wsq = wsq;
+                Guardar(WSQImage.FromBitmap(bmp));
             }
             finally
             {
                 bmp.Dispose();
                 bmp = null;
             }
+        }
+
+        /// <summary>
+        /// Keeps a newly built image, disposing the one it replaces; a load that throws never
+        /// gets here, so the earlier image stays.
+        /// </summary>
+        private void Guardar(WSQImage wsq)
+        {
+            this._wsq?.Dispose();
+            this._wsq = wsq;
         }
 
         public void SaveWSQ(string filename)
