@@ -141,6 +141,23 @@ namespace Valid.Tests
             Assert.Equal(1, prints);
         }
 
+        /// <summary>A start again without a stop, while the first start's loops run, leaves one capture.</summary>
+        [Theory]
+        [InlineData("Valid.Futronic.dll", Futronic, CaptureType.Spooftolerant)]
+        [InlineData("Valid.Lumidigm_VSeries.dll", Lumidigm, CaptureType.SingleFinger)]
+        public async Task StartAgainWithoutAStopRaisesOnePrint(string dll, string device, CaptureType mode)
+        {
+            Plug(device);
+            var reader = await new FingerprintService().LoadReaderFromFile(Plugin(dll));
+            int prints = 0;
+            reader.EventManager.Register<FingerprintCapturedEvent>(e => System.Threading.Interlocked.Increment(ref prints));
+            Assert.True(await reader.StartCapture(mode));
+            Assert.True(await reader.StartCapture(mode));
+            await Task.Delay(1500);
+            await reader.StopCapture();
+            Assert.Equal(1, prints);
+        }
+
         /// <summary>The device stand-in reports a cancelled acquisition once StopCapture cancels it.</summary>
         [Fact]
         public async Task LumidigmStopEndsALiveCapture()

@@ -183,6 +183,10 @@ namespace Valid.Futronic
             // CaptureType explicitly.
             if (captureType == CaptureType.Rolled)
                 throw new ArgumentException("O Futronic não oferece suporte a captura rolada.", nameof(captureType));
+            // A start while an earlier one still holds the device restarts instead, so the earlier
+            // loops end and the device is closed before it is opened again.
+            if (_handle != IntPtr.Zero)
+                return RestartCapture(captureType);
             try
             {
                 // The device is opened on every start; without a device nothing is started and

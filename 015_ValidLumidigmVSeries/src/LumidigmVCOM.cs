@@ -135,6 +135,11 @@ namespace Valid.Lumidigm_VSeries
             if (captureType == CaptureType.RollFinger)
                 throw new ArgumentException("Os Lumidigms não oferecem suporte a captura rolada.", nameof(captureType));
 
+            // A start while an earlier capture loop still runs restarts instead, so that loop ends
+            // and the device is closed before it is opened again.
+            if (_isCapturing)
+                return RestartCapture(captureType);
+
             try
             {
                 uint numUsbDevices = 0;
