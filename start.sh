@@ -10,7 +10,7 @@
 set -e
 cd "$(dirname "$0")"
 dotnet build stubs/Servidor/Servidor.csproj -nologo -v q -nodeReuse:false
-dotnet build 002_APIValidacao/APIValidacao.csproj -nologo -v q -nodeReuse:false
+dotnet build APIValidacao/APIValidacao.csproj -nologo -v q -nodeReuse:false
 export MONO_IOMAP=all
 TMPDIR_VALID=$(mktemp -d)
 if [ -z "$VALID_WMI_DEVICES" ]; then
@@ -33,4 +33,4 @@ fi
 mono stubs/Servidor/bin/Debug/net48/Servidor.exe & SERVIDOR=$!
 trap 'kill $SERVIDOR $XVFB 2>/dev/null; rm -rf "$TMPDIR_VALID"' EXIT
 sleep 2
-DISPLAY=$TELA mono 002_APIValidacao/bin/Debug/net48/APIValidacao.exe
+DISPLAY=$TELA mono APIValidacao/bin/Debug/net48/APIValidacao.exe
