@@ -255,7 +255,7 @@ namespace APIValidacao
         /// finger. This method does not set the score, so the field must already hold the value for
         /// the finger just captured.
         /// </summary>
-        private void ExibirOcultarNFIQDigital(EnumINFO.Biometrias _indice)
+        private void ExibirOcultarNFIQDigital(EnumINFO.Biometrias pDedo)
         {
             bool qualidadeBoa = false;
             bool qualidadeMedia = false;
@@ -283,7 +283,7 @@ namespace APIValidacao
                 // Each finger has good, medium and low indicator controls. All three have their
                 // visibility set, so only the one matching the score stays visible. A finger value
                 // with no case changes no control.
-                switch (_indice)
+                switch (pDedo)
                 {
                     case EnumINFO.Biometrias.PolegarDireito:
                         // Each Invoke runs on the control's UI thread and blocks until it
@@ -478,7 +478,7 @@ namespace APIValidacao
         /// BiometriasDDigital member names. If the two enumerations number their fingers
         /// differently, the same _indice can light a different finger's indicators in each mode.
         /// </summary>
-        private void ExibirOcultarNFIQDigital(EnumINFO.BiometriasDDigital _indice)
+        private void ExibirOcultarNFIQDigital(EnumINFO.BiometriasDDigital pDedo)
         {
             bool qualidadeBoa = false;
             bool qualidadeMedia = false;
@@ -507,7 +507,7 @@ namespace APIValidacao
                 }
                 // The case names match the other overload, so each finger maps to the same three
                 // controls in both modes.
-                switch (_indice)
+                switch (pDedo)
                 {
                     case EnumINFO.BiometriasDDigital.POLEGARDIREITO:
                         // The updates run synchronously on the UI thread in the order good,
