@@ -14,6 +14,7 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using APIValidacaoINFO;
+using APIValidacao.INFO;
 using APIValidacao.Helpers;
 using APIUtilidades;
 
@@ -278,33 +279,33 @@ namespace APIValidacao
         private int MEDIOESQUERDO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 8;
+                return (int)EnumINFO.BiometriasDDigital.MEDIOESQUERDO;
             else
-                return 8;
+                return (int)EnumINFO.Biometrias.MédioEsquerdo;
         }
 
         private int POLEGARESQUERDO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 6;
+                return (int)EnumINFO.BiometriasDDigital.POLEGARESQUERDO;
             else
-                return 6;
+                return (int)EnumINFO.Biometrias.PolegarEsquerdo;
         }
 
         private int ANULARESQUERDO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 9;
+                return (int)EnumINFO.BiometriasDDigital.ANULARESQUERDO;
             else
-                return 9;
+                return (int)EnumINFO.Biometrias.AnelarEsquerdo;
         }
 
         private int INDICADORESQUERDO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 7;
+                return (int)EnumINFO.BiometriasDDigital.INDICADORESQUERDO;
             else
-                return 7;
+                return (int)EnumINFO.Biometrias.IndicadorEsquerdo;
         }
 
         /// <summary>
@@ -314,41 +315,41 @@ namespace APIValidacao
         private int MINIMOESQUERDO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 10;
+                return (int)EnumINFO.BiometriasDDigital.MINIMOESQUERDO;
             else
-                return 0;
+                return (int)EnumINFO.Biometrias.MínimoEsquerdo;
         }
 
         private int MEDIODIREITO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 3;
+                return (int)EnumINFO.BiometriasDDigital.MEDIODIREITO;
             else
-                return 3;
+                return (int)EnumINFO.Biometrias.MédioDireito;
         }
 
         private int POLEGARDIREITO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 1;
+                return (int)EnumINFO.BiometriasDDigital.POLEGARDIREITO;
             else
-                return 1;
+                return (int)EnumINFO.Biometrias.PolegarDireito;
         }
 
         private int ANULARDIREITO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 4;
+                return (int)EnumINFO.BiometriasDDigital.ANULARDIREITO;
             else
-                return 4;
+                return (int)EnumINFO.Biometrias.AnelarDireito;
         }
 
         private int INDICADORDIREITO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 2;
+                return (int)EnumINFO.BiometriasDDigital.INDICADORDIREITO;
             else
-                return 2;
+                return (int)EnumINFO.Biometrias.IndicadorDireito;
         }
 
         /// <summary>
@@ -357,9 +358,9 @@ namespace APIValidacao
         private int MINIMODIREITO()
         {
             if (ParametrosConfiguracaoINFO.IsMandarParaIH)
-                return 5;
+                return (int)EnumINFO.BiometriasDDigital.MINIMODIREITO;
             else
-                return 5;
+                return (int)EnumINFO.Biometrias.MínimoDireito;
         }
         #endregion 
     }
