@@ -537,15 +537,15 @@ namespace APIValidacao
                     // A reader that offers Spooftolerant is driven in that mode; otherwise the
                     // start and restart calls ask for Rolled, even when the reader lists neither
                     // mode.
-                    _capturaPausada = fingerprintReader.AvailableCaptureModes.Contains(CaptureType.Spooftolerant);
+                    _capturaSpooftolerant = fingerprintReader.AvailableCaptureModes.Contains(CaptureType.Spooftolerant);
                     _capturaRolada = fingerprintReader.AvailableCaptureModes.Contains(CaptureType.Rolled);
-                    if (!_capturaPausada && _capturaRolada)
+                    if (!_capturaSpooftolerant && _capturaRolada)
                     {
                         _capturaRolada = true;
                     }
                     else if (_capturaRolada)
                     {
-                        _capturaPausada = true;
+                        _capturaSpooftolerant = true;
                     }
 
                     // The event manager comes from the DI container and must be set before the
@@ -627,7 +627,7 @@ namespace APIValidacao
                 // arrive, and taken out of the box so no repaint draws the disposed image.
                 picDigital.Image?.Dispose();
                 picDigital.Image = null;
-                await _leitor.StartCapture(_capturaPausada ? CaptureType.Spooftolerant : CaptureType.Rolled);
+                await _leitor.StartCapture(_capturaSpooftolerant ? CaptureType.Spooftolerant : CaptureType.Rolled);
             }
             catch (Exception ex)
             {
@@ -679,7 +679,7 @@ namespace APIValidacao
                 picDigital.Image?.Dispose();
                 picDigital.Image = null;
                 _iniciarCapturaDigital = true;
-                await _leitor.RestartCapture(_capturaPausada ? CaptureType.Spooftolerant : CaptureType.Rolled);
+                await _leitor.RestartCapture(_capturaSpooftolerant ? CaptureType.Spooftolerant : CaptureType.Rolled);
             }
             catch (Exception ex)
             {

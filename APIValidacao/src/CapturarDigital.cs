@@ -153,7 +153,7 @@ namespace APIValidacao
         /// the error, and the worker method does not advance the index.
         /// </summary>
         private int _indice = 99;
-        private bool _capturaPausada = false;
+        private bool _capturaSpooftolerant = false;
         private bool _capturaRolada = false;
         /// <summary>
         /// Set by reset and by a finger click and cleared when a finger click fails; the worker
