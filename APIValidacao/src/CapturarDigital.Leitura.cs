@@ -702,7 +702,6 @@ namespace APIValidacao
             ConfiguracaoINFO configuracao = null;
             try
             {
-                configuracao = new ConfiguracaoINFO();
                 configuracao = SingletonGlobal.InstanceConfiguracao;
                 ListaOrdemDigitaisCaptura = new List<int>();
                 if (configuracao.FormaCaptura.Equals("1"))
