@@ -418,11 +418,11 @@ namespace APIValidacao
                     throw new Exception("Leitor biométrico não encontrado.");
                 }
             }
-            catch (Exception f)
+            catch (Exception ex)
             {
                 pnlErroDigital.Visible = true;
                 lblErroCaptura.Visible = true;
-                lblErroCaptura.Text = f.Message;
+                lblErroCaptura.Text = ex.Message;
             }
             finally
             {
@@ -455,11 +455,11 @@ namespace APIValidacao
                     ReiniciarCaptura();
                 }
             }
-            catch (Exception exEx)
+            catch (Exception ex)
             {
-                lblErroCaptura.Text = exEx.Message;
+                lblErroCaptura.Text = ex.Message;
 
-                MensagemHelper.ExibirMensagem(APIUtilidades.frmMensagem.TipoImagemMensagem.Erro, exEx.Message);
+                MensagemHelper.ExibirMensagem(APIUtilidades.frmMensagem.TipoImagemMensagem.Erro, ex.Message);
             }
             finally
             {
@@ -488,11 +488,11 @@ namespace APIValidacao
                     ReiniciarCaptura();
                 }
             }
-            catch (Exception exEx)
+            catch (Exception ex)
             {
-                lblErroCaptura.Text = exEx.Message;
+                lblErroCaptura.Text = ex.Message;
 
-                MensagemHelper.ExibirMensagem(APIUtilidades.frmMensagem.TipoImagemMensagem.Erro, exEx.Message);
+                MensagemHelper.ExibirMensagem(APIUtilidades.frmMensagem.TipoImagemMensagem.Erro, ex.Message);
             }
             finally
             {
@@ -532,11 +532,11 @@ namespace APIValidacao
                     }
                 }
             }
-            catch (Exception exEx)
+            catch (Exception ex)
             {
-                lblErroCaptura.Text = exEx.Message;
+                lblErroCaptura.Text = ex.Message;
 
-                MensagemHelper.ExibirMensagem(APIUtilidades.frmMensagem.TipoImagemMensagem.Erro, exEx.Message);
+                MensagemHelper.ExibirMensagem(APIUtilidades.frmMensagem.TipoImagemMensagem.Erro, ex.Message);
             }
             finally
             {
@@ -783,11 +783,11 @@ namespace APIValidacao
                     ReiniciarCaptura();
                 }
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                lblErroCaptura.Text = x.Message;
+                lblErroCaptura.Text = ex.Message;
 
-                MensagemHelper.ExibirMensagem(APIUtilidades.frmMensagem.TipoImagemMensagem.Erro, x.Message);
+                MensagemHelper.ExibirMensagem(APIUtilidades.frmMensagem.TipoImagemMensagem.Erro, ex.Message);
             }
         }
 
