@@ -510,9 +510,9 @@ namespace APIValidacao
                 // FinalizarProcesso then returns false and the form stays open.
                 PararCaptura();
 
-                // With screen ordering "S", FinalizarProcesso(false) is called and the next screen
-                // is Telas_Snapshot; otherwise the default overload is used and
-                // Telas_CapturarDigital is recorded as next.
+                // With screen ordering "S", FinalizarProcesso(false) finishes without asking;
+                // otherwise the default overload asks the operator first. Either way the result
+                // screen, TelaRetorno, is recorded as next.
                 if (ParametrosConfiguracaoINFO.UtilizarOrdenacaoTelas == "S")
                 {
                     if (Singleton.SingletonGlobal.FinalizarProcesso(false))
