@@ -407,18 +407,18 @@ namespace APIValidacao
                     return;
                 }
 
-                Int32 NumeroAux = 0;
+                Int32 iIntervalo = 0;
 
                 // A non-numeric setting falls back to 1000 ms. A parsed value below 1 makes the
                 // Interval setter throw ArgumentOutOfRangeException, which is rethrown to
                 // ObterArquivoConfiguracao.
-                if ( !Int32.TryParse(SingletonGlobal.InstanceConfiguracao.TempoValidacaoToken, out NumeroAux) )
+                if ( !Int32.TryParse(SingletonGlobal.InstanceConfiguracao.TempoValidacaoToken, out iIntervalo) )
                 {
-                    NumeroAux = 1000;
+                    iIntervalo = 1000;
                 }
 
                 tckValidacaoToken = new Timer();
-                tckValidacaoToken.Interval = NumeroAux;
+                tckValidacaoToken.Interval = iIntervalo;
                 tckValidacaoToken.Tick += TckValidacaoToken_Tick;
                 tckValidacaoToken.Start();
             }
