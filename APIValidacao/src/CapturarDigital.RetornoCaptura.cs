@@ -127,20 +127,20 @@ namespace APIValidacao
                     // operator put it.
                     if (!_capturaManual)
                     {
-                        var indiceAtual = ListaOrdemDigitaisCaptura.IndexOf(_indice);
-                        if (indiceAtual + 1 > ListaOrdemDigitaisCaptura.Count - 1)
+                        var posicao = ListaOrdemDigitaisCaptura.IndexOf(_indice);
+                        if (posicao + 1 > ListaOrdemDigitaisCaptura.Count - 1)
                         {
-                            indiceAtual = 0;
+                            posicao = 0;
                         }
                         else
                         {
-                            indiceAtual++;
+                            posicao++;
                         }
 
                         // With an empty order list, Count - 1 is -1, so position 0 is chosen and
                         // the indexer throws. That exception is handled by the catch below as a
                         // capture error.
-                        _indice = ListaOrdemDigitaisCaptura[indiceAtual];
+                        _indice = ListaOrdemDigitaisCaptura[posicao];
                     }
 
                     if (ListaDigitais.Count >= 1)
