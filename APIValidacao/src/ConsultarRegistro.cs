@@ -163,7 +163,7 @@ namespace APIValidacao
         }
 
         /// <summary>
-        /// Lets only digits, backspace (8) and Enter (13) through; every other key is marked
+        /// Lets only digits, Backspace and Enter through; every other key is marked
         /// Handled and dropped. The designer limits CPF to 11 characters.
         /// </summary>
         private void txtCPF_KeyPress(object sender, KeyPressEventArgs e)
@@ -173,11 +173,11 @@ namespace APIValidacao
                 Cursor = Cursors.WaitCursor;
 
                 //Aceita somente números.
-                if (!Char.IsDigit(e.KeyChar) && (e.KeyChar != 8 && e.KeyChar != 13))
+                if (!Char.IsDigit(e.KeyChar) && (e.KeyChar != (char)Keys.Back && e.KeyChar != (char)Keys.Enter))
                     e.Handled = true;
 
                 //Aceita o evento enter.
-                if (e.KeyChar == 13)
+                if (e.KeyChar == (char)Keys.Enter)
                 {
                     // Enter starts a lookup only when every visible field has text; hidden fields
                     // never block it. For example, with Renach hidden and CPF filled, Enter runs
@@ -216,11 +216,11 @@ namespace APIValidacao
                 Cursor = Cursors.WaitCursor;
 
                 //Aceita somente números.
-                if (!Char.IsDigit(e.KeyChar) && (e.KeyChar != 8 && e.KeyChar != 13))
+                if (!Char.IsDigit(e.KeyChar) && (e.KeyChar != (char)Keys.Back && e.KeyChar != (char)Keys.Enter))
                     e.Handled = true;
 
                 //Aceita o evento enter.
-                if (e.KeyChar == 13)
+                if (e.KeyChar == (char)Keys.Enter)
                 {
                     bool consultar = true;
                     if (this.txtRenach.Visible && string.IsNullOrWhiteSpace(this.txtRenach.Text))
@@ -289,8 +289,8 @@ namespace APIValidacao
                     // outer catch then shows that message.
                     var tipoAutenticacao = (INFO.EnumINFO.TipoAutenticacao)Enum.Parse(typeof(INFO.EnumINFO.TipoAutenticacao), ParametrosConfiguracaoINFO.TipoAutenticacao);
                     var tipoFonteDados = (INFO.EnumINFO.TipoFonteDeDados)Enum.Parse(typeof(INFO.EnumINFO.TipoFonteDeDados), ParametrosConfiguracaoINFO.TipoFonteDados);
-                    // Always 0 on this screen.
-                    var tipopessoa = 0;
+                    // Always the candidate on this screen.
+                    var tipopessoa = (int)INFO.EnumINFO.TipoPessoa.Candidato;
 
                     ApiResponseINFO response = null;
                     string tipoEtapa = null;
@@ -608,7 +608,7 @@ namespace APIValidacao
                             // Both values are left-padded to 11 digits before comparing, so "123"
                             // and "00000000123" count as the same CPF. The check is skipped when
                             // no professional CPF is known.
-                            if (LoginRetornoINFO.CPFProfissional != null && this.txtCPF.Text.ToString().PadLeft(11, '0') == LoginRetornoINFO.CPFProfissional.ToString().PadLeft(11, '0'))
+                            if (LoginRetornoINFO.CPFProfissional != null && this.txtCPF.Text.PadLeft(11, '0') == LoginRetornoINFO.CPFProfissional.PadLeft(11, '0'))
                             {
                                 this.lblErroLogin.Visible = true;
                                 this.pnErroLogin.Visible = true;
