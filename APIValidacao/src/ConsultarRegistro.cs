@@ -290,7 +290,7 @@ namespace APIValidacao
                     var tipoAutenticacao = (INFO.EnumINFO.TipoAutenticacao)Enum.Parse(typeof(INFO.EnumINFO.TipoAutenticacao), ParametrosConfiguracaoINFO.TipoAutenticacao);
                     var tipoFonteDados = (INFO.EnumINFO.TipoFonteDeDados)Enum.Parse(typeof(INFO.EnumINFO.TipoFonteDeDados), ParametrosConfiguracaoINFO.TipoFonteDados);
                     // Always the candidate on this screen.
-                    var tipopessoa = (int)INFO.EnumINFO.TipoPessoa.Candidato;
+                    var tipoPessoa = (int)INFO.EnumINFO.TipoPessoa.Candidato;
 
                     ApiResponseINFO response = null;
                     string tipoEtapa = null;
@@ -309,9 +309,9 @@ namespace APIValidacao
                     // A blank field is sent as null. The Renach gets the configured UF in front of
                     // it, so UF "AB" and Renach "123456789" give "AB123456789". The same object is
                     // reused later for the state traffic authority request.
-                    var jsonSerializable = new ConsultarRegistroINFO()
+                    var consulta = new ConsultarRegistroINFO()
                     {
-                        TipoPessoa = tipopessoa,
+                        TipoPessoa = tipoPessoa,
                         Uf = ParametrosConfiguracaoINFO.UF,
                         Renach = !string.IsNullOrWhiteSpace(this.txtRenach.Text) ? ParametrosConfiguracaoINFO.UF + this.txtRenach.Text : null,
                         CPF = !string.IsNullOrWhiteSpace(this.txtCPF.Text) ? this.txtCPF.Text : null,
@@ -320,7 +320,7 @@ namespace APIValidacao
                         CodPosto = ParametrosConfiguracaoINFO.CodPosto
                     };
 
-                    var conteudo = JsonConvert.SerializeObject(jsonSerializable);
+                    var conteudo = JsonConvert.SerializeObject(consulta);
 
                     // GCP uses only the GCP URL. OnCloud goes through ConsultarMista with both
                     // URLs, the token and the authentication type. OnPremise uses the main URL
@@ -385,10 +385,10 @@ namespace APIValidacao
                                 var jsonSolicitacaoDetran = new JsonEntradaSolicitacaoDetran()
                                 {
                                     cpfProfissional = LoginRetornoINFO.CPFProfissional,
-                                    cpfCondutor = jsonSerializable.CPF,
-                                    renachCondutor = jsonSerializable.Renach,
+                                    cpfCondutor = consulta.CPF,
+                                    renachCondutor = consulta.Renach,
                                     codigoClinicaPosto = ParametrosConfiguracaoINFO.CodPosto,
-                                    tipoExame = jsonSerializable.TipoEtapa,
+                                    tipoExame = consulta.TipoEtapa,
                                     dataHora = DateTime.Now.ToString()
                                 };
                                 // Failures of the authority call are caught here, so they show
@@ -414,11 +414,11 @@ namespace APIValidacao
                                         Close();
                                     }
                                 }
-                                catch (Exception ecx)
+                                catch (Exception ex)
                                 {
                                     this.lblErroLogin.Visible = true;
                                     this.pnErroLogin.Visible = true;
-                                    this.lblErroLogin.Text = ecx.Message;
+                                    this.lblErroLogin.Text = ex.Message;
                                     this.txtRenach.Focus();
                                 }
 
