@@ -132,9 +132,9 @@ namespace APIValidacao
 
         /// <summary>
         /// An exact uppercase "S" in UtilizarOrdenacaoTelas follows the configured screen order.
-        /// Any other value, including null or "s", always goes to TELA_VERIFICACAO. Both paths
-        /// close with DialogResult.OK, so the chosen code in SingletonGlobal.CodigoProximaTela is
-        /// what tells the two outcomes apart.
+        /// Any other value, including null or "s", always goes to TelaEscolhaTipoCaptura. Both
+        /// paths close with DialogResult.OK, so the chosen code in SingletonGlobal.CodigoProximaTela
+        /// is what tells the two outcomes apart.
         /// </summary>
         private void btnSeguirProcesso_Click(object sender, EventArgs e)
         {
@@ -182,8 +182,8 @@ namespace APIValidacao
                 if (!SingletonGlobal.FinalizarProcesso(false))
                     return;
 
-                // Cancelling also closes with OK. TELA_PROCESSO_CANCELADO in the shared
-                // next-screen code marks the process as cancelled.
+                // Cancelling also closes with OK. TelaConsultaDados in the shared next-screen
+                // code sends the operator back to the lookup for a new candidate.
                 SingletonGlobal.CodigoProximaTela = OrdenacaoTelaINFO.CodigoTelasEnum.TelaConsultaDados;
                 this.DialogResult = DialogResult.OK;
                 this.Close();
@@ -258,8 +258,8 @@ namespace APIValidacao
                 {
                     if (!string.IsNullOrEmpty(lImgFundo) && File.Exists(lImgFundo))
                     {
-                        Image lTempBmpEmitirRelatorioMedium = Image.FromFile(lImgFundo);
-                        pFundoSistema.Image = lTempBmpEmitirRelatorioMedium;
+                        Image lImagemFundo = Image.FromFile(lImgFundo);
+                        pFundoSistema.Image = lImagemFundo;
                         // The background is stretched to fill the box. The logos are instead
                         // scaled to the configured width and height, and AutoSize makes each box
                         // take the scaled image's size.
@@ -267,8 +267,8 @@ namespace APIValidacao
                     }
                     else if (!string.IsNullOrEmpty(lImgFundoPadrao) && File.Exists(lImgFundoPadrao))
                     {
-                        Image lTempBmpEmitirRelatorioMedium = Image.FromFile(lImgFundoPadrao);
-                        pFundoSistema.Image = lTempBmpEmitirRelatorioMedium;
+                        Image lImagemFundo = Image.FromFile(lImgFundoPadrao);
+                        pFundoSistema.Image = lImagemFundo;
                         pFundoSistema.SizeMode = PictureBoxSizeMode.StretchImage;
                     }
                     else
@@ -279,16 +279,16 @@ namespace APIValidacao
                 {
                     if (!string.IsNullOrEmpty(lLogoValid) && File.Exists(lLogoValid))
                     {
-                        Image lImagemMedia = Image.FromFile(lLogoValid);
-                        pLogoValid.Image = ScaleImage.ScaleImages(lImagemMedia, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
-                        lImagemMedia.Dispose();
+                        Image lImagemLogo = Image.FromFile(lLogoValid);
+                        pLogoValid.Image = ScaleImage.ScaleImages(lImagemLogo, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        lImagemLogo.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrEmpty(lFundoPadraoLogoValid) && File.Exists(lFundoPadraoLogoValid))
                     {
-                        Image lImagemMedia = Image.FromFile(lFundoPadraoLogoValid);
-                        pLogoValid.Image = ScaleImage.ScaleImages(lImagemMedia, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
-                        lImagemMedia.Dispose();
+                        Image lImagemLogo = Image.FromFile(lFundoPadraoLogoValid);
+                        pLogoValid.Image = ScaleImage.ScaleImages(lImagemLogo, ParametrosConfiguracaoINFO.ImgLogoValidWidth, ParametrosConfiguracaoINFO.ImgLogoValidHeight);
+                        lImagemLogo.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (string.IsNullOrEmpty(lMensagem))
@@ -301,16 +301,16 @@ namespace APIValidacao
                 {
                     if (!string.IsNullOrEmpty(lLogoCliente) && File.Exists(lLogoCliente))
                     {
-                        Image lImagemMedia = Image.FromFile(lLogoCliente);
-                        pLogoCLiente.Image = ScaleImage.ScaleImages(lImagemMedia, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
-                        lImagemMedia.Dispose();
+                        Image lImagemLogo = Image.FromFile(lLogoCliente);
+                        pLogoCLiente.Image = ScaleImage.ScaleImages(lImagemLogo, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        lImagemLogo.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (!string.IsNullOrEmpty(lFundoPadraoLogoCliente) && File.Exists(lFundoPadraoLogoCliente))
                     {
-                        Image lImagemMedia = Image.FromFile(lFundoPadraoLogoCliente);
-                        pLogoCLiente.Image = ScaleImage.ScaleImages(lImagemMedia, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
-                        lImagemMedia.Dispose();
+                        Image lImagemLogo = Image.FromFile(lFundoPadraoLogoCliente);
+                        pLogoCLiente.Image = ScaleImage.ScaleImages(lImagemLogo, ParametrosConfiguracaoINFO.ImgLogoClienteWidth, ParametrosConfiguracaoINFO.ImgLogoClienteHeight);
+                        lImagemLogo.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
                     else if (string.IsNullOrEmpty(lMensagem))
