@@ -324,11 +324,11 @@ namespace APIValidacao
             // and its nested classes.
             string strProfissonalCreted = JsonConvert.SerializeObject(objFinalizar);
             System.Net.Http.HttpResponseMessage responseMessage;
-            // TipoAutenticacao must parse as an integer. A value of 1 uses the first Validacao
+            // TipoAutenticacao must parse as an integer. KeyCloak's value uses the Keycloak
             // call, and any other number uses ConsultarWebApi with the token from
             // SingletonGlobal.InstanceConfiguracao. A non-numeric value makes int.Parse throw,
             // which ExibirResultado shows as an error.
-            if (int.Parse(ParametrosConfiguracaoINFO.TipoAutenticacao) == 1)
+            if (int.Parse(ParametrosConfiguracaoINFO.TipoAutenticacao) == (int)INFO.EnumINFO.TipoAutenticacao.KeyCloak)
             {
                 responseMessage = Validacao.ConsultarWebApiAutenticacaoKeyCloak(strProfissonalCreted, ParametrosConfiguracaoINFO.UrlParaFinalizacaoIH);
             }
