@@ -85,14 +85,14 @@ namespace APIValidacao
         {
             // Collects one line per image that could not be found, so the user sees a single
             // combined alert instead of one dialog per image.
-            string retorno = string.Empty;
+            string mensagem = string.Empty;
             try
             {
                 string fundoPadraoFundoTela = ParametrosConfiguracaoINFO.FundoPadraoFundoTela;
                 string fundoPadraoLogoValid = ParametrosConfiguracaoINFO.FundoPadraoLogoValid;
                 string fundoPadraoLogoCliente = ParametrosConfiguracaoINFO.FundoPadraoLogoCliente;
                 string fundoOrigemFundoTela = ParametrosConfiguracaoINFO.FundoTela;
-                string fundoOrigemLogoVlaid = ParametrosConfiguracaoINFO.LogoValid;
+                string fundoOrigemLogoValid = ParametrosConfiguracaoINFO.LogoValid;
                 string fundoOrigemLogoCliente = ParametrosConfiguracaoINFO.LogoCliente;
 
                 // A null PictureBox skips that image completely, and no message is added for it.
@@ -117,15 +117,15 @@ namespace APIValidacao
                     }
                     else
                     {
-                        retorno = "Imagem de Fundo do sistema não encontrado no diretório no diretório informado.";
+                        mensagem = "Imagem de Fundo do sistema não encontrado no diretório no diretório informado.";
                     }
                 }
 
                 if (pLogoValid != null)
                 {
-                    if (!string.IsNullOrEmpty(fundoOrigemLogoVlaid) && System.IO.File.Exists(fundoOrigemLogoVlaid))
+                    if (!string.IsNullOrEmpty(fundoOrigemLogoValid) && System.IO.File.Exists(fundoOrigemLogoValid))
                     {
-                        Image logoValidOrigem = Image.FromFile(fundoOrigemLogoVlaid);
+                        Image logoValidOrigem = Image.FromFile(fundoOrigemLogoValid);
                         // ScaleImage.ScaleImages receives the configured width and height.
                         // AutoSize then makes the PictureBox take the size of the scaled image
                         // rather than cropping or stretching it.
@@ -140,13 +140,13 @@ namespace APIValidacao
                         logoValidPadrao.Dispose();
                         pLogoValid.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
-                    else if(string.IsNullOrEmpty(retorno))
+                    else if(string.IsNullOrEmpty(mensagem))
                     {
-                        retorno = "Logo VERIDIA não encontrado no diretório informado.";
+                        mensagem = "Logo VERIDIA não encontrado no diretório informado.";
                     }
                     else
                     {
-                        retorno = retorno + Environment.NewLine + "Logo VERIDIA não encontrado no diretório informado.";
+                        mensagem = mensagem + Environment.NewLine + "Logo VERIDIA não encontrado no diretório informado.";
                     }
                 }
 
@@ -166,20 +166,20 @@ namespace APIValidacao
                         logoClientePadrao.Dispose();
                         pLogoCLiente.SizeMode = PictureBoxSizeMode.AutoSize;
                     }
-                    else if(string.IsNullOrEmpty(retorno))
+                    else if(string.IsNullOrEmpty(mensagem))
                     {
-                        retorno = "Logo Cliente não encontrado no diretório informado.";
+                        mensagem = "Logo Cliente não encontrado no diretório informado.";
                     }
                     else
                     {
-                        retorno = retorno + Environment.NewLine + "Logo Cliente não encontrado no diretório informado.";
+                        mensagem = mensagem + Environment.NewLine + "Logo Cliente não encontrado no diretório informado.";
                     }
                 }
                
-                // An empty retorno means every requested image was found, so no alert appears.
-                if(!string.IsNullOrEmpty(retorno))
+                // An empty mensagem means every requested image was found, so no alert appears.
+                if(!string.IsNullOrEmpty(mensagem))
                 {
-                    MensagemHelper.ExibirMensagem(frmMensagem.TipoImagemMensagem.Critica, retorno);
+                    MensagemHelper.ExibirMensagem(frmMensagem.TipoImagemMensagem.Critica, mensagem);
                 }
             }
             catch (Exception ex)
@@ -322,7 +322,7 @@ namespace APIValidacao
 
             // Newtonsoft.Json serializes the property names exactly as declared on JsonFinalizar
             // and its nested classes.
-            string strProfissonalCreted = JsonConvert.SerializeObject(objFinalizar);
+            string conteudo = JsonConvert.SerializeObject(objFinalizar);
             System.Net.Http.HttpResponseMessage responseMessage;
             // TipoAutenticacao must parse as an integer. KeyCloak's value uses the Keycloak
             // call, and any other number uses ConsultarWebApi with the token from
@@ -330,11 +330,11 @@ namespace APIValidacao
             // which ExibirResultado shows as an error.
             if (int.Parse(ParametrosConfiguracaoINFO.TipoAutenticacao) == (int)INFO.EnumINFO.TipoAutenticacao.KeyCloak)
             {
-                responseMessage = Validacao.ConsultarWebApiAutenticacaoKeyCloak(strProfissonalCreted, ParametrosConfiguracaoINFO.UrlParaFinalizacaoIH);
+                responseMessage = Validacao.ConsultarWebApiAutenticacaoKeyCloak(conteudo, ParametrosConfiguracaoINFO.UrlParaFinalizacaoIH);
             }
             else
             {
-                responseMessage = Validacao.ConsultarWebApi(strProfissonalCreted, ParametrosConfiguracaoINFO.UrlParaFinalizacaoIH, SingletonGlobal.InstanceConfiguracao.TokenConsultaValidacao);
+                responseMessage = Validacao.ConsultarWebApi(conteudo, ParametrosConfiguracaoINFO.UrlParaFinalizacaoIH, SingletonGlobal.InstanceConfiguracao.TokenConsultaValidacao);
             }
 
             // Disposing the response releases its content and connection once the body has been
@@ -342,19 +342,19 @@ namespace APIValidacao
             using (responseMessage)
             {
                 // .Result blocks the UI thread until the whole body has been read.
-                string result = responseMessage.Content.ReadAsStringAsync().Result;
+                string jsonString = responseMessage.Content.ReadAsStringAsync().Result;
 
                 // Both 200 and 400 are expected to carry a JsonRetorno body with codigo and
                 // mensagem. Any other status goes to the generic error below.
                 if (responseMessage.StatusCode == System.Net.HttpStatusCode.OK ||
                     responseMessage.StatusCode == System.Net.HttpStatusCode.BadRequest)
                 {
-                    JsonRetorno strProfissionalReturn;
+                    JsonRetorno retorno;
                     try
                     {
                         // Keeps only the parser's message when the body is not valid JSON for
                         // JsonRetorno.
-                        strProfissionalReturn = JsonConvert.DeserializeObject<JsonRetorno>(result);
+                        retorno = JsonConvert.DeserializeObject<JsonRetorno>(jsonString);
                     }
                     catch (Exception ex)
                     {
@@ -363,9 +363,9 @@ namespace APIValidacao
 
                     // Only codigo "0" counts as accepted. Any other code throws with the service's
                     // own mensagem, which ExibirResultado then displays.
-                    if (!strProfissionalReturn.codigo.Equals("0"))
+                    if (!retorno.codigo.Equals("0"))
                     {
-                        throw new Exception(strProfissionalReturn.mensagem);
+                        throw new Exception(retorno.mensagem);
                     }
                 }
                 else
@@ -447,24 +447,23 @@ namespace APIValidacao
 
             try
             {
-                int widthTela = 0;
                 // Integer division: for an 800-pixel-wide form the shift is 66 pixels, so
                 // lblProfissional moves from X 75 to 141.
-                widthTela = this.Width / 12;
+                int deslocamento = this.Width / 12;
 
                 // The shift adds to the current location, so each further call would move the
                 // controls right again. Only Load reaches this method, through ExibirResultado.
-                lblProfissional.Location = new Point((lblProfissional.Location.X + widthTela), lblProfissional.Location.Y);
-                lblCandidato.Location = new Point((lblCandidato.Location.X + widthTela), lblCandidato.Location.Y);
-                lblRecoFacialProfissional.Location = new Point((lblRecoFacialProfissional.Location.X + widthTela), lblRecoFacialProfissional.Location.Y);
-                lblRecoFacialCandidato.Location = new Point((lblRecoFacialCandidato.Location.X + widthTela), lblRecoFacialCandidato.Location.Y);
-                lblIdentBioProfissional.Location = new Point((lblIdentBioProfissional.Location.X + widthTela), lblIdentBioProfissional.Location.Y);
-                lblIdentBioCandidato.Location = new Point((lblIdentBioCandidato.Location.X + widthTela), lblIdentBioCandidato.Location.Y);
+                lblProfissional.Location = new Point((lblProfissional.Location.X + deslocamento), lblProfissional.Location.Y);
+                lblCandidato.Location = new Point((lblCandidato.Location.X + deslocamento), lblCandidato.Location.Y);
+                lblRecoFacialProfissional.Location = new Point((lblRecoFacialProfissional.Location.X + deslocamento), lblRecoFacialProfissional.Location.Y);
+                lblRecoFacialCandidato.Location = new Point((lblRecoFacialCandidato.Location.X + deslocamento), lblRecoFacialCandidato.Location.Y);
+                lblIdentBioProfissional.Location = new Point((lblIdentBioProfissional.Location.X + deslocamento), lblIdentBioProfissional.Location.Y);
+                lblIdentBioCandidato.Location = new Point((lblIdentBioCandidato.Location.X + deslocamento), lblIdentBioCandidato.Location.Y);
 
-                flowRecoFacialProfissional.Location = new Point((flowRecoFacialProfissional.Location.X + widthTela), flowRecoFacialProfissional.Location.Y);
-                flowRecoFacialCandidato.Location = new Point((flowRecoFacialCandidato.Location.X + widthTela), flowRecoFacialCandidato.Location.Y);
-                flowIdentBioProfissional.Location = new Point((flowIdentBioProfissional.Location.X + widthTela), flowIdentBioProfissional.Location.Y);
-                flowIdentBioCandidato.Location = new Point((flowIdentBioCandidato.Location.X + widthTela), flowIdentBioCandidato.Location.Y);
+                flowRecoFacialProfissional.Location = new Point((flowRecoFacialProfissional.Location.X + deslocamento), flowRecoFacialProfissional.Location.Y);
+                flowRecoFacialCandidato.Location = new Point((flowRecoFacialCandidato.Location.X + deslocamento), flowRecoFacialCandidato.Location.Y);
+                flowIdentBioProfissional.Location = new Point((flowIdentBioProfissional.Location.X + deslocamento), flowIdentBioProfissional.Location.Y);
+                flowIdentBioCandidato.Location = new Point((flowIdentBioCandidato.Location.X + deslocamento), flowIdentBioCandidato.Location.Y);
 
                 // The shifted locations are recorded as the two column slots that the visible
                 // sections are placed into below.
