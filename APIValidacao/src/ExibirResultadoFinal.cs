@@ -258,8 +258,8 @@ namespace APIValidacao
                             lblCandidatoIH.Visible = true;
                             // The match results are read before LimparCampos runs, since clearing
                             // first would discard the values the labels depend on.
-                            PreencherLebalResultadoIH(pnResultadoIHProfissonal, lblResultadoIHProfissonal, ControleDeEnvioIH.MathProfissional);
-                            PreencherLebalResultadoIH(pnResultadoIHCandidato, lblResultadoIHCandidato, ControleDeEnvioIH.MathCondutor);
+                            PreencherLabelResultadoIH(pnResultadoIHProfissonal, lblResultadoIHProfissonal, ControleDeEnvioIH.MathProfissional);
+                            PreencherLabelResultadoIH(pnResultadoIHCandidato, lblResultadoIHCandidato, ControleDeEnvioIH.MathCondutor);
 
                             // Clears the shared capture state only after a successful send and
                             // display.
@@ -378,7 +378,7 @@ namespace APIValidacao
         /// <summary>
         /// Shows one outcome panel and its label and sets the text from the match result.
         /// </summary>
-        private void PreencherLebalResultadoIH(Panel pn, Label lbl, TipoMatchEnum match)
+        private void PreencherLabelResultadoIH(Panel pn, Label lbl, TipoMatchEnum match)
         {
             pn.Visible = true;
             lbl.Visible = true;
@@ -392,7 +392,7 @@ namespace APIValidacao
             }
             else
             {
-                // Every value other than Sucesso, not only an explicit failure, leads to this
+                // Every value other than Positivo, not only an explicit failure, leads to this
                 // pending-inspection text.
                 lbl.Text = "Validação Biométrica realizada com sucesso com resultado necessita passar por inspeção humana.";
             }
@@ -829,8 +829,7 @@ namespace APIValidacao
 
                 // When SingletonGlobal.FinalizarProcesso returns false, the handler returns early
                 // and the form stays open; the finally block still restores the cursor.
-                Boolean finalizou = SingletonGlobal.FinalizarProcesso(false);
-                if (!finalizou)
+                if (!SingletonGlobal.FinalizarProcesso(false))
                     return;
 
                 // CodigoProximaTela is set before DialogResult, so a caller waiting on this form
