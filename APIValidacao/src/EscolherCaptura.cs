@@ -11,7 +11,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Collections.Generic;
 using System.Reflection;
 
 using APIValidacao.Helpers;
@@ -394,20 +393,20 @@ namespace APIValidacao
             try
             {
                 //VALORES PADROES INIAIS
-                string pQtdCapCidadao = ParametrosConfiguracaoINFO.QtdCapCidadao;
+                string qtdCapCidadao = ParametrosConfiguracaoINFO.QtdCapCidadao;
                 // These counts are strings compared against "0" to "3" exactly. Any other value,
                 // including null, empty or padded text, falls to the default branch.
-                string pQtdCapProfissional = ParametrosConfiguracaoINFO.QtdCapProfissional;
+                string qtdCapProfissional = ParametrosConfiguracaoINFO.QtdCapProfissional;
 
                 if (ParametrosConfiguracaoINFO.IsMandarParaIH)
                 {
                     // In IsMandarParaIH mode, the required counts come from ControleDeEnvioIH
                     // instead of the configuration.
-                    pQtdCapCidadao = ControleDeEnvioIH.QtdCapCidadao;
-                    pQtdCapProfissional = ControleDeEnvioIH.QtdCapProfissional;
+                    qtdCapCidadao = ControleDeEnvioIH.QtdCapCidadao;
+                    qtdCapProfissional = ControleDeEnvioIH.QtdCapProfissional;
                 }
 
-                switch (pQtdCapCidadao)
+                switch (qtdCapCidadao)
                 {
                     // No capture is required, so the candidate counts as satisfied and both
                     // candidate buttons are disabled.
@@ -469,7 +468,7 @@ namespace APIValidacao
                         {
                             // In mode "3", satisfaction depends only on MathCondutor being
                             // Sucesso. Any other match state leaves the candidate unsatisfied.
-                            bCandidatoOK = ControleDeEnvioIH.MathCondutor == TipoMatchEnum.Positivo ? true : false;
+                            bCandidatoOK = ControleDeEnvioIH.MathCondutor == TipoMatchEnum.Positivo;
 
                             if (ControleDeEnvioIH.MathCondutor == TipoMatchEnum.Positivo)
                             {
@@ -500,7 +499,7 @@ namespace APIValidacao
                         }
                 }
 
-                switch (pQtdCapProfissional)
+                switch (qtdCapProfissional)
                 {
                     // The professional switch repeats the candidate rules exactly, using the
                     // professional capture flags, counters and match state.
@@ -561,7 +560,7 @@ namespace APIValidacao
                         {
                             // The professional counts as satisfied only when MathProfissional is
                             // Sucesso.
-                            bProfissionalOK = ControleDeEnvioIH.MathProfissional == TipoMatchEnum.Positivo ? true : false;
+                            bProfissionalOK = ControleDeEnvioIH.MathProfissional == TipoMatchEnum.Positivo;
 
                             if (ControleDeEnvioIH.MathProfissional == TipoMatchEnum.Positivo)
                             {
@@ -678,7 +677,7 @@ namespace APIValidacao
         {
             // Gathers missing-image warnings into one alert shown at the end. Each picture tries
             // the configured file first, then the default file.
-            string msg = string.Empty;
+            string mensagem = string.Empty;
 
             try
             {
@@ -713,7 +712,7 @@ namespace APIValidacao
                     else
                     {
                         //ESSA SITUAÇÃO IRÁ OCORRER ONDE NÃO FOI POSSIVEL PREENCHER APROPRIADAMENTE O PICTURE E NÃO EXISTE UMA IMAGEM PARA TAL
-                        msg = "Imagem de Fundo do sistema não encontrado no diretório no diretório informado.";
+                        mensagem = "Imagem de Fundo do sistema não encontrado no diretório no diretório informado.";
                     }
                 }
                 
@@ -744,7 +743,7 @@ namespace APIValidacao
                 if (pLogoCLiente != null)
                 {
                     // The client logo uses its own configured width and height. A missing file
-                    // adds a line to msg, separated from an earlier warning by a newline.
+                    // adds a line to mensagem, separated from an earlier warning by a newline.
                     if (!string.IsNullOrEmpty(logoCliente) && File.Exists(logoCliente))
                     {
                         Image logoSistemaCliente = Image.FromFile(logoCliente);
@@ -764,13 +763,13 @@ namespace APIValidacao
                     else
                     {
                         //ESSA SITUAÇÃO IRÁ OCORRER ONDE NÃO FOI POSSIVEL PREENCHER APROPRIADAMENTE O PICTURE E NÃO EXISTE UMA IMAGEM PARA TAL
-                        msg += string.IsNullOrEmpty(msg) ? "Logo Cliente não encontrado no diretório informado." : Environment.NewLine + "Logo Cliente não encontrado no diretório informado." ;
+                        mensagem += string.IsNullOrEmpty(mensagem) ? "Logo Cliente não encontrado no diretório informado." : Environment.NewLine + "Logo Cliente não encontrado no diretório informado." ;
                     }
                 }
 
                 //APÓS DEFINIR OS VALORES E DADOS SER INSERIDOS SEM PROBLEMAS
-                if (!string.IsNullOrEmpty(msg))
-                    MensagemHelper.ExibirMensagem(frmMensagem.TipoImagemMensagem.Critica, msg);
+                if (!string.IsNullOrEmpty(mensagem))
+                    MensagemHelper.ExibirMensagem(frmMensagem.TipoImagemMensagem.Critica, mensagem);
 
             }
             catch (Exception ex)
@@ -790,8 +789,6 @@ namespace APIValidacao
             // and fills the form, so the controls' locations remain the same on screen.
             try
             {
-                List<Control> lstTitulos = new List<Control>();
-
                 //APENAS CONTROLES SOBREPOSTOS QUE FICAM ALINHADOS FIXOS NOS FUNDOS PODEM SER RELACIONADOS AQUI!!!
 
                 #region SOBREPOSIÇÃO TITULOS [SISTEMA/TELA]
