@@ -4,7 +4,7 @@
  * reads the required capture counts, earlier capture flags and match results from the shared
  * static settings and sets both the four capture buttons' Enabled state and the bCandidatoOK and
  * bProfissionalOK flags. Load then reads those flags, or in IsMandarParaIH mode the two match
- * states, to decide whether to skip straight to FormAguardando. Every exit that goes forward
+ * states, to decide whether to skip straight to TelaRetorno. Every exit that goes forward
  * writes a screen code to SingletonGlobal.CodigoProximaTela, sets DialogResult.OK and hides the
  * form. The close button instead ends with DialogResult.Abort.
  */
@@ -87,11 +87,11 @@ namespace APIValidacao
                 if (ParametrosConfiguracaoINFO.IsMandarParaIH)
                 {
                     // In IsMandarParaIH mode, auto-advance depends only on the two match states.
-                    // Once neither MathCondutor nor MathProfissional is Pendente, the screen is
+                    // Once neither MathCondutor nor MathProfissional is NaoValidado, the screen is
                     // skipped whatever the OK flags hold.
                     if(ControleDeEnvioIH.MathCondutor != TipoMatchEnum.NaoValidado && ControleDeEnvioIH.MathProfissional != TipoMatchEnum.NaoValidado)
                     {
-                        // Goes to the waiting screen without the operator choosing anything,
+                        // Goes to the result screen without the operator choosing anything,
                         // because there is nothing left to capture here.
                         SingletonGlobal.CodigoProximaTela = OrdenacaoTelaINFO.CodigoTelasEnum.TelaRetorno;  
 
@@ -355,12 +355,12 @@ namespace APIValidacao
                 Cursor = Cursors.WaitCursor;
 
                 // When FinalizarProcesso(false) returns false, nothing further happens and the
-                // operator stays on this screen. The confirmation screen is chosen only after it
+                // operator stays on this screen. The result screen is chosen only after it
                 // succeeds.
                 if (!SingletonGlobal.FinalizarProcesso(false))
                     return;
 
-                // A successful finish always leads to the confirmation screen.
+                // A successful finish always leads to the result screen.
                 SingletonGlobal.CodigoProximaTela = OrdenacaoTelaINFO.CodigoTelasEnum.TelaRetorno;                
                 
                 DialogResult = DialogResult.OK;
@@ -467,7 +467,7 @@ namespace APIValidacao
                     case "3":
                         {
                             // In mode "3", satisfaction depends only on MathCondutor being
-                            // Sucesso. Any other match state leaves the candidate unsatisfied.
+                            // Positivo. Any other match state leaves the candidate unsatisfied.
                             bCandidatoOK = ControleDeEnvioIH.MathCondutor == TipoMatchEnum.Positivo;
 
                             if (ControleDeEnvioIH.MathCondutor == TipoMatchEnum.Positivo)
@@ -559,7 +559,7 @@ namespace APIValidacao
                     case "3":
                         {
                             // The professional counts as satisfied only when MathProfissional is
-                            // Sucesso.
+                            // Positivo.
                             bProfissionalOK = ControleDeEnvioIH.MathProfissional == TipoMatchEnum.Positivo;
 
                             if (ControleDeEnvioIH.MathProfissional == TipoMatchEnum.Positivo)
