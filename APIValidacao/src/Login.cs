@@ -37,7 +37,7 @@ namespace APIValidacao
 
         private void txtLogin_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 if (sender == txtLogin)
                     txtSenha.Focus();
