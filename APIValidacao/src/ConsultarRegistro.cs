@@ -322,7 +322,7 @@ namespace APIValidacao
 
                     var conteudo = JsonConvert.SerializeObject(consulta);
 
-                    // GCP uses only the GCP URL. OnCloud goes through ConsultarMista with both
+                    // Gcp uses only the GCP URL. Mista goes through ConsultarMista with both
                     // URLs, the token and the authentication type. OnPremise uses the main URL
                     // with the token.
                     switch (tipoFonteDados)
@@ -348,7 +348,7 @@ namespace APIValidacao
 
                         //Verificação mista para alterar a deserialização do gcp.
                         ConsultarRegistroINFO retorno;
-                        // OAuth responses, and responses reported as coming from GCP, wrap the
+                        // KeyCloak responses, and responses reported as coming from GCP, wrap the
                         // record in a RetornoBase envelope whose Retorno holds the JSON object.
                         // Every other response is the record itself at the top level.
                         if (tipoAutenticacao == INFO.EnumINFO.TipoAutenticacao.KeyCloak || response.TipoFonteDeDados == INFO.EnumINFO.TipoFonteDeDados.Gcp)
