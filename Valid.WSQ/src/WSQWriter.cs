@@ -132,84 +132,83 @@ namespace Valid.WSQ
 
         private unsafe void WriteQuantizationTable(MemoryStream m)
         {
-            byte power;
-            byte power2;
-            ushort num2 = 0;
-            ushort num3 = 0;
+            byte qbssPower;
+            byte qzbsPower;
+            ushort qbssMantissa = 0;
+            ushort qzbsMantissa = 0;
             this.WriteUShort((ushort) MarkerType.DQT, m);
             // 0x185 is 389: two length bytes, one byte, one ushort and 64 six-byte entries.
-            ushort num4 = 0x185;
-            this.WriteUShort(num4, m);
+            this.WriteUShort(0x185, m);
             m.WriteByte(2);
             this.WriteUShort(0x2c, m);
             // Pins the two 64-float inline arrays so they can be read through pointers within the
             // loop bound of 64.
-            fixed (float* numRef = this._wsq._qvalues.qbss, numRef2 = this._wsq._qvalues.qzbs)
+            fixed (float* qbss = this._wsq._qvalues.qbss, qzbs = this._wsq._qvalues.qzbs)
             {
                 for (int i = 0; i < 0x40; i++)
                 {
                     // Entries 60 to 63 are always zeros, which keeps the segment at 64 entries.
                     if ((i < 0) || (i >= 60))
                     {
-                        power = 0;
-                        power2 = 0;
-                        num2 = 0;
-                        num3 = 0;
+                        qbssPower = 0;
+                        qzbsPower = 0;
+                        qbssMantissa = 0;
+                        qzbsMantissa = 0;
                     }
-                    else if (numRef[i] != 0f)
+                    else if (qbss[i] != 0f)
                     {
                         // A nonzero value is stored as a decimal exponent plus a 16-bit mantissa:
                         // multiply by 10 until it reaches 65535, then back off one step. For 12.5
                         // this gives 125, 1250, 12500, 125000 at power 4, so power 3 and mantissa
                         // 12500, read back as 12500 / 10^3.
-                        float num5 = numRef[i];
-                        power = 0;
-                        if (num5 < 65535f)
+                        float value = qbss[i];
+                        qbssPower = 0;
+                        if (value < 65535f)
                         {
-                            while (num5 < 65535f)
+                            while (value < 65535f)
                             {
-                                power++;
-                                num5 *= 10f;
+                                qbssPower++;
+                                value *= 10f;
                             }
-                            power--;
-                            num2 = (ushort) this.sround((float) (num5 / 10f));
+                            qbssPower--;
+                            qbssMantissa = (ushort) this.sround(value / 10f);
                         }
                         else
                         {
-                            num5 = numRef[i];
+                            value = qbss[i];
                         }
                         // qzbs uses the same encoding, but only when the matching qbss entry is
                         // nonzero.
-                        num5 = numRef2[i];
-                        power2 = 0;
-                        if (num5 < 65535f)
+                        value = qzbs[i];
+                        qzbsPower = 0;
+                        if (value < 65535f)
                         {
-                            while (num5 < 65535f)
+                            while (value < 65535f)
                             {
-                                power2++;
-                                num5 *= 10f;
+                                qzbsPower++;
+                                value *= 10f;
                             }
-                            power2--;
-                            num3 = (ushort) this.sround((float) (num5 / 10f));
+                            qzbsPower--;
+                            qzbsMantissa = (ushort) this.sround(value / 10f);
                         }
                         else
                         {
-                            num5 = numRef2[i];
+                            value = qzbs[i];
                         }
                     }
                     else
                     {
                         // A zero qbss entry writes zeros for both values, whatever qzbs holds.
-                        power = 0;
-                        power2 = 0;
-                        num2 = 0;
-                        num3 = 0;
+                        qbssPower = 0;
+                        qzbsPower = 0;
+                        qbssMantissa = 0;
+                        qzbsMantissa = 0;
                     }
                     // Entry layout: qbss exponent, qbss mantissa, qzbs exponent, qzbs mantissa.
-                    m.WriteByte(power);
-                    this.WriteUShort(num2, m);
-                    m.WriteByte(power2);
-                    this.WriteUShort(num3, m);
+                    m.WriteByte(qbssPower);
+                    this.WriteUShort(qbssMantissa, m);
+                    m.WriteByte(qzbsPower);
+                    this.WriteUShort(qzbsMantissa, m);
                 }
             }
         }
@@ -217,56 +216,55 @@ namespace Valid.WSQ
         private void WriteFrameHeader(MemoryStream m)
         {
             this.WriteUShort((ushort) MarkerType.SOF, m);
-            ushort s = 0x11;
             // 0x11 is 17: the length field, two bytes, height, width, two exponent-and-mantissa
             // pairs, one byte and a final ushort.
-            this.WriteUShort(s, m);
+            this.WriteUShort(0x11, m);
             m.WriteByte(0);
             m.WriteByte(0xff);
             // Height is written before width, and both are truncated to 16 bits.
             this.WriteUShort((ushort) this._wsq._size.Height, m);
             this.WriteUShort((ushort) this._wsq._size.Width, m);
-            float y = this._wsq._midpoint;
+            float value = this._wsq._midpoint;
             byte power = 0;
-            ushort val;
+            ushort mantissa;
             // The zero check is needed because zero times 10 never reaches 65535. For a midpoint
             // of 127.5 the loop gives 1275, 12750, 127500 at power 3, so power 2 and mantissa
             // 12750.
-            if (y != 0f)
+            if (value != 0f)
             {
-                while (y < 65535f)
+                while (value < 65535f)
                 {
                     power++;
-                    y *= 10f;
+                    value *= 10f;
                 }
                 power--;
-                val = (ushort) this.sround((float) (y / 10f));
+                mantissa = (ushort) this.sround(value / 10f);
             }
             else
             {
-                val = 0;
+                mantissa = 0;
             }
             m.WriteByte(power);
-            this.WriteUShort(val, m);
+            this.WriteUShort(mantissa, m);
             // rescale is encoded the same way as midpoint.
-            y = this._wsq._rescale;
+            value = this._wsq._rescale;
             power = 0;
-            if (y != 0f)
+            if (value != 0f)
             {
-                while (y < 65535f)
+                while (value < 65535f)
                 {
                     power++;
-                    y *= 10f;
+                    value *= 10f;
                 }
                 power--;
-                val = (ushort) this.sround((float) (y / 10f));
+                mantissa = (ushort) this.sround(value / 10f);
             }
             else
             {
-                val = 0;
+                mantissa = 0;
             }
             m.WriteByte(power);
-            this.WriteUShort(val, m);
+            this.WriteUShort(mantissa, m);
             m.WriteByte(1);
             this.WriteUShort(0, m);
         }
@@ -275,22 +273,21 @@ namespace Valid.WSQ
         {
             this.WriteUShort((ushort) marker, m);
             // 19 covers the length field, the table id byte and the 16 count bytes.
-            int num2 = 0x13;
-            ushort num = (ushort) num2;
-            ushort s = (ushort) num2;
+            ushort headerLength = 0x13;
+            ushort length = headerLength;
             for (int i = 0; i < 0x10; i++)
             {
-                s = (ushort) (s + huffbits[i]);
+                length = (ushort) (length + huffbits[i]);
             }
-            this.WriteUShort(s, m);
+            this.WriteUShort(length, m);
             m.WriteByte(table_id);
             for (int j = 0; j < 0x10; j++)
             {
                 m.WriteByte(huffbits[j]);
             }
-            // s - 19 is the sum of the counts, so huffvalues needs at least that many bytes:
+            // length - 19 is the sum of the counts, so huffvalues needs at least that many bytes:
             // counts summing to 12 give length 31 and 12 values.
-            for (int k = 0; k < (s - num); k++)
+            for (int k = 0; k < (length - headerLength); k++)
             {
                 m.WriteByte(huffvalues[k]);
             }
