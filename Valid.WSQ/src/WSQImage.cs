@@ -254,15 +254,15 @@ namespace Valid.WSQ
             for (int k = 0; k < 60; k++)
             {
                 SQuantizationTree b = bands[k];
-                double s = 0, s2 = 0;
+                double bandSum = 0, bandSquares = 0;
                 int n = b.lenx * b.leny;
                 for (int y = b.y; y < b.y + b.leny; y++)
                     for (int x = b.x; x < b.x + b.lenx; x++)
                     {
-                        s += c[y * w + x];
-                        s2 += c[y * w + x] * c[y * w + x];
+                        bandSum += c[y * w + x];
+                        bandSquares += c[y * w + x] * c[y * w + x];
                     }
-                this._qvalues.var[k] = n > 1 ? (float) ((s2 - s * s / n) / (n - 1)) : 0f;
+                this._qvalues.var[k] = n > 1 ? (float) ((bandSquares - bandSum * bandSum / n) / (n - 1)) : 0f;
                 share[k] = (double) n / c.Length;
                 kept[k] = this._qvalues.var[k] >= 1.01f;
                 this._qvalues.qbss_t[k] = kept[k] ? (float) (10.0 / Math.Log(this._qvalues.var[k])) : 0f;
