@@ -25,8 +25,7 @@ namespace Valid.WSQ
 
         public void LoadWSQFromMemory(ref byte[] content)
         {
-            System.IO.MemoryStream ms = null;
-            ms = new System.IO.MemoryStream(content);
+            System.IO.MemoryStream ms = new System.IO.MemoryStream(content);
             // FromWSQ must have read all it needs before the stream is disposed below.
             Guardar(WSQImage.FromWSQ(ms));
             ms.Dispose();
