@@ -150,7 +150,7 @@ namespace Valid.WSQ
                         blocks.Add(block.Count);
                         continue;
                     case MarkerType.COM:
-                        wsq.Comment = Encoding.GetEncoding(0x4e4).GetString(data, pos, length - 2);
+                        wsq.Comment = Encoding.GetEncoding(1252).GetString(data, pos, length - 2);
                         break;
                 }
                 pos = start + length;

@@ -48,7 +48,7 @@ namespace Valid.WSQ
             if (this._wsq.Comment.Length > 0)
             {
                 this.WriteUShort((ushort) MarkerType.COM, stream);
-                byte[] bytes = Encoding.GetEncoding(0x4e4).GetBytes(this._wsq.Comment);
+                byte[] bytes = Encoding.GetEncoding(1252).GetBytes(this._wsq.Comment);
                 // The length counts its own two bytes, so a 10-byte comment is written with length
                 // 12.
                 this.WriteUShort((ushort) (bytes.Length + 2), stream);
@@ -145,7 +145,7 @@ namespace Valid.WSQ
             // loop bound of 64.
             fixed (float* qbss = this._wsq._qvalues.qbss, qzbs = this._wsq._qvalues.qzbs)
             {
-                for (int i = 0; i < 0x40; i++)
+                for (int i = 0; i < 64; i++)
                 {
                     // Entries 60 to 63 are always zeros, which keeps the segment at 64 entries.
                     if ((i < 0) || (i >= 60))
@@ -275,13 +275,13 @@ namespace Valid.WSQ
             // 19 covers the length field, the table id byte and the 16 count bytes.
             ushort headerLength = 0x13;
             ushort length = headerLength;
-            for (int i = 0; i < 0x10; i++)
+            for (int i = 0; i < 16; i++)
             {
                 length = (ushort) (length + huffbits[i]);
             }
             this.WriteUShort(length, m);
             m.WriteByte(table_id);
-            for (int j = 0; j < 0x10; j++)
+            for (int j = 0; j < 16; j++)
             {
                 m.WriteByte(huffbits[j]);
             }
