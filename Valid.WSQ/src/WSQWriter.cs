@@ -65,23 +65,23 @@ namespace Valid.WSQ
             Huffman.GenerateHuffmanTable(ref this._wsq, ref pcode, ref len, ref valptr, this._wsq._sip, 0, new int[] { this._wsq._qsize1 });
             this.WriteHuffmanTable(stream, MarkerType.DHT, 0, ref len, ref valptr);
             this.WriteBlockHeader(stream, 0);
-            byte[] collection = Huffman.CompressBlock(ref this._wsq, ref pcode, ref zeroCounter, 0, this._wsq._qsize1);
-            stream.Write(collection, 0, collection.Length);
+            byte[] block = Huffman.CompressBlock(ref this._wsq, ref pcode, ref zeroCounter, 0, this._wsq._qsize1);
+            stream.Write(block, 0, block.Length);
             // Table 1 is generated once over both later ranges, starting at _qsize1 with sizes
             // _qsize2 and _qsize3, so pcode now serves blocks 1 and 2.
             Huffman.GenerateHuffmanTable(ref this._wsq, ref pcode, ref len, ref valptr, this._wsq._sip, this._wsq._qsize1, new int[] { this._wsq._qsize2, this._wsq._qsize3 });
             this.WriteHuffmanTable(stream, MarkerType.DHT, 1, ref len, ref valptr);
             this.WriteBlockHeader(stream, 1);
             // Each block counts its zero runs afresh, so blockZeroCounter is reset before block 2.
-            collection = Huffman.CompressBlock(ref this._wsq, ref pcode, ref blockZeroCounter, this._wsq._qsize1, this._wsq._qsize2);
-            stream.Write(collection, 0, collection.Length);
+            block = Huffman.CompressBlock(ref this._wsq, ref pcode, ref blockZeroCounter, this._wsq._qsize1, this._wsq._qsize2);
+            stream.Write(block, 0, block.Length);
             blockZeroCounter = 0;
             // Block 2 repeats table id 1 because it reuses table 1 rather than getting its own DHT
             // segment.
             this.WriteBlockHeader(stream, 1);
             // The ranges are adjacent: with sizes 100, 200 and 300 they start at 0, 100 and 300.
-            collection = Huffman.CompressBlock(ref this._wsq, ref pcode, ref blockZeroCounter, this._wsq._qsize1 + this._wsq._qsize2, this._wsq._qsize3);
-            stream.Write(collection, 0, collection.Length);
+            block = Huffman.CompressBlock(ref this._wsq, ref pcode, ref blockZeroCounter, this._wsq._qsize1 + this._wsq._qsize2, this._wsq._qsize3);
+            stream.Write(block, 0, block.Length);
             this.WriteUShort((ushort) MarkerType.EOI, stream);
             output = stream.ToArray();
             stream.Dispose();

@@ -36,9 +36,9 @@ namespace Valid.WSQ.Infrastructure.Services.Base
                     ret = ms.ToArray();
                 }
             }
-            catch (Exception _e)
+            catch (Exception ex)
             {
-                _log.Log(LogLevel.Error, _e);
+                _log.Log(LogLevel.Error, ex);
             }
 
             return ret;
@@ -61,9 +61,9 @@ namespace Valid.WSQ.Infrastructure.Services.Base
                         ret = loadedImage.Clone() as Image;
                 }
             }
-            catch (Exception _e)
+            catch (Exception ex)
             {
-                _log.Log(LogLevel.Error, _e);
+                _log.Log(LogLevel.Error, ex);
             }
 
             return ret;
@@ -84,9 +84,9 @@ namespace Valid.WSQ.Infrastructure.Services.Base
 
                 return compressedImage;
             }
-            catch (Exception _e)
+            catch (Exception ex)
             {
-                _log.Log(LogLevel.Error, _e);
+                _log.Log(LogLevel.Error, ex);
                 return null;
             }
         }
@@ -109,9 +109,9 @@ namespace Valid.WSQ.Infrastructure.Services.Base
                     return compressedImage;
                 }
             }
-            catch (Exception _e)
+            catch (Exception ex)
             {
-                _log.Log(LogLevel.Error, _e);
+                _log.Log(LogLevel.Error, ex);
                 return null;
             }
         }
