@@ -34,21 +34,21 @@ namespace APIUtilidades.Classes
         {
            
 
-            string leitorBiometrico = "GRIAULE";
+            string bibliotecaMatch = "GRIAULE";
 
             try
             {
                 // A missing MatchLib key gives null, which throws on ToUpper; the catch then falls
                 // back to GRIAULE, as a blank value does.
-                leitorBiometrico = System.Configuration.ConfigurationManager.AppSettings["MatchLib"];
-                leitorBiometrico = leitorBiometrico.ToUpper();
-                if (leitorBiometrico.Trim() == "")
+                bibliotecaMatch = System.Configuration.ConfigurationManager.AppSettings["MatchLib"];
+                bibliotecaMatch = bibliotecaMatch.ToUpper();
+                if (bibliotecaMatch.Trim() == "")
                 {
-                    leitorBiometrico = "GRIAULE";
+                    bibliotecaMatch = "GRIAULE";
                 }
                 else
                 {
-                    if (leitorBiometrico != "GRIAULE" && leitorBiometrico != "NBIS" && leitorBiometrico != "SOURCEAFIS")
+                    if (bibliotecaMatch != "GRIAULE" && bibliotecaMatch != "NBIS" && bibliotecaMatch != "SOURCEAFIS")
                     {
                         return EnumINFO.TipoRetornoValidacao.NaoValidado;
                     }
@@ -56,7 +56,7 @@ namespace APIUtilidades.Classes
             }
             catch (Exception e)
             {
-                leitorBiometrico = "GRIAULE";
+                bibliotecaMatch = "GRIAULE";
             }
 
             try
@@ -70,7 +70,7 @@ namespace APIUtilidades.Classes
                     return EnumINFO.TipoRetornoValidacao.DigitalNaoAptaParaValidacao;
                 }
 
-                switch (leitorBiometrico)
+                switch (bibliotecaMatch)
                 {
                     case "NBIS":
                         retorno = MatchNBIS.RealizaMatch1x1(pObj);
