@@ -2,9 +2,9 @@
  * Compares a captured fingerprint with a reference one, using the engine named by the MatchLib app
  * setting, and turns the result into a validation outcome. Match.RealizarMatch reads the setting,
  * checks the input and dispatches to MatchNBIS, MatchSourceAFIS or MatchGriaule. Each engine takes
- * a Match1x1 and returns a RetornoMatch1x1 whose IsMatch decides between Valido and Invalido.
- * MatchNBIS and MatchSourceAFIS each lock their own static object, so calls to one of them run one
- * at a time across threads.
+ * a Match1x1 and returns a RetornoMatch1x1 whose IsMatch decides between VerificacaoOk and
+ * NaoValidado. MatchNBIS and MatchSourceAFIS each lock their own static object, so calls to one of
+ * them run one at a time across threads.
  */
 using System;
 using System.Threading.Tasks;
@@ -26,9 +26,9 @@ namespace APIUtilidades.Classes
         private static object mutex = new object();
         /// <summary>
         /// Resolves the engine name before looking at the input, so an unrecognised name returns
-        /// Invalido even for empty captures. For example, a MatchLib of 'nbis' becomes 'NBIS' and
-        /// is used. ' nbis ' becomes ' NBIS ', which is not blank after Trim yet fails the name
-        /// check, so it yields Invalido.
+        /// NaoValidado even for empty captures. For example, a MatchLib of 'nbis' becomes 'NBIS'
+        /// and is used. ' nbis ' becomes ' NBIS ', which is not blank after Trim yet fails the name
+        /// check, so it yields NaoValidado.
         /// </summary>
         public async Task<EnumINFO.TipoRetornoValidacao> RealizarMatch(Match1x1 pObj)
         {
@@ -85,7 +85,7 @@ namespace APIUtilidades.Classes
                         return EnumINFO.TipoRetornoValidacao.NaoValidado;
                 }
 
-                // Any result other than IsMatch true, including false, maps to Invalido.
+                // Any result other than IsMatch true, including false, maps to NaoValidado.
                 return retorno.IsMatch == true ? EnumINFO.TipoRetornoValidacao.VerificacaoOk : EnumINFO.TipoRetornoValidacao.NaoValidado;
             }
             catch (Exception pErro)
