@@ -79,8 +79,7 @@ namespace APIUtilidades
                 if (messagem.IsSuccessStatusCode)
                 {
                     // Obtém o token do retorno.
-                    var jsonString = messagem.Content.ReadAsStringAsync().GetAwaiter();
-                    return JsonConvert.DeserializeObject<APIValidacaoINFO.JsonToken>(jsonString.GetResult()).access_token;
+                    return JsonConvert.DeserializeObject<APIValidacaoINFO.JsonToken>(messagem.Content.ReadAsStringAsync().GetAwaiter().GetResult()).access_token;
                 }
 
                 return null;

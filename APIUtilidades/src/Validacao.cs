@@ -86,9 +86,7 @@ namespace APIUtilidades
 
                     // GetAwaiter().GetResult() blocks the calling thread until the post completes
                     // and throws the task's own exception rather than an AggregateException.
-                    var response = client.PostAsync(baseAddress, content).GetAwaiter();
-
-                    return response.GetResult();
+                    return client.PostAsync(baseAddress, content).GetAwaiter().GetResult();
                 }
             }
             catch (Exception ex)
@@ -153,9 +151,7 @@ namespace APIUtilidades
                     // Defindo o token de autorização obtido e retornado.
                     client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", _token);
 
-                    var response = client.PostAsync(baseAddress, new StringContent(json, Encoding.UTF8, "application/json")).GetAwaiter();
-
-                    return response.GetResult();
+                    return client.PostAsync(baseAddress, new StringContent(json, Encoding.UTF8, "application/json")).GetAwaiter().GetResult();
                 }
             }
             catch (Exception ex)
@@ -192,8 +188,7 @@ namespace APIUtilidades
         {
             try
             {
-                var task = Task.Run(async () => await PostFormUrlEncoded(urlCompleta, OAuth2PostData)).GetAwaiter();
-                return task.GetResult();
+                return Task.Run(async () => await PostFormUrlEncoded(urlCompleta, OAuth2PostData)).GetAwaiter().GetResult();
             }
             catch (Exception ex)
             {
