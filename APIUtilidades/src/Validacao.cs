@@ -215,8 +215,6 @@ namespace APIUtilidades
         /// </summary>
         private static async Task<Tuple<string, bool>> PostFormUrlEncoded(string url, IEnumerable<KeyValuePair<string, string>> postData)
         {
-            string result = string.Empty;
-
             try
             {
                 using (var httpClient = new HttpClient())
