@@ -12,7 +12,7 @@ namespace Valid.DI.Contracts
     public interface IContainer
     {
         TService GetInstance<TService>() where TService:class;
-        object GetInstance(Type instance);
+        object GetInstance(Type serviceType);
 
         void RegisterSingleton<TService>() where TService:class;
         void Register<TService>() where TService:class;
@@ -26,7 +26,7 @@ namespace Valid.DI.Contracts
         /// Unlike the generic overload, this Type-based form gets no compile-time assignability
         /// check.
         /// </summary>
-        void RegisterSingleton(Type serviceType, Type instance);
+        void RegisterSingleton(Type serviceType, Type implementationType);
         void SupressDisposableTransientWarningFor<TService>(string justification) where TService: class;
         void Verify();
         bool SuppressLifestyleMismatchVerification { get; set; }

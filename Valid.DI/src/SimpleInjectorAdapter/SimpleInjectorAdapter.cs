@@ -19,9 +19,9 @@ namespace Valid.DI.SimpleInjectorAdapter
             return _container.GetInstance<TService>();
         }
 
-        public object GetInstance(Type instance)
+        public object GetInstance(Type serviceType)
         {
-            return _container.GetInstance(instance);
+            return _container.GetInstance(serviceType);
         }
 
         public void RegisterSingleton<TService>() where TService : class
@@ -41,9 +41,9 @@ namespace Valid.DI.SimpleInjectorAdapter
             _container.RegisterSingleton<TService, TImplementation>();
         }
 
-        public void RegisterSingleton(Type serviceType, Type instance)
+        public void RegisterSingleton(Type serviceType, Type implementationType)
         {
-            _container.RegisterSingleton(serviceType, instance);
+            _container.RegisterSingleton(serviceType, implementationType);
         }
 
         /// <summary>
