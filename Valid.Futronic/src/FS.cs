@@ -84,7 +84,7 @@ namespace Valid.Futronic
         /// 256-entry grayscale palette where entry i is (i, i, i), built in FillDeviceInfo and
         /// assigned to every generated bitmap.
         /// </summary>
-        private ColorPalette _pallete;
+        private ColorPalette _palette;
         /// <summary>
         /// Set by the capture loop once a frame is accepted; the preview loop checks it so no
         /// preview image follows a capture.
@@ -281,12 +281,12 @@ namespace Valid.Futronic
                 // ColorPalette has no public constructor; Palette returns a copy, so the bitmap
                 // is disposed at once.
                 using (var paletteSource = new Bitmap(imageSizeLoc.nWidth, imageSizeLoc.nHeight, PixelFormat.Format8bppIndexed))
-                    _pallete = paletteSource.Palette;
+                    _palette = paletteSource.Palette;
                 for (int i = 0; i <= 255; i++)
                 {
-                    // Entries returns the palette's own array, so this writes into _pallete in
+                    // Entries returns the palette's own array, so this writes into _palette in
                     // place; for example, entry 128 becomes RGB(128, 128, 128).
-                    _pallete.Entries[i] = Color.FromArgb(i, i, i);
+                    _palette.Entries[i] = Color.FromArgb(i, i, i);
                 }
             }
             catch (Exception ex)
@@ -415,7 +415,7 @@ namespace Valid.Futronic
                             bitmap.SetPixel(i, j, Color.FromArgb(color, color, color));
                         }
                     }
-                    bitmap.Palette = _pallete;
+                    bitmap.Palette = _palette;
                     // The stream is disposed only after ToArray has copied the encoded bytes out.
                     using (MemoryStream mm = new MemoryStream())
                     {
