@@ -37,7 +37,7 @@ namespace Valid.Futronic
         /// Compared with the last Win32 error after a failed ftrScanGetFrame; a match is reported
         /// as a fake-finger result instead of being silently retried.
         /// </summary>
-        public static int FTR_ERROR_NO_FRAME = unchecked((int)0x20000002);
+        public static int FTR_ERROR_NO_FRAME = 0x20000002;
 
         [DllImport("ftrScanAPI.dll")]
         private static extern IntPtr ftrScanOpenDevice();
@@ -411,7 +411,7 @@ namespace Valid.Futronic
                     {
                         for (int j = 0; j < _imageSize.nHeight; j++)
                         {
-                            int color = (byte)(255 - rawImage[j * _imageSize.nWidth + i]);
+                            int color = 255 - rawImage[j * _imageSize.nWidth + i];
                             bitmap.SetPixel(i, j, Color.FromArgb(color, color, color));
                         }
                     }
