@@ -417,10 +417,10 @@ namespace Valid.Futronic
                     }
                     bitmap.Palette = _palette;
                     // The stream is disposed only after ToArray has copied the encoded bytes out.
-                    using (MemoryStream mm = new MemoryStream())
+                    using (MemoryStream memoryStream = new MemoryStream())
                     {
-                        bitmap.Save(mm, ImageFormat.Jpeg);
-                        return mm.ToArray();
+                        bitmap.Save(memoryStream, ImageFormat.Jpeg);
+                        return memoryStream.ToArray();
                     }
                 }
             }
