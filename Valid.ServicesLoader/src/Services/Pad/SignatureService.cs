@@ -61,10 +61,10 @@ namespace Valid.ServicesLoader.Services.Pad
 								}
 
 							}
-							var signature = Activator.CreateInstance(type, parametersToSend.ToArray()) as ISignatureReader;
-							var devicePresent = await signature.IsDevicePresent();
+							var pad = Activator.CreateInstance(type, parametersToSend.ToArray()) as ISignatureReader;
+							var devicePresent = await pad.IsDevicePresent();
 							if (devicePresent)
-								return signature;
+								return pad;
 						}
 						catch (Exception ex)
 						{
