@@ -31,12 +31,12 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
         {
             try
             {
-                using (var sourceImage = new System.IO.MemoryStream(image))
-                using (var bitmap = new System.IO.MemoryStream())
-                using (var img = System.Drawing.Image.FromStream(sourceImage))
+                using (var sourceImageStream = new System.IO.MemoryStream(image))
+                using (var outputStream = new System.IO.MemoryStream())
+                using (var img = System.Drawing.Image.FromStream(sourceImageStream))
                 {
-                    img.Save(bitmap, toFormat.ToGDIImageFormat());
-                    return bitmap.ToArray();
+                    img.Save(outputStream, toFormat.ToGDIImageFormat());
+                    return outputStream.ToArray();
                 }
             }
             catch (Exception ex)
@@ -48,75 +48,74 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
 
         public byte[] ConvertTo8bpp(byte[] image)
         {
-            Bitmap source;
             // GDI+ may read the stream again while source lives (a JPEG is decoded when it is
             // locked), so the stream is disposed with the bitmaps in the finally below.
             var sourceImageStream = new System.IO.MemoryStream(image);
-            source = (Bitmap)System.Drawing.Image.FromStream(sourceImageStream);
-            Bitmap _8bit_bitmap = null;
+            Bitmap source = (Bitmap)System.Drawing.Image.FromStream(sourceImageStream);
+            Bitmap grayBitmap = null;
             try
             {
                 int width = source.Width;
                 int height = source.Height;
                 PixelFormat format = source.PixelFormat;
-                _8bit_bitmap = new Bitmap(width, height, PixelFormat.Format8bppIndexed);
+                grayBitmap = new Bitmap(width, height, PixelFormat.Format8bppIndexed);
 
                 // Entry i is opaque gray (i,i,i), so each output byte written below is a gray level
                 // from 0 to 255.
-                ColorPalette _palette = _8bit_bitmap.Palette;
+                ColorPalette palette = grayBitmap.Palette;
                 for (int i = 0; i < 256; i++)
                 {
                     Color.FromArgb(255, i, i, i);
-                    _palette.Entries[i] = Color.FromArgb(255, i, i, i);
+                    palette.Entries[i] = Color.FromArgb(255, i, i, i);
                 }
                 // The Palette getter returns a copy, so it must be assigned back for the ramp to take
                 // effect.
-                _8bit_bitmap.Palette = _palette;
+                grayBitmap.Palette = palette;
 
-                int bytes = 0;
-                // bytes holds the source pixel size for the loops below. 8bpp input skips the loops,
-                // and any other format throws.
+                int bytesPerPixel = 0;
+                // bytesPerPixel holds the source pixel size for the loops below. 8bpp input skips the
+                // loops, and any other format throws.
                 switch(format)
                 {
                     case PixelFormat.Format24bppRgb:
-                        bytes = 3;
+                        bytesPerPixel = 3;
                         break;
                     case PixelFormat.Format32bppRgb:
-                        bytes = 4;
+                        bytesPerPixel = 4;
                         break;
                     case PixelFormat.Format8bppIndexed:
                         // Indexed input keeps its indices and only gets the gray ramp, so index 40
                         // shows as gray 40 whatever colour it had before.
                         using (var raw = (Bitmap)source.Clone())
                         {
-                            raw.Palette = _palette;
+                            raw.Palette = palette;
 
                             return ConvertImageToFormat(raw, ImageFormat.Bmp);
                         }
 
                     case PixelFormat.Format32bppArgb:
-                        bytes = 4;
+                        bytesPerPixel = 4;
                         break;
                     default:
                         throw new InvalidOperationException("Image format not supported");
                 }
 
                 var sourceData = source.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, format);
-                var _8bit_data = _8bit_bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
+                var grayData = grayBitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
 
                 // Rows can be padded to a multiple of four bytes, so indexing uses stride rather than
                 // width. A 5-pixel-wide 8bpp row has stride 8.
-                var _24bitStride = sourceData.Stride;
-                var _8bitStride = _8bit_data.Stride;
+                var sourceStride = sourceData.Stride;
+                var grayStride = grayData.Stride;
 
                 IntPtr scan0 = sourceData.Scan0;
                 unsafe
                 {
-                    byte* pixels24 = (byte*)scan0.ToPointer();
-                    scan0 = _8bit_data.Scan0;
-                    byte* pixels8 = (byte*)scan0.ToPointer();
+                    byte* sourcePixels = (byte*)scan0.ToPointer();
+                    scan0 = grayData.Scan0;
+                    byte* grayPixels = (byte*)scan0.ToPointer();
 
-                    if (bytes == 3)
+                    if (bytesPerPixel == 3)
                     {
                         for (int i = 0; i < height; i++)
                         {
@@ -125,7 +124,7 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
                                 // GDI+ stores 24bpp pixels as blue, green, red, so the weights 0.114,
                                 // 0.587 and 0.299 apply in that order. Pure red 255 gives 76.245,
                                 // which the cast truncates to 76.
-                                pixels8[i * _8bitStride + j] = (byte)((0.114 * pixels24[i * _24bitStride + k]) + (0.587 * pixels24[i * _24bitStride + k + 1]) + (0.299 * pixels24[i * _24bitStride + k + 2]));
+                                grayPixels[i * grayStride + j] = (byte)((0.114 * sourcePixels[i * sourceStride + k]) + (0.587 * sourcePixels[i * sourceStride + k + 1]) + (0.299 * sourcePixels[i * sourceStride + k + 2]));
                             }
                         }
                     }
@@ -138,22 +137,22 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
                                 // In 32bppArgb byte k+3 is alpha and scales the luminance by its value
                                 // over 255: pure red with alpha 128 gives 128/255*76.245, about 38.27,
                                 // stored as 38. In 32bppRgb that byte is unused padding, so it is not.
-                                pixels8[i * _8bitStride + j] = (byte)((format == PixelFormat.Format32bppArgb ? pixels24[i * _24bitStride + k + 3] / 255.0 : 1) * ((0.114 * pixels24[i * _24bitStride + k]) + (0.587 * pixels24[i * _24bitStride + k + 1]) + (0.299 * pixels24[i * _24bitStride + k + 2])));
+                                grayPixels[i * grayStride + j] = (byte)((format == PixelFormat.Format32bppArgb ? sourcePixels[i * sourceStride + k + 3] / 255.0 : 1) * ((0.114 * sourcePixels[i * sourceStride + k]) + (0.587 * sourcePixels[i * sourceStride + k + 1]) + (0.299 * sourcePixels[i * sourceStride + k + 2])));
                             }
                         }
                     }
                 }
                 // Both bitmaps must be unlocked before the 8-bit bitmap is saved.
                 source.UnlockBits(sourceData);
-                _8bit_bitmap.UnlockBits(_8bit_data);
+                grayBitmap.UnlockBits(grayData);
 
                 // Returns null if BMP encoding fails.
-                return ConvertImageToFormat(_8bit_bitmap, ImageFormat.Bmp);
+                return ConvertImageToFormat(grayBitmap, ImageFormat.Bmp);
             }
             finally
             {
-                if (_8bit_bitmap != null)
-                    _8bit_bitmap.Dispose();
+                if (grayBitmap != null)
+                    grayBitmap.Dispose();
                 source.Dispose();
                 sourceImageStream.Dispose();
             }
@@ -165,9 +164,9 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
         /// </summary>
         public byte[] ConvertToRaw(byte[] bmpBytes)
         {
-            using (var sourceImage = new System.IO.MemoryStream(bmpBytes))
+            using (var sourceImageStream = new System.IO.MemoryStream(bmpBytes))
             {
-                var bitmap = (Bitmap)System.Drawing.Image.FromStream(sourceImage);
+                var bitmap = (Bitmap)System.Drawing.Image.FromStream(sourceImageStream);
                 BitmapData bitmapData = null;
                 byte[] byteBuffer = null;
                 try
@@ -208,10 +207,10 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
         {
             try
             {
-                using (var bitmap = new System.IO.MemoryStream())
+                using (var outputStream = new System.IO.MemoryStream())
                 {
-                    image.Save(bitmap, toFormat.ToGDIImageFormat());
-                    return bitmap.ToArray();
+                    image.Save(outputStream, toFormat.ToGDIImageFormat());
+                    return outputStream.ToArray();
                 }
             }
             catch (Exception ex)
