@@ -39,9 +39,8 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
                     return outputStream.ToArray();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.Message.ToString();
                 return null;
             }
         }
@@ -65,7 +64,6 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
                 ColorPalette palette = grayBitmap.Palette;
                 for (int i = 0; i < 256; i++)
                 {
-                    Color.FromArgb(255, i, i, i);
                     palette.Entries[i] = Color.FromArgb(255, i, i, i);
                 }
                 // The Palette getter returns a copy, so it must be assigned back for the ramp to take
@@ -181,9 +179,8 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
 
                     Marshal.Copy(bitmapData.Scan0, byteBuffer, 0, byteCount);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    ex.Message.ToString();
                 }
                 finally
                 {
@@ -213,9 +210,8 @@ namespace Valid.Imaging.GDIPlus.Infrastructure.Services
                     return outputStream.ToArray();
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ex.Message.ToString();
                 return null;
             }
         }
