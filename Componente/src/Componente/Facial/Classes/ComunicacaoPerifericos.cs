@@ -240,15 +240,15 @@ namespace Componente.Facial.Classes
                 var possuiDados = (collection != null);
                 _log.Debug("Retorno: collection Win32_PnPEntity possui valor: " + ((possuiDados) ? "HAS VALUE" : "NOTHING"));
                 _log.Debug("Quantidade:" + collection?.Count);
-                foreach (ManagementObject _obj in collection)
-                using (_obj)
+                foreach (ManagementObject entidade in collection)
+                using (entidade)
                 {
                     oRetorno = new USBDeviceInfo();
-                    _log.Debug("Dispositivo encontrado: " + (string)_obj["ClassGuid"]);
-                    oRetorno.DeviceID = (string)_obj["DeviceID"];
+                    _log.Debug("Dispositivo encontrado: " + (string)entidade["ClassGuid"]);
+                    oRetorno.DeviceID = (string)entidade["DeviceID"];
                     _log.Debug("DeviceID: " + oRetorno.DeviceID);
-                    oRetorno.Caption = (string)_obj["Caption"];
-                    oRetorno.ClassGuid = (string)_obj["ClassGuid"];
+                    oRetorno.Caption = (string)entidade["Caption"];
+                    oRetorno.ClassGuid = (string)entidade["ClassGuid"];
 
                     // DeviceID has the form bus\ids\instance. For
                     // "USB\VID_046D&PID_0825&MI_00\..." the second segment splits into VendorId
@@ -413,11 +413,11 @@ namespace Componente.Facial.Classes
                 // below.
                 objClass = new ManagementClass("Win32_PnPEntity");
                 collection = objClass.GetInstances();
-                foreach (ManagementObject obj in collection)
-                using (obj)
+                foreach (ManagementObject entidade in collection)
+                using (entidade)
                 {
-                    var _deviceId = (string)obj["DeviceID"];
-                    var _classGuid = (string)obj["ClassGuid"];
+                    var _deviceId = (string)entidade["DeviceID"];
+                    var _classGuid = (string)entidade["ClassGuid"];
                     string[] strDeviceID = _deviceId.Split('\\');
 
                     // The bus segment, "USB" in "USB\VID_...", is compared exactly and

@@ -30,16 +30,16 @@ namespace Componente.Facial.Perifericos.Device
             using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity"))
             using (var entidades = searcher.Get())
             {
-                foreach (ManagementObject obj in entidades)
-                using (obj)
+                foreach (ManagementObject entidade in entidades)
+                using (entidade)
                 {
                     Guid classId;
-                    if (!Guid.TryParse(obj["ClassGuid"] as string, out classId))
+                    if (!Guid.TryParse(entidade["ClassGuid"] as string, out classId))
                         continue;
                     var cls = classes.FirstOrDefault(c => c.ClassId == classId);
                     if (cls == null)
                         classes.Add(cls = new DeviceClass(classId));
-                    cls.Devices.Add(new Device(cls, (string)obj["Caption"], null));
+                    cls.Devices.Add(new Device(cls, (string)entidade["Caption"], null));
                 }
             }
             return classes;

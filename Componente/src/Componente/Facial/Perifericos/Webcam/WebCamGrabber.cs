@@ -23,9 +23,9 @@ namespace Componente.Facial.Perifericos.Webcam
                 using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PnPEntity WHERE ClassGuid = '" + classGuid + "'"))
                 using (var entidades = searcher.Get())
                 {
-                    foreach (ManagementObject obj in entidades)
-                    using (obj)
-                        nomes.Add((string)obj["Caption"]);
+                    foreach (ManagementObject entidade in entidades)
+                    using (entidade)
+                        nomes.Add((string)entidade["Caption"]);
                 }
             }
             return nomes;
