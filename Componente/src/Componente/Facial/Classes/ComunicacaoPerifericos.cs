@@ -84,8 +84,7 @@ namespace Componente.Facial.Classes
                         // Automatic discovery tries each camera name reported by WebCamGrabber
                         // against device names. The first name that resolves a class GUID ends the
                         // loop.
-                        var listDevices = Componente.Facial.Perifericos.Webcam.WebCamGrabber.GetAvailableDevices();
-                        foreach (var itemCamera in listDevices)
+                        foreach (var itemCamera in Componente.Facial.Perifericos.Webcam.WebCamGrabber.GetAvailableDevices())
                         {
                             strClassGuid = ObterClassGuidPeriferico(strNome = itemCamera);
                             if (!string.IsNullOrEmpty(strClassGuid))
@@ -100,8 +99,7 @@ namespace Componente.Facial.Classes
                             // NaoInformado is tried, in value order. EnumHelper turns the name
                             // into its value, and that value's Description text, "Canon EOS Rebel
                             // T6" and then "WebCam", is used as a device name.
-                            var enumModelos = Enum.GetNames(typeof(ModeloPeriferico));
-                            foreach (var itemEnum in enumModelos)
+                            foreach (var itemEnum in Enum.GetNames(typeof(ModeloPeriferico)))
                             {
                                 if (itemEnum.Equals("NaoInformado"))
                                 {
@@ -182,10 +180,9 @@ namespace Componente.Facial.Classes
                     errordescription = ex.Message;
                 }
                 _log.Error("VerificarConexaoPeriferico: " + errordescription);
-                var perifericoEncontrado = new PerifericoEncontrado() { Mensagem = "Falha ao encontrar a câmera: " + ex.Message };
-                oRetorno = perifericoEncontrado;
+                oRetorno = new PerifericoEncontrado() { Mensagem = "Falha ao encontrar a câmera: " + ex.Message };
 
-                return perifericoEncontrado;
+                return oRetorno;
             }
             finally
             {
