@@ -234,8 +234,7 @@ namespace Componente.Facial.Classes
                 // in the finally below.
                 collection = objClass.GetInstances();
 
-                var possuiDados = (collection != null);
-                _log.Debug("Retorno: collection Win32_PnPEntity possui valor: " + ((possuiDados) ? "HAS VALUE" : "NOTHING"));
+                _log.Debug("Retorno: collection Win32_PnPEntity possui valor: " + ((collection != null) ? "HAS VALUE" : "NOTHING"));
                 _log.Debug("Quantidade:" + collection?.Count);
                 foreach (ManagementObject entidade in collection)
                 using (entidade)
@@ -334,9 +333,9 @@ namespace Componente.Facial.Classes
             string classGuid = string.Empty;
             try
             {
-                var otherClasses = Componente.Facial.Perifericos.Device.DeviceClass.Load(DeviceFiter.Present | DeviceFiter.AllClasses);
+                var classes = Componente.Facial.Perifericos.Device.DeviceClass.Load(DeviceFiter.Present | DeviceFiter.AllClasses);
                 _log.Debug("ObterClassGuidPeriferico :" + pNomePeriferico);
-                foreach (var _class in otherClasses)
+                foreach (var _class in classes)
                 {
                     _log.Debug("ObterClassGuidPeriferico - classes :" + _class);
                     foreach (var _device in _class.Devices)
@@ -360,13 +359,13 @@ namespace Componente.Facial.Classes
 
                 // Devices and classes are disposed once the search is over, which releases each
                 // device's icon. The GUID found is already a string, so it is unaffected.
-                foreach (var _item in otherClasses)
+                foreach (var _class in classes)
                 {
-                    foreach (var _device in _item.Devices)
+                    foreach (var _device in _class.Devices)
                     {
                         _device.Dispose();
                     }
-                    _item.Dispose();
+                    _class.Dispose();
                 }
 
                 return classGuid;
