@@ -48,32 +48,31 @@ namespace Componente.Facial.Classes
 
         public IList<string> RetornarModelFiles()
         {
-            List<string> FileNames = null;
+            List<string> fileNames = null;
             string location = null;
 
             try
             {
-                var assemblyResolver = typeof(FaceRecognition);
                 // Finds FaceRecognitionModels by reflection in the FaceRecognitionDotNet assembly.
                 // Each of its public static methods returns a model file name.
-                var modelClass = assemblyResolver.Assembly.GetTypes().FirstOrDefault(t => t.Name == "FaceRecognitionModels");
-                var props = modelClass.GetMethods(BindingFlags.Static | BindingFlags.Public);
-                FileNames = new List<string>();
-                foreach (MethodInfo prop in props)
+                var modelClass = typeof(FaceRecognition).Assembly.GetTypes().FirstOrDefault(t => t.Name == "FaceRecognitionModels");
+                var methods = modelClass.GetMethods(BindingFlags.Static | BindingFlags.Public);
+                fileNames = new List<string>();
+                foreach (MethodInfo method in methods)
                 {
                     // The 194-point pose predictor model is neither required nor listed.
-                    if (prop.Name == "GetPosePredictor194PointModelLocation")
+                    if (method.Name == "GetPosePredictor194PointModelLocation")
                         continue;
 
-                    var FileName = prop.Invoke(null, BindingFlags.Static | BindingFlags.Public, null, null, null) as string;
-                    FileNames.Add(FileName);
-                    location = Path.Combine(_strModelDirectory, FileName);
+                    var fileName = method.Invoke(null, BindingFlags.Static | BindingFlags.Public, null, null, null) as string;
+                    fileNames.Add(fileName);
+                    location = Path.Combine(_strModelDirectory, fileName);
                     if (File.Exists(location)) continue;
                     // The first missing file aborts the call. Names reach the shared list only
                     // after all files exist, so a failure adds none.
                     throw new Exception("Modelos não encontrados.");
                 }
-                foreach (string item in FileNames)
+                foreach (string item in fileNames)
                     _lstModelFiles.Add(item);
                 // Created from the model directory only after every model file has been found
                 // there; the recognizer of an earlier call is released first.
@@ -118,15 +117,15 @@ namespace Componente.Facial.Classes
                 faceEncodingOriginal = _FaceRecognition.FaceEncodings(imgOriginal).ToArray();
                 faceEncodingRecomparacao = _FaceRecognition.FaceEncodings(imgRecomparacao).ToArray();
 
-                int itensImgOrigianl = faceEncodingOriginal.ToList().Count();
-                int itensImgRecomparcao = faceEncodingRecomparacao.ToList().Count();
+                int itensImgOriginal = faceEncodingOriginal.ToList().Count();
+                int itensImgRecomparacao = faceEncodingRecomparacao.ToList().Count();
 
                 // Exactly one face per image is required. Zero or several faces throw, with a
                 // message naming the first or second image.
-                if (itensImgOrigianl == 0) throw new Exception("Não foi possível encontrar uma face na primeira imagem");
-                if (itensImgRecomparcao == 0) throw new Exception("Não foi possível encontrar uma face na segunda imagem");
-                if (itensImgOrigianl > 1) throw new Exception("Mais de uma face encontrada na primeira imagem!!!");
-                if (itensImgRecomparcao > 1) throw new Exception("Mais de uma face encontrada na segunda imagem!!!");
+                if (itensImgOriginal == 0) throw new Exception("Não foi possível encontrar uma face na primeira imagem");
+                if (itensImgRecomparacao == 0) throw new Exception("Não foi possível encontrar uma face na segunda imagem");
+                if (itensImgOriginal > 1) throw new Exception("Mais de uma face encontrada na primeira imagem!!!");
+                if (itensImgRecomparacao > 1) throw new Exception("Mais de uma face encontrada na segunda imagem!!!");
 
                 // The double is always 0.0; only the bool carries the decision.
                 oRetorno = new Tuple<bool, double>(false, 0.0);
@@ -161,8 +160,8 @@ namespace Componente.Facial.Classes
                         faceEncodingItemOriginal.Dispose();
 
                 if (faceEncodingRecomparacao != null)
-                    foreach (FaceRecognitionDotNet.FaceEncoding faceEncodingItemOriginal in faceEncodingRecomparacao)
-                        faceEncodingItemOriginal.Dispose();
+                    foreach (FaceRecognitionDotNet.FaceEncoding faceEncodingItemRecomparacao in faceEncodingRecomparacao)
+                        faceEncodingItemRecomparacao.Dispose();
             }
         }
     }
