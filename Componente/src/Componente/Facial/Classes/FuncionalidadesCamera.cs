@@ -144,9 +144,6 @@ namespace Componente.Facial.Classes
                 GC.Collect();
                 oRetorno = new CapturarFoto() { Mensagem = ex.Message };
             }
-            finally
-            {
-            }
             return oRetorno;
         }
 
