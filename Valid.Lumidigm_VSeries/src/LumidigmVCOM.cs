@@ -423,7 +423,7 @@ namespace Valid.Lumidigm_VSeries
         /// </summary>
         private byte[] CreateColorImage(byte[] pImage, int nWidth, int nHeight)
         {
-            byte[] auxPImage = (byte[])pImage;
+            byte[] auxPImage = pImage;
             byte[] dest = new byte[nWidth * nHeight * 3];
 
             int width = nWidth;
@@ -547,12 +547,12 @@ namespace Valid.Lumidigm_VSeries
                 {
                     if ((((row > 2) && (row < 4)) || ((row > (nHeight - 5)) && (row < (nHeight - 3))) || ((col > 2) && (col < 4)) || ((col > (nWidth - 5)) && (col < (nWidth - 3)))))
                     {
-                        image[(row * nWidth) + col] = (byte)140;
+                        image[(row * nWidth) + col] = 140;
                     }
 
                     if (row < 3 || row > (nHeight - 4) || col < 3 || col > (nWidth - 4))
                     {
-                        image[(row * nWidth) + col] = (byte)240;
+                        image[(row * nWidth) + col] = 240;
                     }
                 }
             }
