@@ -423,7 +423,6 @@ namespace Valid.Lumidigm_VSeries
         /// </summary>
         private byte[] CreateColorImage(byte[] pImage, int nWidth, int nHeight)
         {
-            byte[] auxPImage = pImage;
             byte[] dest = new byte[nWidth * nHeight * 3];
 
             int width = nWidth;
@@ -439,10 +438,10 @@ namespace Valid.Lumidigm_VSeries
                 {
                     // For width 4 at block (0,0): GRR slot 0 gets input 0, GGB slot 15 gets input
                     // 5, RBG slot 3 gets input 1 and RBG slot 12 gets input 4.
-                    GRR[(y * width + x) * 3] = auxPImage[y * width + x];
-                    GGB[((y + 1) * width + x + 1) * 3] = auxPImage[(y + 1) * width + x + 1];
-                    RBG[(y * width + x + 1) * 3] = auxPImage[y * width + x + 1];
-                    RBG[((y + 1) * width + x) * 3] = auxPImage[(y + 1) * width + x];
+                    GRR[(y * width + x) * 3] = pImage[y * width + x];
+                    GGB[((y + 1) * width + x + 1) * 3] = pImage[(y + 1) * width + x + 1];
+                    RBG[(y * width + x + 1) * 3] = pImage[y * width + x + 1];
+                    RBG[((y + 1) * width + x) * 3] = pImage[(y + 1) * width + x];
                 }
             }
 
