@@ -84,21 +84,21 @@ namespace SyneTra
             Type validReturn = getAssemblyClass(dll);
 
             // The class needs a public parameterless constructor.
-            object finALAssemblyType = Activator.CreateInstance(validReturn);
+            object pluginInstance = Activator.CreateInstance(validReturn);
 
-            MethodInfo MethodInformation = validReturn.GetMethod(method);
+            MethodInfo methodInformation = validReturn.GetMethod(method);
 
-            ((Photo.IPhoto)finALAssemblyType).onExecutedCommand -= new Photo.PhotoEventHandler(onPhotoCommandReceived);
-            ((Photo.IPhoto)finALAssemblyType).onExecutedCommand += new Photo.PhotoEventHandler(onPhotoCommandReceived);
+            ((Photo.IPhoto)pluginInstance).onExecutedCommand -= new Photo.PhotoEventHandler(onPhotoCommandReceived);
+            ((Photo.IPhoto)pluginInstance).onExecutedCommand += new Photo.PhotoEventHandler(onPhotoCommandReceived);
             // The invoke's return value is ignored. Results come back only through
             // onExecutedCommand, which must be subscribed before the call.
-            MethodInformation.Invoke(finALAssemblyType, parameters);
+            methodInformation.Invoke(pluginInstance, parameters);
         }
 
         /// <summary>
         /// Recebe a resposta do @assemblyName
         /// </summary>
-        /// <param name="sender">Objeto 'finALAssemblyType'</param>
+        /// <param name="sender">Objeto 'pluginInstance'</param>
         /// <param name="e">Resposta ao callback</param>
         private void onPhotoCommandReceived(object sender, Photo.PhotoEventArgs e)
         {
