@@ -102,8 +102,6 @@ namespace SyneTra
         /// <param name="e">Resposta ao callback</param>
         private void onPhotoCommandReceived(object sender, Photo.PhotoEventArgs e)
         {
-            string domainName = AppDomain.CurrentDomain.FriendlyName;
-
             try
             {
                 // An exception from the subscriber, including the one raised when no handler is
