@@ -34,12 +34,12 @@ namespace SyneTra
         {
             Assembly assembly = null;
             Module[] _modules = null;
-            Type validReturn = null;
+            Type pluginType = null;
             try
             {
                 int lastIndexOf = arqLibrary.LastIndexOf('\\');
                 string filename = arqLibrary.Substring(lastIndexOf + 1);
-                string[] data = filename.Split('.');
+                string[] fileNameParts = filename.Split('.');
 
                 assembly = Assembly.LoadFrom(arqLibrary);
                 _modules = assembly.GetModules();
@@ -47,20 +47,20 @@ namespace SyneTra
                 // Only the types of the assembly's first module are searched.
                 Type[] arrTypes = _modules[0].GetTypes();
 
-                Type typeTemp = null;
+                Type matchedType = null;
                 foreach (Type item in arrTypes)
                 {
-                    string[] classData = item.FullName.Split('.');
-                    if (classData.Length > 4 && data[3].Equals(classData[4]))
+                    string[] typeNameParts = item.FullName.Split('.');
+                    if (typeNameParts.Length > 4 && fileNameParts[3].Equals(typeNameParts[4]))
                     {
-                        typeTemp = item;
+                        matchedType = item;
                         break;
                     }
                 }
-                if (typeTemp == null)
-                    throw new TypeLoadException("No plugin class " + data[3] + " in " + arqLibrary + ".");
+                if (matchedType == null)
+                    throw new TypeLoadException("No plugin class " + fileNameParts[3] + " in " + arqLibrary + ".");
 
-                validReturn = _modules[0].GetType(typeTemp.FullName);
+                pluginType = _modules[0].GetType(matchedType.FullName);
             }
             catch (Exception)
             {
@@ -70,7 +70,7 @@ namespace SyneTra
             assembly = null;
             _modules = null;
 
-            return validReturn;
+            return pluginType;
         }
 
         /// <summary>
@@ -81,12 +81,12 @@ namespace SyneTra
         /// <param name="parameters">Parametros necessários ao @method</param>
         public void CallInternal(String dll, string method, object[] parameters)
         {
-            Type validReturn = getAssemblyClass(dll);
+            Type pluginType = getAssemblyClass(dll);
 
             // The class needs a public parameterless constructor.
-            object pluginInstance = Activator.CreateInstance(validReturn);
+            object pluginInstance = Activator.CreateInstance(pluginType);
 
-            MethodInfo methodInformation = validReturn.GetMethod(method);
+            MethodInfo methodInformation = pluginType.GetMethod(method);
 
             ((Photo.IPhoto)pluginInstance).onExecutedCommand -= new Photo.PhotoEventHandler(onPhotoCommandReceived);
             ((Photo.IPhoto)pluginInstance).onExecutedCommand += new Photo.PhotoEventHandler(onPhotoCommandReceived);

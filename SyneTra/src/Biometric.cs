@@ -252,7 +252,7 @@ namespace SyneTra
 
                 // getAssemblyClass matches the class on the same fourth part, so the folder, the
                 // file and the plugin class must all share it.
-                Type validReturn = getAssemblyClass(path);
+                Type pluginType = getAssemblyClass(path);
 
                 if (Obj != null)
                 {
@@ -260,13 +260,13 @@ namespace SyneTra
                 }
                 // A new plugin instance is created for every signature request, replacing any
                 // previous one.
-                Obj = Activator.CreateInstance(validReturn);
+                Obj = Activator.CreateInstance(pluginType);
 
                 ((Signature.ISignature)Obj).onExecutedCommand -= new Signature.SignatureEventHandler(onSignatureCommandReceived);
                 ((Signature.ISignature)Obj).onExecutedCommand += new Signature.SignatureEventHandler(onSignatureCommandReceived);
                 ((Signature.ISignature)Obj).executeCommand(packageAttr.Signature);
 
-                validReturn = null;
+                pluginType = null;
             }
             catch (Exception ex)
             {
@@ -347,17 +347,17 @@ namespace SyneTra
 
                 string path = AppDomain.CurrentDomain.BaseDirectory + folder + "\\" + packageAttr.AssemblyName + ".dll";
 
-                Type validReturn = getAssemblyClass(path);
+                Type pluginType = getAssemblyClass(path);
 
                 // An instance left by an earlier photo request is kept, so its state carries over
                 // between calls.
                 if (Obj == null)
                 {
-                    Obj = Activator.CreateInstance(validReturn);
+                    Obj = Activator.CreateInstance(pluginType);
                 }
 
                 // If the kept instance fails, for example because it is not an IPhoto or
-                // executeCommand throws, a new instance is created from validReturn and the
+                // executeCommand throws, a new instance is created from pluginType and the
                 // command is retried once. A second failure goes to the outer catch and error.
                 try
                 {
@@ -365,20 +365,20 @@ namespace SyneTra
                     ((Photo.IPhoto)Obj).onExecutedCommand += new Photo.PhotoEventHandler(onPhotoCommandReceived);
                     ((Photo.IPhoto)Obj).executeCommand(packageAttr.Photo);
 
-                    validReturn = null;
+                    pluginType = null;
                 }
                 catch
                 {
                     Obj = null;
-                    // validReturn is still set here, because it is cleared only after a successful
+                    // pluginType is still set here, because it is cleared only after a successful
                     // call.
-                    Obj = Activator.CreateInstance(validReturn);
+                    Obj = Activator.CreateInstance(pluginType);
 
                     ((Photo.IPhoto)Obj).onExecutedCommand -= new Photo.PhotoEventHandler(onPhotoCommandReceived);
                     ((Photo.IPhoto)Obj).onExecutedCommand += new Photo.PhotoEventHandler(onPhotoCommandReceived);
                     ((Photo.IPhoto)Obj).executeCommand(packageAttr.Photo);
 
-                    validReturn = null;
+                    pluginType = null;
                 }
             }
             catch (Exception ex)
@@ -449,19 +449,19 @@ namespace SyneTra
 
                 string path = AppDomain.CurrentDomain.BaseDirectory + folder + "\\" + packageAttr.AssemblyName + ".dll";
 
-                Type validReturn = getAssemblyClass(path);
+                Type pluginType = getAssemblyClass(path);
 
                 if (Obj != null)
                 {
                     Obj = null;
                 }
-                Obj = Activator.CreateInstance(validReturn);
+                Obj = Activator.CreateInstance(pluginType);
 
                 ((Fingerprint.IFingerprint)Obj).onExecutedCommand -= new Fingerprint.FingerprintEventHandler(onFingerprintCommandReceived);
                 ((Fingerprint.IFingerprint)Obj).onExecutedCommand += new Fingerprint.FingerprintEventHandler(onFingerprintCommandReceived);
                 ((Fingerprint.IFingerprint)Obj).executeCommand(packageAttr.Fingerprint);
 
-                validReturn = null;
+                pluginType = null;
             }
             catch (Exception ex)
             {
@@ -535,19 +535,19 @@ namespace SyneTra
 
                 string path = AppDomain.CurrentDomain.BaseDirectory + folder + "\\" + packageAttr.AssemblyName + ".dll";
 
-                Type validReturn = getAssemblyClass(path);
+                Type pluginType = getAssemblyClass(path);
 
                 if (Obj != null)
                 {
                     Obj = null;
                 }
-                Obj = Activator.CreateInstance(validReturn);
+                Obj = Activator.CreateInstance(pluginType);
 
                 ((ABIS.IABIS)Obj).onExecutedCommand -= new ABIS.ABISEventHandler(onABISCommandReceived);
                 ((ABIS.IABIS)Obj).onExecutedCommand += new ABIS.ABISEventHandler(onABISCommandReceived);
                 ((ABIS.IABIS)Obj).executeCommand(packageAttr.ABIS);
 
-                validReturn = null;
+                pluginType = null;
             }
             catch (Exception ex)
             {
@@ -675,32 +675,32 @@ namespace SyneTra
         {
             Assembly assembly = null;
             Module[] _modules = null;
-            Type validReturn = null;
+            Type pluginType = null;
             try
             {
                 int lastIndexOf = arqLibrary.LastIndexOf('\\');
                 string filename = arqLibrary.Substring(lastIndexOf + 1);
-                string[] data = filename.Split('.');
+                string[] fileNameParts = filename.Split('.');
 
                 assembly = Assembly.LoadFrom(arqLibrary);
                 _modules = assembly.GetModules();
 
                 Type[] arrTypes = _modules[0].GetTypes();
 
-                Type typeTemp = null;
+                Type matchedType = null;
                 foreach (Type item in arrTypes)
                 {
-                    string[] classData = item.FullName.Split('.');
-                    if (classData.Length > 4 && data[3].Equals(classData[4]))
+                    string[] typeNameParts = item.FullName.Split('.');
+                    if (typeNameParts.Length > 4 && fileNameParts[3].Equals(typeNameParts[4]))
                     {
-                        typeTemp = item;
+                        matchedType = item;
                         break;
                     }
                 }
-                if (typeTemp == null)
-                    throw new TypeLoadException("No plugin class " + data[3] + " in " + arqLibrary + ".");
+                if (matchedType == null)
+                    throw new TypeLoadException("No plugin class " + fileNameParts[3] + " in " + arqLibrary + ".");
 
-                validReturn = _modules[0].GetType(typeTemp.FullName);
+                pluginType = _modules[0].GetType(matchedType.FullName);
             }
             catch (Exception)
             {
@@ -710,7 +710,7 @@ namespace SyneTra
             assembly = null;
             _modules = null;
 
-            return validReturn;
+            return pluginType;
         }
     }
 }
