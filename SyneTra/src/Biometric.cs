@@ -135,7 +135,7 @@ namespace SyneTra
                     try
                     {
                         packages = new List<INFOJsonPackage>();
-                        INFOJsonPackage temp = null;
+                        INFOJsonPackage package = null;
                         // Only the base directory itself is scanned, not the per-plugin subfolders
                         // that the start methods load from.
                         string sPath = AppDomain.CurrentDomain.BaseDirectory;
@@ -186,14 +186,14 @@ namespace SyneTra
                                         // each entry is marked DISCOVER with the requested capture
                                         // type.
                                         Assembly assembly = Assembly.LoadFrom(item);                                    
-                                        temp = new INFOJsonPackage();
-                                        temp.AssemblyName = assembly.GetName().Name;
-                                        temp.AssemblyVersion = assembly.GetName().Version.ToString();
-                                        temp.CaptureType = packageAttr.CaptureType;
-                                        temp.PackageMode = INFOEnum.PACKAGE_MODE.DISCOVER;
-                                        packages.Add(temp);
+                                        package = new INFOJsonPackage();
+                                        package.AssemblyName = assembly.GetName().Name;
+                                        package.AssemblyVersion = assembly.GetName().Version.ToString();
+                                        package.CaptureType = packageAttr.CaptureType;
+                                        package.PackageMode = INFOEnum.PACKAGE_MODE.DISCOVER;
+                                        packages.Add(package);
                                         assembly = null;
-                                        temp = null;
+                                        package = null;
                                     }
                                 }
                                 else
