@@ -674,7 +674,7 @@ namespace SyneTra
         private Type getAssemblyClass(String arqLibrary)
         {
             Assembly assembly = null;
-            Module[] _modules = null;
+            Module[] modules = null;
             Type pluginType = null;
             try
             {
@@ -683,9 +683,9 @@ namespace SyneTra
                 string[] fileNameParts = filename.Split('.');
 
                 assembly = Assembly.LoadFrom(arqLibrary);
-                _modules = assembly.GetModules();
+                modules = assembly.GetModules();
 
-                Type[] arrTypes = _modules[0].GetTypes();
+                Type[] arrTypes = modules[0].GetTypes();
 
                 Type matchedType = null;
                 foreach (Type item in arrTypes)
@@ -700,7 +700,7 @@ namespace SyneTra
                 if (matchedType == null)
                     throw new TypeLoadException("No plugin class " + fileNameParts[3] + " in " + arqLibrary + ".");
 
-                pluginType = _modules[0].GetType(matchedType.FullName);
+                pluginType = modules[0].GetType(matchedType.FullName);
             }
             catch (Exception)
             {
@@ -708,7 +708,7 @@ namespace SyneTra
             }
 
             assembly = null;
-            _modules = null;
+            modules = null;
 
             return pluginType;
         }
