@@ -42,7 +42,7 @@ namespace SyneTra
         /// </summary>
         private readonly object bloqueio = new object();
 
-        public AppDomainHandler(object objeto, string assemblyPath)
+        public AppDomainHandler(object argument, string assemblyPath)
         {
             lock (bloqueio)
             {
@@ -62,7 +62,7 @@ namespace SyneTra
                 // into that domain.
                 ld = (AppDomainController)Domain.CreateInstanceAndUnwrap(typeof(SyneTra.AppDomainController).Assembly.FullName, typeof(SyneTra.AppDomainController).FullName);
 
-                parameters = new object[] { objeto };
+                parameters = new object[] { argument };
 
                 // Removing the handler before adding it keeps the callback from being attached
                 // twice.
