@@ -251,11 +251,7 @@ namespace Valid.RealScanD
                                 // gray level i makes each pixel value its brightness in the saved BMP.
                                 for (var i = 0; i < 256; i++)
                                 {
-                                    var b = (byte)i;
-
-                                    var c = Color.FromArgb(b, b, b);
-
-                                    entries[i] = c;
+                                    entries[i] = Color.FromArgb(i, i, i);
                                 }
 
                                 image.Palette = pal;
